@@ -1,0 +1,77 @@
+using System;
+
+namespace VScanComm.Types
+{
+    /// <summary>
+    /// Activity A count, two-byte little-endian Int16 at type index 16, tagged "vsactA".
+    /// </summary>
+    public class VScanType2HActivityA : DBType
+    {
+        public VScanType2HActivityA()
+            : base()
+        {
+            m_Content = DBTypeContent.SHORT;
+            m_DataLength = 2;
+            m_Index = 16;
+            m_StdHeader = "2Hrs ActA";
+            m_Type = typeof(Int16);
+            m_FileType = "vsactA";
+        }
+        /// <summary>
+        /// Unparsable text is returned unchanged as a string.
+        /// </summary>
+        public override object FromString(string val)
+        {
+            try
+            {
+                return Int16.Parse(val);
+            }
+            catch (Exception)
+            {
+                return val;
+            }
+        }
+        public override String ToString(object val)
+        {
+            if (val.GetType().Equals(m_Type))
+            {
+                return val.ToString();
+            }
+            else
+            {
+                return null;
+            }
+        }
+        /// <summary>
+        /// Low byte first: 0x05, 0x00 gives 5. Wrong lengths return null.
+        /// </summary>
+        public override object FromRecordData(byte[] data)
+        {
+            if (data.Length == m_DataLength)
+            {
+                Int16 ret = 0;
+                ret += (Int16)(data[0]);
+                ret += (Int16)(data[1] << 8);
+                return ret;
+            }
+            else
+            {
+                return null;
+            }
+        }
+        /// <summary>
+        /// Non-Int16 values store zeros; negatives keep two's-complement bytes.
+        /// </summary>
+        public override byte[] ToRecordData(object val)
+        {
+            byte[] data = new byte[m_DataLength];
+            if (val.GetType().Equals(m_Type))
+            {
+                Int16 newval = (Int16)val;
+                data[0] = (byte)((newval) & 0x00FF);
+                data[1] = (byte)((newval & 0xFF00) >> 8);
+            }
+            return data;
+        }
+    }
+}
