@@ -78,7 +78,7 @@ namespace VScanComm
 				}
 
 				dgObject.ClearErrorState();
-				dgObject.OnMessageRejected += new MessageRejectedHandler(dgObject_OnMessageRejected);
+				dgObject.OnMessageRejected += new GallatecObjects.MessageRejectedHandler(dgObject_OnMessageRejected);
                 if (trObject.LoadState != LOADSTATE_CODELOAD_UNLOCK)
 				{
 					// It should not need to set back to this state. 
@@ -143,7 +143,7 @@ namespace VScanComm
 
 					// A new delegate over the same target and method compares equal, so this
 					// removes the handler added above.
-					dgObject.OnMessageRejected -= new MessageRejectedHandler(dgObject_OnMessageRejected);
+					dgObject.OnMessageRejected -= new GallatecObjects.MessageRejectedHandler(dgObject_OnMessageRejected);
 
 					FireOnDlProgramProgress(ProgressStatus.FINISHING, 100, 100);
 					//Wait a while -- program needs time to initalize
@@ -161,7 +161,7 @@ namespace VScanComm
 			{
 				FireOnDlProgramError(DLProgramError.DOWNLOAD_ABORTED);
 				if (dgObject != null)
-				    dgObject.OnMessageRejected -= new MessageRejectedHandler(dgObject_OnMessageRejected);
+				    dgObject.OnMessageRejected -= new GallatecObjects.MessageRejectedHandler(dgObject_OnMessageRejected);
 			}
 		}
 

@@ -14,7 +14,7 @@ namespace VScanComm.GallatecObjects
 		private const byte	PROP_TIME	= 0;
 		private const byte	PROP_DATE	= 1;
 
-		public ClockObject(byte address, P3eCommHandler commHandler) : base(V5ObjectTypes.V5_CLOCK, address, commHandler)
+		public ClockObject(byte address, P3eCommHandler commHandler) : base((int)V5ObjectTypes.V5_CLOCK, address, commHandler)
 		{
 		}
 

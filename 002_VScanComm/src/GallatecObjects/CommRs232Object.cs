@@ -10,7 +10,7 @@ namespace VScanComm.GallatecObjects
 		//setup bit rate data query - write
 		protected const byte	PROP_BIT_RATE	= 0;
 
-		public	CommRs232Object(byte address, P3eCommHandler commHandler) : base(V5ObjectTypes.V5_COMM_RS232, address, commHandler){}
+		public	CommRs232Object(byte address, P3eCommHandler commHandler) : base((int)V5ObjectTypes.V5_COMM_RS232, address, commHandler){}
 		
 		/// <summary>
 		/// Set dignostic remote bit rate property

@@ -23,7 +23,7 @@ namespace VScanComm.GallatecObjects
 		/// <param name="address"></param>
 		/// <param name="commHandler"></param>
 		public	CounterObject(byte address, P3eCommHandler commHandler)
-			: base(V5ObjectTypes.V5_COUNTERS, address, commHandler)
+			: base((int)V5ObjectTypes.V5_COUNTERS, address, commHandler)
 		{
 		}
 

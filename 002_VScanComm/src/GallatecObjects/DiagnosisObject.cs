@@ -26,7 +26,7 @@ namespace VScanComm.GallatecObjects
 		private MessageRejectedHandler m_MessageRejected;
 
 		public	DiagnosisObject(byte address, P3eCommHandler commHandler)
-			: base(V5ObjectTypes.V5_DIAGNOSIS, address, commHandler)
+			: base((int)V5ObjectTypes.V5_DIAGNOSIS, address, commHandler)
 		{
 		}
 		/// <summary>

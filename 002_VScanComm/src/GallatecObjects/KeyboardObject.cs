@@ -20,7 +20,7 @@ namespace VScanComm.GallatecObjects
 		private const byte	PROP_REPORT_KEY	= 1;
 
 		public	KeyboardObject(byte address, P3eCommHandler commHandler)
-			: base(V5ObjectTypes.V5_KEYBOARD, address, commHandler)
+			: base((int)V5ObjectTypes.V5_KEYBOARD, address, commHandler)
 		{
 		}
 

@@ -20,7 +20,7 @@ namespace VScanComm.GallatecObjects
 		private const byte	PROP_ELECTRICAL_VALUES			= 8;
 
 		public	TagReaderObject(byte address, P3eCommHandler commHandler)
-			: base(V5ObjectTypes.V5_TAGREADER, address, commHandler)
+			: base((int)V5ObjectTypes.V5_TAGREADER, address, commHandler)
 		{
 		}
 		/// <summary>

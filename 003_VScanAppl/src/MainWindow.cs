@@ -1,0 +1,190 @@
+using System;
+using System.Text;
+using System.Windows.Forms;
+using VScanComm;
+using VScanComm.Database;
+
+namespace VScanAppl
+{
+    /// <summary>
+    /// Main window: owns the one P3eCommHandler, shows its connection status and port, and
+    /// opens the dialogs from its menu. Every status change and job result goes to the log.
+    /// </summary>
+    public class MainWindow : Form
+    {
+        #region Private fields
+
+        // Rate used for -38400 instead of the 115200 baud the handler starts with.
+        private const int SLOW_BAUD_RATE = 38400;
+
+        private P3eCommHandler m_commHandler;
+        private int m_ProdOption;
+        private bool m_FastRate;
+        private StringBuilder m_Log = new StringBuilder();
+
+        private MenuStrip m_Menu;
+        private ToolStripMenuItem m_MnuVScan;
+        private ToolStripMenuItem m_MnuHelp;
+        private Label m_LblStatusHeader;
+        private Label m_LblStatus;
+        private Label m_LblPortHeader;
+        private Label m_LblPort;
+
+        #endregion
+
+        public MainWindow(int prodOption, bool fastRate, bool emailDialog)
+        {
+            m_ProdOption = prodOption;
+            m_FastRate = fastRate;
+
+            InitializeComponent();
+
+            m_commHandler = new P3eCommHandler();
+            m_commHandler.AutoSetClockAtConnection = Properties.Settings.Default.SyncTime;
+            m_commHandler.OnConnectionStatusChanged += new P3eCommHandler.ConnectionStatusChangedHandler(CommHandler_OnConnectionStatusChanged);
+        }
+
+        #region Connection
+
+        protected override void OnLoad(EventArgs e)
+        {
+            base.OnLoad(e);
+            if (m_FastRate)
+            {
+                // The search sets the handler's rate; the connection starts when it is done.
+                m_commHandler.OnSearchComportProgress += new P3eCommHandler.SearchProgressHandler(CommHandler_OnFirstSearchProgress);
+                m_commHandler.StartSearchVScan(SLOW_BAUD_RATE);
+            }
+            else
+            {
+                m_commHandler.Open();
+            }
+        }
+
+        private void CommHandler_OnFirstSearchProgress(ProgressStatus status, SearchVScanError error, int total, int current, string comport)
+        {
+            if (status == ProgressStatus.FINISHED)
+            {
+                m_commHandler.OnSearchComportProgress -= new P3eCommHandler.SearchProgressHandler(CommHandler_OnFirstSearchProgress);
+                m_commHandler.Open();
+            }
+        }
+
+        protected override void OnFormClosed(FormClosedEventArgs e)
+        {
+            m_commHandler.OnConnectionStatusChanged -= new P3eCommHandler.ConnectionStatusChangedHandler(CommHandler_OnConnectionStatusChanged);
+            m_commHandler.Close();
+            base.OnFormClosed(e);
+        }
+
+        private void CommHandler_OnConnectionStatusChanged(P3eCommHandler.ConnectionStatus status)
+        {
+            // Raised on the handler's threads.
+            if (IsHandleCreated)
+            {
+                BeginInvoke(new MethodInvoker(delegate { ShowConnectionStatus(status); }));
+            }
+        }
+
+        private void ShowConnectionStatus(P3eCommHandler.ConnectionStatus status)
+        {
+            m_LblStatus.Text = status.ToString();
+            m_LblPort.Text = m_commHandler.Comport;
+            AddLog("Connection " + status + (m_commHandler.Comport != null ? " (" + m_commHandler.Comport + ")" : ""));
+        }
+
+        private bool IsConnected
+        {
+            get { return m_LblStatus.Text == P3eCommHandler.ConnectionStatus.CONNECTED.ToString(); }
+        }
+
+        #endregion
+
+        #region Log
+
+        private void AddLog(string text)
+        {
+            m_Log.Append(DateTime.Now.ToString("HH:mm:ss") + "  " + text + "\r\n");
+        }
+
+        #endregion
+
+        #region Menu
+
+        private void m_MnuPreferences_Click(object sender, EventArgs e)
+        {
+            PreferencesDialog dlg = new PreferencesDialog();
+            dlg.TextEditor = Properties.Settings.Default.TextEditor;
+            dlg.SyncTime = Properties.Settings.Default.SyncTime;
+            dlg.GetChangesOnly = Properties.Settings.Default.GetChangesOnly;
+            if (dlg.ShowDialog(this) == DialogResult.OK)
+            {
+                Properties.Settings.Default.TextEditor = dlg.TextEditor;
+                Properties.Settings.Default.SyncTime = dlg.SyncTime;
+                Properties.Settings.Default.GetChangesOnly = dlg.GetChangesOnly;
+                Properties.Settings.Default.Save();
+                m_commHandler.AutoSetClockAtConnection = dlg.SyncTime;
+            }
+        }
+
+        private void m_MnuShowLog_Click(object sender, EventArgs e)
+        {
+            ShowLog dlg = new ShowLog();
+            dlg.setText = m_Log.ToString();
+            dlg.ShowDialog(this);
+        }
+
+        private void m_MnuAbout_Click(object sender, EventArgs e)
+        {
+            AboutDialog dlg = new AboutDialog();
+            dlg.ExcelInfo = ExcelFile.ExcelVersion;
+            dlg.USBInfo = m_commHandler.SilabSerUSBId != null ? m_commHandler.SilabSerUSBId.ToString() : "";
+            dlg.ShowDialog(this);
+        }
+
+        #endregion
+
+        #region Windows Form Designer generated code
+
+        private void InitializeComponent()
+        {
+            this.m_Menu = new MenuStrip();
+            this.m_MnuVScan = new ToolStripMenuItem("V-Scan");
+            this.m_MnuHelp = new ToolStripMenuItem("Help");
+            this.m_LblStatusHeader = new Label();
+            this.m_LblStatus = new Label();
+            this.m_LblPortHeader = new Label();
+            this.m_LblPort = new Label();
+            this.SuspendLayout();
+            this.m_MnuVScan.DropDownItems.Add("Preferences...", null, new EventHandler(m_MnuPreferences_Click));
+            this.m_MnuHelp.DropDownItems.Add("Show log...", null, new EventHandler(m_MnuShowLog_Click));
+            this.m_MnuHelp.DropDownItems.Add("About...", null, new EventHandler(m_MnuAbout_Click));
+            this.m_Menu.Items.AddRange(new ToolStripItem[] { this.m_MnuVScan, this.m_MnuHelp });
+            this.m_LblStatusHeader.Location = new System.Drawing.Point(12, 40);
+            this.m_LblStatusHeader.Size = new System.Drawing.Size(80, 23);
+            this.m_LblStatusHeader.Text = "Connection:";
+            this.m_LblStatus.Location = new System.Drawing.Point(100, 40);
+            this.m_LblStatus.Size = new System.Drawing.Size(200, 23);
+            this.m_LblStatus.Name = "m_LblStatus";
+            this.m_LblPortHeader.Location = new System.Drawing.Point(12, 66);
+            this.m_LblPortHeader.Size = new System.Drawing.Size(80, 23);
+            this.m_LblPortHeader.Text = "Port:";
+            this.m_LblPort.Location = new System.Drawing.Point(100, 66);
+            this.m_LblPort.Size = new System.Drawing.Size(200, 23);
+            this.m_LblPort.Name = "m_LblPort";
+            this.ClientSize = new System.Drawing.Size(360, 110);
+            this.Controls.Add(this.m_LblStatusHeader);
+            this.Controls.Add(this.m_LblStatus);
+            this.Controls.Add(this.m_LblPortHeader);
+            this.Controls.Add(this.m_LblPort);
+            this.Controls.Add(this.m_Menu);
+            this.MainMenuStrip = this.m_Menu;
+            this.Name = "MainWindow";
+            this.Text = "V-Scan Data Manager";
+            this.ResumeLayout(false);
+            this.PerformLayout();
+        }
+
+        #endregion
+    }
+}
