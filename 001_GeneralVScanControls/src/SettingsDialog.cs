@@ -1169,7 +1169,7 @@ namespace General_V_Scan_Controls
             try
             {
                 details.FileApplName = m_FirmwarePackageLoader.FileApplName;
-                details.FileApplVersion = m_FirmwarePackageLoader.FilePackageVersion;
+                details.FileApplVersion = m_FirmwarePackageLoader.FileApplVersion;
                 details.FileBMVersion = m_FirmwarePackageLoader.FileBMVersion;
                 details.FileTRVerion = m_FirmwarePackageLoader.FileTRVersion;
 
@@ -1200,19 +1200,19 @@ namespace General_V_Scan_Controls
 
         private void applicationToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_FirmwarePackageLoader.DownloadMode = FirmwarePackageLoader.DownloadModes.Application;
+            m_FirmwarePackageLoader.DownloadMode = FirmwarePackageLoader.DownloadModes.ApplicationOnly;
             UpdateFirmware();
         }
 
         private void batteryManagerToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_FirmwarePackageLoader.DownloadMode = FirmwarePackageLoader.DownloadModes.BatteryManager;
+            m_FirmwarePackageLoader.DownloadMode = FirmwarePackageLoader.DownloadModes.BatteryManagerOnly;
             UpdateFirmware();
         }
 
         private void tagReaderToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            m_FirmwarePackageLoader.DownloadMode = FirmwarePackageLoader.DownloadModes.TagReader;
+            m_FirmwarePackageLoader.DownloadMode = FirmwarePackageLoader.DownloadModes.TagReaderOnly;
             UpdateFirmware();
         }
 

@@ -72,6 +72,8 @@ namespace General_V_Scan_Controls
         /// </summary>
         private void InitNewTable()
         {
+            m_VScanTable = new VScanTable();
+            m_VScanTable.Template = new VScanTemplate();
         }
 
         /// <summary>
@@ -144,7 +146,7 @@ namespace General_V_Scan_Controls
 
                     VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name.ToString());
 
-                    if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.NoProperty) break;
+                    if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.CP_INVALID_PROPERTY) break;
 
                     // The template columns are created once, on the first property row. Grid
                     // column 0 is the name column, so a grid with 4 columns gives 3 template
@@ -454,11 +456,11 @@ namespace General_V_Scan_Controls
                 {
                     switch (propertylist[i])
                     {
-                        case VScanColumnInfoBlock.ColumnPropertyNumber.IdentifyKey:
+                        case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME:
                             cell = createColumnNameCell("New"); break;
-                        case VScanColumnInfoBlock.ColumnPropertyNumber.DataType:
+                        case VScanColumnInfoBlock.ColumnPropertyNumber.CP_TYPE:
                             cell = createColumnTypeCell(0); break;
-                        case VScanColumnInfoBlock.ColumnPropertyNumber.IsMandatory:
+                        case VScanColumnInfoBlock.ColumnPropertyNumber.CP_READONLY:
                             cell = createColumnBooleanCell(false); break;
                         default: cell = createColumnNameCell("0"); break;
                     }
@@ -497,9 +499,9 @@ namespace General_V_Scan_Controls
 
                     switch(propertylist[i])
                     {
-                        case VScanColumnInfoBlock.ColumnPropertyNumber.IdentifyKey :
+                        case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME :
                             cell = createColumnNameCell(value); break;
-                        case VScanColumnInfoBlock.ColumnPropertyNumber.DataType :
+                        case VScanColumnInfoBlock.ColumnPropertyNumber.CP_TYPE :
                             string name = value;
                                 DBType type = DBTypes.GetDBType(name);
                                 if (type != null)
@@ -507,7 +509,7 @@ namespace General_V_Scan_Controls
                                     cell = createColumnTypeCell(type.Index);
                                 }
                                 break;
-                        case VScanColumnInfoBlock.ColumnPropertyNumber.IsMandatory :
+                        case VScanColumnInfoBlock.ColumnPropertyNumber.CP_READONLY :
                             bool bval = bool.Parse(value);
                                 cell = createColumnBooleanCell(bval);
                                 break;
@@ -593,8 +595,8 @@ namespace General_V_Scan_Controls
             // The cleared template starts with only the IsMandatory and Description properties.
             // InsertColumn then builds its property rows from this list.
             VScanColumnInfoBlock cib = new VScanColumnInfoBlock();
-            cib.AddProperty(VScanColumnInfoBlock.ColumnPropertyNumber.IsMandatory);
-            cib.AddProperty(VScanColumnInfoBlock.ColumnPropertyNumber.Description);
+            cib.AddProperty(VScanColumnInfoBlock.ColumnPropertyNumber.CP_READONLY);
+            cib.AddProperty(VScanColumnInfoBlock.ColumnPropertyNumber.CP_DEFAULT);
             m_VScanTable.Template.ColumnPropertyInfo = cib;
 
             // Clearing counts as a change, so Save is enabled even for an empty grid.
@@ -619,7 +621,7 @@ namespace General_V_Scan_Controls
 
                     VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name.ToString());
 
-                    if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.NoProperty) break;
+                    if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.CP_INVALID_PROPERTY) break;
 
                     cib.AddProperty(propertyNumber);
                 }

@@ -1,8 +1,10 @@
 using System;
 using System.Text;
 using System.Windows.Forms;
+using General_V_Scan_Controls;
 using VScanComm;
 using VScanComm.Database;
+using VScanComm.GallatecObjects;
 
 namespace VScanAppl
 {
@@ -111,6 +113,35 @@ namespace VScanAppl
 
         #region Menu
 
+        private void m_MnuCommunication_Click(object sender, EventArgs e)
+        {
+            CommunicationDialog dlg = new CommunicationDialog();
+            dlg.USBComport = m_commHandler.SilabSerUSBId != null ? m_commHandler.SilabSerUSBId.Comport : null;
+            if (m_commHandler.getCommType == SettingsObject.CommunicationType.CT_BLUETOOTH)
+            {
+                dlg.BTComport = m_commHandler.Comport;
+            }
+            dlg.Comport = m_commHandler.Comport;
+            if (dlg.ShowDialog(this) == DialogResult.OK)
+            {
+                // A port locks the handler to it; "Search.." (null) unlocks it and searches again.
+                m_commHandler.LockComport(dlg.Comport);
+                m_commHandler.ReOpen();
+                AddLog("Communication: " + (dlg.Comport ?? CommunicationDialog.SEARCH_COMPORT));
+            }
+        }
+
+        private void m_MnuSettings_Click(object sender, EventArgs e)
+        {
+            if (!IsConnected)
+            {
+                MessageBox.Show(this, "No V-Scan is connected.", "V-Scan settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
+                return;
+            }
+            SettingsDialog dlg = new SettingsDialog(m_commHandler, m_ProdOption != 0);
+            dlg.ShowDialog(this);
+        }
+
         private void m_MnuPreferences_Click(object sender, EventArgs e)
         {
             PreferencesDialog dlg = new PreferencesDialog();
@@ -156,6 +187,8 @@ namespace VScanAppl
             this.m_LblPortHeader = new Label();
             this.m_LblPort = new Label();
             this.SuspendLayout();
+            this.m_MnuVScan.DropDownItems.Add("Communication...", null, new EventHandler(m_MnuCommunication_Click));
+            this.m_MnuVScan.DropDownItems.Add("V-Scan settings...", null, new EventHandler(m_MnuSettings_Click));
             this.m_MnuVScan.DropDownItems.Add("Preferences...", null, new EventHandler(m_MnuPreferences_Click));
             this.m_MnuHelp.DropDownItems.Add("Show log...", null, new EventHandler(m_MnuShowLog_Click));
             this.m_MnuHelp.DropDownItems.Add("About...", null, new EventHandler(m_MnuAbout_Click));
@@ -180,6 +213,7 @@ namespace VScanAppl
             this.Controls.Add(this.m_Menu);
             this.MainMenuStrip = this.m_Menu;
             this.Name = "MainWindow";
+            this.StartPosition = FormStartPosition.CenterScreen;
             this.Text = "V-Scan Data Manager";
             this.ResumeLayout(false);
             this.PerformLayout();
