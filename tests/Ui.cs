@@ -29,13 +29,18 @@ namespace VScan.Tests
         /// <summary>Runs act on the next form of type T that shows, e.g. a modal dialog.</summary>
         public static void WhenShown<T>(Action<T> act) where T : Form
         {
+            WhenShown<T>(act, f => true);
+        }
+
+        public static System.Windows.Forms.Timer WhenShown<T>(Action<T> act, Func<T, bool> match) where T : Form
+        {
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer();
             timer.Interval = 100;
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
                 {
-                    if (f is T && f.Visible)
+                    if (f is T && f.Visible && match((T)f))
                     {
                         timer.Stop();
                         act((T)f);
@@ -44,6 +49,7 @@ namespace VScan.Tests
                 }
             };
             timer.Start();
+            return timer;
         }
 
         /// <summary>Pumps messages until the condition holds.</summary>

@@ -43,7 +43,8 @@ namespace General_V_Scan_Controls
         }
 
         /// <summary>
-        /// What the operation works on: a VScanTable or a FirmwarePackageLoader.
+        /// What the operation works on: a VScanTable, a FirmwarePackageLoader, or for a record
+        /// download whether only the changed records are wanted.
         /// </summary>
         public object ProgressObject
         {
@@ -99,6 +100,31 @@ namespace General_V_Scan_Controls
                     toXls.OnRecToXlsProgress += new RecordsToXlsProgress(ExcelFile_OnRecToXlsProgress);
                     toXls.SaveRecordsToXls(m_Filename, (VScanTable)m_ProgressObject);
                     break;
+                case ProgressTypes.XLS_TO_RECORDS:
+                    ExcelFile fromXls = new ExcelFile();
+                    fromXls.OnXlsToRecProgress += new XlsToRecordsProgress(ExcelFile_OnXlsToRecProgress);
+                    fromXls.LoadRecordsFromXls(m_Filename);
+                    break;
+                case ProgressTypes.RECORD_DOWNLOAD:
+                    VScanDatabase dlRecords = new VScanDatabase(m_commHandler);
+                    dlRecords.OnDlRecordsProgress += new DlRecordsProgress(Database_OnDlRecordsProgress);
+                    dlRecords.DownloadRecords((bool)m_ProgressObject);
+                    break;
+                case ProgressTypes.RECORD_UPLOAD:
+                    VScanDatabase ulRecords = new VScanDatabase(m_commHandler);
+                    ulRecords.OnUlRecordsProgress += new UlRecordsProgress(Database_OnUlRecordsProgress);
+                    ulRecords.UploadRecords((VScanTable)m_ProgressObject);
+                    break;
+                case ProgressTypes.TEMPLATE_DOWNLOAD:
+                    VScanDatabase dlTemplates = new VScanDatabase(m_commHandler);
+                    dlTemplates.OnDlTemplatesProgress += new DlTemplatesProgress(Database_OnDlTemplatesProgress);
+                    dlTemplates.DownloadTemplates();
+                    break;
+                case ProgressTypes.TEMPLATE_UPLOAD:
+                    VScanDatabase ulTemplates = new VScanDatabase(m_commHandler);
+                    ulTemplates.OnUlTemplatesProgress += new UlTemplatesProgress(Database_OnUlTemplatesProgress);
+                    ulTemplates.UploadTemplates(new VScanTemplate[] { ((VScanTable)m_ProgressObject).Template });
+                    break;
                 default:
                     ShowProgress(ProgressStatus.ERROR, "Not supported: " + m_ProgressType, 0, 0);
                     break;
@@ -129,6 +155,38 @@ namespace General_V_Scan_Controls
         {
             ShowProgress(status, msg, total, current);
         }
+
+        private void ExcelFile_OnXlsToRecProgress(ProgressStatus status, string msg, int total, int current, VScanTable table)
+        {
+            if (table != null) m_Table = table;
+            ShowProgress(status, msg, total, current);
+        }
+
+        private void Database_OnDlRecordsProgress(ProgressStatus status, DlRecordsError error, int total, int current, VScanTable table)
+        {
+            if (status == ProgressStatus.FINISHED) m_Table = table;
+            ShowProgress(status, "Records received: " + current + (error != DlRecordsError.NO_ERROR ? ", failed: " + error : ""), total, current);
+        }
+
+        private void Database_OnUlRecordsProgress(ProgressStatus status, UlRecordsError error, int total, int current)
+        {
+            ShowProgress(status, "Records sent: " + current + (error != UlRecordsError.NO_ERROR ? ", failed: " + error : ""), total, current);
+        }
+
+        private void Database_OnDlTemplatesProgress(ProgressStatus status, DlTemplatesError error, int total, int current, VScanTemplate template)
+        {
+            if (status == ProgressStatus.FINISHED)
+            {
+                m_Table = new VScanTable();
+                m_Table.Template = template;
+            }
+            ShowProgress(status, "Template received" + (error != DlTemplatesError.NO_ERROR ? ", failed: " + error : ""), total, current);
+        }
+
+        private void Database_OnUlTemplatesProgress(ProgressStatus status, UlTemplatesError error, int total, int current)
+        {
+            ShowProgress(status, "Template sent" + (error != UlTemplatesError.NO_ERROR ? ", failed: " + error : ""), total, current);
+        }
         #endregion
 
         /// <summary>
@@ -141,7 +199,9 @@ namespace General_V_Scan_Controls
                 BeginInvoke(new MethodInvoker(delegate { ShowProgress(status, message, total, current); }));
                 return;
             }
-            if (IsDisposed) return;
+            // Reports after the dialog closed (a file without header reports an error after its
+            // table) are not shown.
+            if (IsDisposed || !Visible) return;
             m_Message = message;
             m_LblStatus.Text = message;
             if (total > 0)

@@ -65,5 +65,31 @@ namespace VScanAppl
 
 		#endregion
 
+		/// <summary>
+		/// Shows the table: its column names and its values as VScanTable gives them.
+		/// </summary>
+		public VScanComm.Database.VScanTable Table
+		{
+			set
+			{
+				System.Data.DataTable data = new System.Data.DataTable(value.Template.Name);
+				for (int col = 0; col < value.Template.Count; col++)
+				{
+					string name = value.Template.GetColumnName(col);
+					data.Columns.Add(data.Columns.Contains(name) ? name + " (" + (col + 1) + ")" : name);
+				}
+				for (int rec = 0; rec < value.Count; rec++)
+				{
+					System.Data.DataRow row = data.NewRow();
+					for (int col = 0; col < value.Template.Count; col++)
+					{
+						row[col] = value.GetFieldAsString(rec, col);
+					}
+					data.Rows.Add(row);
+				}
+				m_DataGrid.DataSource = data;
+			}
+		}
+
 	}
 }

@@ -1,4 +1,6 @@
 using System;
+using System.Diagnostics;
+using System.IO;
 using System.Text;
 using System.Windows.Forms;
 using General_V_Scan_Controls;
@@ -131,15 +133,150 @@ namespace VScanAppl
             }
         }
 
-        private void m_MnuSettings_Click(object sender, EventArgs e)
+        /// <summary>
+        /// Says so, and logs it, when the job needs a V-Scan and none is connected.
+        /// </summary>
+        private bool CheckConnected(string job)
         {
             if (!IsConnected)
             {
-                MessageBox.Show(this, "No V-Scan is connected.", "V-Scan settings", MessageBoxButtons.OK, MessageBoxIcon.Information);
-                return;
+                MessageBox.Show(this, "No V-Scan is connected.", job, MessageBoxButtons.OK, MessageBoxIcon.Information);
+                AddLog(job + " failed: no V-Scan connected");
             }
+            return IsConnected;
+        }
+
+        private void m_MnuSettings_Click(object sender, EventArgs e)
+        {
+            if (!CheckConnected("V-Scan settings")) return;
             SettingsDialog dlg = new SettingsDialog(m_commHandler, m_ProdOption != 0);
             dlg.ShowDialog(this);
+        }
+
+        /// <summary>
+        /// Runs a long job through a ProgressDialog and logs its result.
+        /// </summary>
+        private ProgressDialog RunJob(string job, ProgressTypes type, object progressObject, string filename)
+        {
+            ProgressDialog pd = new ProgressDialog(m_commHandler);
+            pd.ProgressObject = progressObject;
+            pd.Filename = filename;
+            if (pd.ShowDialog(this, type) != DialogResult.OK)
+            {
+                AddLog(job + " failed: " + pd.Message);
+                return null;
+            }
+            AddLog(job + ": " + pd.Message);
+            return pd;
+        }
+
+        private void ShowPreview(VScanTable table)
+        {
+            DataPreviewDialog dlg = new DataPreviewDialog();
+            dlg.Table = table;
+            dlg.ShowDialog(this);
+        }
+
+        private void m_MnuGetRecords_Click(object sender, EventArgs e)
+        {
+            if (!CheckConnected("Get records")) return;
+            ProgressDialog pd = RunJob("Get records", ProgressTypes.RECORD_DOWNLOAD, Properties.Settings.Default.GetChangesOnly, null);
+            if (pd == null) return;
+            ShowPreview(pd.Table);
+            FileHandler fh = new FileHandler(this);
+            string filename = fh.SelectFileToSave(pd.Table.Template.Name.Trim() + ".xls");
+            if (filename != null)
+            {
+                fh.saveVScanTableToFile(this, filename, pd.Table);
+                AddLog("Records saved to " + filename);
+            }
+        }
+
+        /// <summary>
+        /// Reads a .xls, .xml or .txt records file; null, with the reason logged, when that fails.
+        /// </summary>
+        private VScanTable ReadRecordsFile(string filename)
+        {
+            VScanTable table = null;
+            try
+            {
+                if (filename.EndsWith(".xls", true, null))
+                {
+                    ProgressDialog pd = RunJob("Read " + filename, ProgressTypes.XLS_TO_RECORDS, null, filename);
+                    if (pd != null) table = pd.Table;
+                }
+                else if (filename.EndsWith(".xml", true, null))
+                {
+                    if (!new TableFile().LoadRecordsFromXml(filename, ref table)) AddLog("Read " + filename + " failed: not a records file");
+                }
+                else if (filename.EndsWith(".txt", true, null))
+                {
+                    new TableFile().LoadRecordsFromText(filename, ref table);
+                }
+                else
+                {
+                    AddLog("Read " + filename + " failed: unknown file type");
+                }
+            }
+            catch (Exception ex)
+            {
+                // A text file's parsing error tells its line only through ToString.
+                AddLog("Read " + filename + " failed: " + ex.ToString());
+            }
+            return table;
+        }
+
+        private void m_MnuSendRecords_Click(object sender, EventArgs e)
+        {
+            if (!CheckConnected("Send records")) return;
+            string filename = new FileHandler(this).SelectFile(null, true);
+            if (filename == null) return;
+            VScanTable table = ReadRecordsFile(filename);
+            if (table == null) return;
+            ShowPreview(table);
+            RunJob("Send records " + filename, ProgressTypes.RECORD_UPLOAD, table, null);
+        }
+
+        /// <summary>
+        /// Opens the template editor on the table; Save there sends the template to the V-Scan.
+        /// </summary>
+        private void EditTemplate(VScanTable table)
+        {
+            TemplateEditorDialog editor = new TemplateEditorDialog();
+            if (table != null) editor.VScanTable = table;
+            if (editor.ShowDialog(this) == DialogResult.OK)
+            {
+                RunJob("Send template", ProgressTypes.TEMPLATE_UPLOAD, editor.VScanTable, null);
+            }
+        }
+
+        private void m_MnuGetTemplates_Click(object sender, EventArgs e)
+        {
+            if (!CheckConnected("Get templates")) return;
+            ProgressDialog pd = RunJob("Get templates", ProgressTypes.TEMPLATE_DOWNLOAD, null, null);
+            if (pd != null) EditTemplate(pd.Table);
+        }
+
+        private void m_MnuNewTemplate_Click(object sender, EventArgs e)
+        {
+            if (!CheckConnected("New template")) return;
+            EditTemplate(null);
+        }
+
+        private void m_MnuEditTextFile_Click(object sender, EventArgs e)
+        {
+            string filename = new FileHandler(this).SelectFile("records.txt", true);
+            if (filename == null || !File.Exists(filename)) return;
+            string editor = Properties.Settings.Default.TextEditor;
+            try
+            {
+                Process.Start(editor.Length > 0 ? editor : "notepad", "\"" + filename + "\"");
+                AddLog("Edit text file " + filename);
+            }
+            catch (Exception ex)
+            {
+                AddLog("Edit text file " + filename + " failed: " + ex.Message);
+            }
         }
 
         private void m_MnuPreferences_Click(object sender, EventArgs e)
@@ -189,6 +326,11 @@ namespace VScanAppl
             this.SuspendLayout();
             this.m_MnuVScan.DropDownItems.Add("Communication...", null, new EventHandler(m_MnuCommunication_Click));
             this.m_MnuVScan.DropDownItems.Add("V-Scan settings...", null, new EventHandler(m_MnuSettings_Click));
+            this.m_MnuVScan.DropDownItems.Add("Get records", null, new EventHandler(m_MnuGetRecords_Click));
+            this.m_MnuVScan.DropDownItems.Add("Send records...", null, new EventHandler(m_MnuSendRecords_Click));
+            this.m_MnuVScan.DropDownItems.Add("Get templates", null, new EventHandler(m_MnuGetTemplates_Click));
+            this.m_MnuVScan.DropDownItems.Add("New template", null, new EventHandler(m_MnuNewTemplate_Click));
+            this.m_MnuVScan.DropDownItems.Add("Edit text file...", null, new EventHandler(m_MnuEditTextFile_Click));
             this.m_MnuVScan.DropDownItems.Add("Preferences...", null, new EventHandler(m_MnuPreferences_Click));
             this.m_MnuHelp.DropDownItems.Add("Show log...", null, new EventHandler(m_MnuShowLog_Click));
             this.m_MnuHelp.DropDownItems.Add("About...", null, new EventHandler(m_MnuAbout_Click));

@@ -34,7 +34,7 @@ namespace Microsoft.Office.Interop.Excel
         {
             Workbook book = new Workbook();
             book.Worksheets.Add(new Worksheet { Name = "Sheet1" });
-            Add(book);
+            base.Add(book);
             return book;
         }
 
@@ -69,7 +69,7 @@ namespace Microsoft.Office.Interop.Excel
                 }
                 book.Worksheets.Add(sheet);
             }
-            Add(book);
+            base.Add(book);
             return book;
         }
     }

@@ -66,7 +66,6 @@ namespace P3EDriver
             // 12:00:00 on 1 January 2026, day and month counted from 0
             m_Values[Key(CLOCK, 0)] = new byte[] { 0x00, 0x00, 0x12 };
             m_Values[Key(CLOCK, 1)] = new byte[] { 0x00, 0x00, 0x26, 0x00 };
-            m_Values[Key(DATABASE, 3)] = new byte[] { 0, 0 };
             FactoryDefaults();
             m_Values[Key(KEYBOARD, 0)] = new byte[] { 0 };
             m_Values[Key(KEYBOARD, 1)] = new byte[] { 0 };
@@ -121,7 +120,11 @@ namespace P3EDriver
                 bool perLine = address == LCD_DISPLAY && property == LCD_TEXTLINE && frame.Length > 2;
                 if (perLine) key |= frame[2];
 
-                if ((frame[1] & 0x40) != 0)
+                if (address == DATABASE)
+                {
+                    ReceiveDatabase(frame, driver);
+                }
+                else if ((frame[1] & 0x40) != 0)
                 {
                     byte[] value;
                     if (m_Values.TryGetValue(key, out value) || perLine)
@@ -148,5 +151,157 @@ namespace P3EDriver
                 }
             }
         }
+    
+        #region Database
+
+        // Sizes of the column properties, by property number.
+        private static readonly int[] PROPERTY_SIZE = { 1, 14, 1, 2, 2, 1, 1, 1, 1, 4, 4 };
+        private const int PAYLOAD = 246;
+        private const byte MOD_SETFROMPC = 0x01, MOD_MODIFIED = 0x02;
+
+        private byte[] m_TemplateName = Ascii("          ");
+        private byte[] m_TemplateProperties = { 0, 1 };
+        private readonly List<byte> m_Columns = new List<byte>();
+        private readonly List<byte> m_Upload = new List<byte>();
+        private int m_UploadCount;
+        private readonly List<byte[]> m_Records = new List<byte[]>();
+        private readonly List<byte> m_ModFlags = new List<byte>();
+        private readonly List<List<byte>> m_ModColumns = new List<List<byte>>();
+
+        /// <summary>
+        /// Marks a record as modified on the V-Scan in the given column, as a user would by
+        /// editing it there.
+        /// </summary>
+        public void ModifyRecord(int index, byte column)
+        {
+            lock (this)
+            {
+                m_ModFlags[index] |= MOD_MODIFIED;
+                m_ModColumns[index].Add(column);
+            }
+        }
+
+        private void ReceiveDatabase(byte[] frame, P3ESerialDriver driver)
+        {
+            byte property = (byte)(frame[1] & 0x3F);
+            if ((frame[1] & 0x40) != 0)
+            {
+                if (property == 3)
+                    driver.Deliver(new byte[] { DATABASE, 0x83, (byte)(m_Records.Count >> 8), (byte)m_Records.Count }, 5);
+                else if (property <= 1)
+                    SendDatabase(property, driver);
+                return;
+            }
+            if (frame.Length < 4) return;
+            int counter = (frame[2] << 8) | frame[3];
+            if (property == 2)
+            {
+                if (counter == 0)
+                {
+                    m_TemplateName = Slice(frame, 4, 10);
+                    m_TemplateProperties = Slice(frame, 15, frame[14]);
+                    m_Columns.Clear();
+                }
+                else if (counter != 0xFFFF)
+                {
+                    m_Columns.AddRange(Slice(frame, 4, frame.Length - 4));
+                }
+            }
+            else if (property == 1)
+            {
+                if (counter == 0)
+                {
+                    m_UploadCount = (frame[4] << 8) | frame[5];
+                    m_Upload.Clear();
+                }
+                else if (counter != 0xFFFE)
+                {
+                    m_Upload.AddRange(Slice(frame, 4, frame.Length - 4));
+                }
+                else
+                {
+                    // Records come without a prefix, so their size is the data over their count.
+                    m_Records.Clear();
+                    m_ModFlags.Clear();
+                    m_ModColumns.Clear();
+                    int size = m_UploadCount == 0 ? 0 : m_Upload.Count / m_UploadCount;
+                    for (int i = 0; i < m_UploadCount; i++)
+                    {
+                        m_Records.Add(m_Upload.GetRange(i * size, size).ToArray());
+                        m_ModFlags.Add(MOD_SETFROMPC);
+                        m_ModColumns.Add(new List<byte>());
+                    }
+                }
+            }
+        }
+
+        /// <summary>
+        /// Answers a download (property 0 changed records, 1 all records): the header reply, then
+        /// the template, record and modification sections as event frames.
+        /// </summary>
+        private void SendDatabase(byte property, P3ESerialDriver driver)
+        {
+            List<byte> header = new List<byte> { DATABASE, (byte)(property | 0x80), 0, 0 };
+            header.AddRange(m_TemplateName);
+            header.Add((byte)m_TemplateProperties.Length);
+            header.AddRange(m_TemplateProperties);
+            driver.Deliver(header.ToArray(), 5);
+
+            // Event frames must come after the PC has taken the header reply.
+            int delay = 100;
+            int blockSize = 0;
+            foreach (byte p in m_TemplateProperties) blockSize += PROPERTY_SIZE[p];
+            int counter = 1;
+            int perFrame = PAYLOAD / blockSize * blockSize;
+            for (int i = 0; i < m_Columns.Count; i += perFrame)
+                driver.Deliver(Frame(property, counter++, m_Columns.GetRange(i, Math.Min(perFrame, m_Columns.Count - i))), delay++);
+            driver.Deliver(Frame(property, 0xFFFF, new List<byte>()), delay++);
+
+            List<int> selected = new List<int>();
+            for (int i = 0; i < m_Records.Count; i++)
+                if (property == 1 || m_ModFlags[i] != MOD_SETFROMPC) selected.Add(i);
+            driver.Deliver(Frame(property, 0, new List<byte> { (byte)(selected.Count >> 8), (byte)selected.Count }), delay++);
+            counter = 1;
+            List<byte> data = new List<byte>();
+            int perRecords = m_Records.Count == 0 ? 1 : Math.Max(1, PAYLOAD / (m_Records[0].Length + 3));
+            for (int n = 0; n < selected.Count; n++)
+            {
+                int i = selected[n];
+                data.AddRange(new byte[] { (byte)(i >> 8), (byte)i, m_ModFlags[i] });
+                data.AddRange(m_Records[i]);
+                if ((n + 1) % perRecords == 0 || n == selected.Count - 1)
+                {
+                    driver.Deliver(Frame(property, counter++, data), delay++);
+                    data = new List<byte>();
+                }
+            }
+            driver.Deliver(Frame(property, 0xFFFE, new List<byte>()), delay++);
+
+            List<byte> items = new List<byte>();
+            foreach (int i in selected)
+                foreach (byte column in m_ModColumns[i])
+                    items.AddRange(new byte[] { column, column, (byte)(i >> 8), (byte)i });
+            driver.Deliver(Frame(property, 0, new List<byte> { (byte)(items.Count / 4 >> 8), (byte)(items.Count / 4) }), delay++);
+            counter = 1;
+            for (int i = 0; i < items.Count; i += PAYLOAD / 4 * 4)
+                driver.Deliver(Frame(property, counter++, items.GetRange(i, Math.Min(PAYLOAD / 4 * 4, items.Count - i))), delay++);
+            driver.Deliver(Frame(property, 0xFFFD, new List<byte>()), delay++);
+        }
+
+        private static byte[] Frame(byte property, int counter, List<byte> data)
+        {
+            List<byte> frame = new List<byte> { DATABASE, property, (byte)(counter >> 8), (byte)counter };
+            frame.AddRange(data);
+            return frame.ToArray();
+        }
+
+        private static byte[] Slice(byte[] frame, int start, int length)
+        {
+            byte[] part = new byte[length];
+            Array.Copy(frame, start, part, 0, length);
+            return part;
+        }
+
+        #endregion
     }
 }

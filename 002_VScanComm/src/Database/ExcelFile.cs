@@ -499,19 +499,17 @@ namespace VScanComm.Database
             int statX;
             int statY;
             ExcelFileIO excelIO;
-            // The reader is chosen before the try, so a failed version check ends the thread
-            // without an error event.
-            if (isExcelInteropCompatible)
-            {
-                excelIO = new ExcelFileIOInterop();
-            }
-            else
-            {
-                excelIO = new ExcelFileIOInvoked();
-            }
 
             try
             {
+                if (isExcelInteropCompatible)
+                {
+                    excelIO = new ExcelFileIOInterop();
+                }
+                else
+                {
+                    excelIO = new ExcelFileIOInvoked();
+                }
                 excelIO.Open(m_filename);
                 rowMax = excelIO.RowCount;
                 colMax = excelIO.ColCount;

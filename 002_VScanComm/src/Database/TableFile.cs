@@ -285,8 +285,8 @@ namespace VScanComm.Database
 
 
 		/// <summary>
-		/// The template is written only when more than the default type and name properties exist;
-		/// records are written in every case.
+		/// The template is written when it holds at least the type and name properties, as in the
+		/// text layout; records are written in every case.
 		/// </summary>
 		public XmlDocument SaveRecordsToXml(VScanTable table)
 		{
@@ -310,7 +310,7 @@ namespace VScanComm.Database
 			VScanColumnInfoBlock ci = table.Template.ColumnPropertyInfo;
 			int ntypes = ci.GetNumberOfProperties();
 
-			if ( ntypes > 2 ) {
+			if ( ntypes >= 2 ) {
 				VScanColumnInfoBlock.ColumnPropertyNumber[] columnProperties = ci.GetColumnPropertyList();
 				for(int i=0; i<nrofcolumns; i++) {
 					XmlElement columnEl = doc.CreateElement( "column");

@@ -66,9 +66,9 @@ namespace VScanComm.GallatecObjects
 		/// </summary>
 		public VScanTable AllRecords { get { return GetRecords(PROP_ALLRECORDS); } set { SetRecords(value); } }
 		/// <summary>
-		/// Sets the database templates on GALLATEC
+		/// Gets (delivered through OnGetTemplates) or sets the database templates on GALLATEC
 		/// </summary>
-		public VScanTemplate[] Templates { get { return null; } set { SetTemplates(value); } }
+		public VScanTemplate[] Templates { get { return GetTemplates(); } set { SetTemplates(value); } }
 		/// <summary>
 		/// Gets the number of recorsd currently stored on VPACK
 		/// </summary>
@@ -130,6 +130,11 @@ namespace VScanComm.GallatecObjects
 		private int dataindex;
 		private int? recordindex;
 		private byte recordmodflags;
+		/// <summary>
+		/// Set while only the templates are retrieved; the transfer then ends with its template
+		/// section.
+		/// </summary>
+		private bool m_TemplatesOnly;
 
 		#endregion
 
@@ -194,6 +199,27 @@ namespace VScanComm.GallatecObjects
 				
 				return null;
 			}
+		}
+
+		/// <summary>
+		/// Retrieves the templates through the template section that a record download starts
+		/// with. Blocks until that section ends, at most 2 seconds; null when none arrived.
+		/// </summary>
+		private VScanTemplate[] GetTemplates()
+		{
+			m_TemplatesOnly = true;
+			GetRecords(PROP_ALLRECORDS);
+			for (int i = 0; i < 200 && m_TemplatesOnly && m_ReceivingDataSection == DataTransferSection.Templates; i++)
+			{
+				System.Threading.Thread.Sleep(10);
+			}
+			if (m_TemplatesOnly)
+			{
+				m_TemplatesOnly = false;
+				EndMultiMessageListener();
+				return null;
+			}
+			return new VScanTemplate[] { m_Table.Template };
 		}
 
 		/// <summary>
@@ -404,6 +430,15 @@ namespace VScanComm.GallatecObjects
 					case DataTransferSection.Templates:
 						if (msgno == END_OF_TEMPLATE_DATA)
 						{
+							if (m_TemplatesOnly)
+							{
+								m_ReceivingDataSection = DataTransferSection.Idle;
+								EndMultiMessageListener();
+								if (OnGetTemplates != null)
+									OnGetTemplates(this, 1, 1, m_Table.Template);
+								m_TemplatesOnly = false;
+								return;
+							}
 							// The Records section expects its count message (number 0) next.
 							m_ReceivingDataSection = DataTransferSection.Records;
 							m_ExpectingMessageNr = 0;
