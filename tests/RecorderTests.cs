@@ -82,6 +82,20 @@ namespace VScan.Tests
         }
 
         [Fact]
+        public void LFrameShowsTheTagAndStoresItsRow()
+        {
+            // O04P0, 2 characters, country code and ID, type, 5 characters, scale, time constant,
+            // then 16 three-digit values.
+            Read(LFrame("O04P0" + "00" + "999000000123456" + "1" + "00012" + "002" + "15"
+                + "045001002003004005006007008009010011012013014015"));
+
+            Assert.Equal("Hdx tag", Field<TextBox>("m_txtType").Text);
+            Assert.Equal("000000123456", Field<TextBox>("m_txtIdNumber").Text);
+            Assert.Equal(new[] { "999000000123456", "00012", "15", "90", "2", "4" },
+                Row(Field<DataTable>("dt").Rows[0]).Take(6));
+        }
+
+        [Fact]
         public void ACompleteSnapshotIsPlotted()
         {
             byte[] samples = Enumerable.Range(0, SnapshotData.SNAPSHOT_HDX_SIZE).Select(i => (byte)i).ToArray();

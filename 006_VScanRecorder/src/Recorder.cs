@@ -179,7 +179,7 @@ namespace V_Scan_Recorder
                 row[i] = "";
             }
 
-            if (str.StartsWith("O00"))
+            if (str.StartsWith("O04"))
             {
                 // In this layout the ID is 15 characters from index 7. The 5 characters at 23 go
                 // into the Date column, and the 2 at 31 go into Time. Cells 3 to 18 get the 16
