@@ -111,6 +111,17 @@ namespace VScan.Tests
         }
 
         [Fact]
+        public void FramesLaterInAReadAreReadFromTheirOwnStart()
+        {
+            byte[] a = new byte[] { 1, 2, 3 };
+            byte[] b = new byte[] { 4, 5 };
+            Read(SnapshotPart(1, b).Concat(SnapshotPart(0, a)).Concat(Encoding.ASCII.GetBytes(Stx)).ToArray());
+
+            Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, Field<SnapshotData>("m_SnapshotData").GetSnapshot);
+            Assert.Single(Field<DataTable>("dt").Rows);
+        }
+
+        [Fact]
         public void AFrameShorterThanItsLengthIsIgnored()
         {
             byte[] read = LFrame("O04P0" + "00" + "999000000123456" + "1").Take(20).ToArray();

@@ -309,7 +309,7 @@ namespace V_Scan_Recorder
 
                 // This branch leaves retvalue at 0, so port_DataReceived handles no further
                 // message from the same read.
-                if (buffer[0] == 0x02)  // Start of a message
+                if (buffer[startindex] == 0x02)  // Start of a message
                 {
                     Datastr = strbuff;
                     m_txtType.Visible = false; 
@@ -375,15 +375,14 @@ namespace V_Scan_Recorder
                                 else if (opcodetemp.StartsWith("P16"))
                                 {
                                     const byte SNAPSHOT_ID = 9;
-                                    // The snapshot id sits at buffer[9], counted from the start of
-                                    // the whole read, not from startindex. The sample bytes run
-                                    // from index 10 and leave out the last byte. Example: a
-                                    // 30-byte buffer gives size 19, bytes 10 to 28.
-                                    int size = buffer.Length > 10 ? buffer.Length - 11 : 0;
+                                    // The snapshot id is byte 9 of the frame. The sample bytes
+                                    // run from byte 10 and leave out the frame's last byte, the
+                                    // CR. Example: a 30-byte frame gives size 19, bytes 10 to 28.
+                                    int size = retvalue > 10 ? retvalue - 11 : 0;
 
-                                    byte id = buffer[SNAPSHOT_ID];
+                                    byte id = buffer[startindex + SNAPSHOT_ID];
                                     byte[] snap = new byte[size];
-                                    Array.Copy(buffer, SNAPSHOT_ID + 1, snap, 0, size);
+                                    Array.Copy(buffer, startindex + SNAPSHOT_ID + 1, snap, 0, size);
                                     if (m_SnapshotData == null)
                                         m_SnapshotData = new SnapshotData();
                                     // Parts build up in m_SnapshotData until AddValues reports
