@@ -130,6 +130,43 @@ namespace VScan.Tests
             Assert.Equal("000000000000", Field<TextBox>("m_txtIdNumber").Text);
             Assert.Empty(Field<DataTable>("dt").Rows);
         }
+
+        [Fact]
+        public void SaveWritesTheRowsWhereTheUserChooses()
+        {
+            string file = Path.Combine(Path.GetTempPath(), "RecorderTests.xml");
+            File.Delete(file);
+            Read(Encoding.ASCII.GetBytes(Stx));
+            string proposed = null;
+            // Types the file name into the save dialog and presses Save.
+            EventHandler save = null;
+            save = delegate
+            {
+                Form dialog = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f != m_Recorder);
+                if (dialog == null)
+                    return;
+                Application.Idle -= save;
+                proposed = Field<SaveFileDialog>("m_saveFileDialog").FileName;
+                Controls(dialog).OfType<ComboBox>().First(c => c.Text == "VscanRecord.xml").Text = file;
+                Controls(dialog).OfType<Button>().First(c => c.Text.Replace("&", "") == "Save").PerformClick();
+            };
+            Application.Idle += save;
+
+            typeof(Recorder).GetMethod("m_BtnSave_Click", BindingFlags.NonPublic | BindingFlags.Instance)
+                .Invoke(m_Recorder, new object[] { null, EventArgs.Empty });
+
+            Assert.Equal(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), "My V-Scan Files",
+                "VscanRecord.xml"), proposed);
+            DataSet saved = new DataSet();
+            saved.ReadXml(file);
+            Assert.Equal("999000000123456", saved.Tables["Tags"].Rows[0]["ID"]);
+            File.Delete(file);
+        }
+
+        private static System.Collections.Generic.IEnumerable<Control> Controls(Control parent)
+        {
+            return parent.Controls.Cast<Control>().SelectMany(c => new[] { c }.Concat(Controls(c)));
+        }
     }
 
     public class SnapshotDataTests

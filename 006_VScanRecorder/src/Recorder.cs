@@ -521,7 +521,7 @@ namespace V_Scan_Recorder
         private void m_BtnSave_Click(object sender, EventArgs e)
         {
             string dir = Environment.GetFolderPath(Environment.SpecialFolder.Personal);
-            dir = dir + @"\" + "My V-Scan Files";
+            dir = Path.Combine(dir, "My V-Scan Files");
             const string filename = "VscanRecord.xml";
             if (!Directory.Exists(dir))
                 Directory.CreateDirectory(dir);
