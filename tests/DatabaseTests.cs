@@ -23,20 +23,6 @@ namespace VScan.Tests
             return table;
         }
 
-        /// <summary>Runs a job through ProgressDialog as the main window does.</summary>
-        private static ProgressDialog Run(P3eCommHandler handler, ProgressTypes type, object progressObject, string filename = null)
-        {
-            // An error box is closed, so that a failing job fails the test instead of waiting.
-            using (Ui.WhenShown<Form>(f => f.Close(), f => !(f is ProgressDialog)))
-            {
-                ProgressDialog pd = new ProgressDialog(handler);
-                pd.ProgressObject = progressObject;
-                pd.Filename = filename;
-                Assert.True(pd.ShowDialog(null, type) == DialogResult.OK, pd.Message);
-                return pd;
-            }
-        }
-
         /// <summary>Template name, column names, types and every field, one line each.</summary>
         private static string Dump(VScanTable table)
         {
@@ -57,13 +43,13 @@ namespace VScan.Tests
             VScanTable herd = Load(Herd);
             using (Connection c = new Connection())
             {
-                Run(c.Handler, ProgressTypes.RECORD_UPLOAD, herd);
+                Ui.Run(c.Handler, ProgressTypes.RECORD_UPLOAD, herd);
                 Assert.Equal(3, c.Get<VScanComm.GallatecObjects.DatabaseObject>().NumberOfRecords);
-                Assert.Equal(Dump(herd), Dump(Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, false).Table));
-                Assert.Equal(0, Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, true).Table.Count);
+                Assert.Equal(Dump(herd), Dump(Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, false).Table));
+                Assert.Equal(0, Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, true).Table.Count);
 
                 SimulatedVScan.Device.ModifyRecord(1, 2);
-                VScanTable changed = Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, true).Table;
+                VScanTable changed = Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, true).Table;
                 Assert.Equal(1, changed.Count);
                 Assert.Equal("Daisy", changed.GetFieldAsString(0, 1));
                 // The changed field is marked 1-based in text files and by its id in XML files.
@@ -80,8 +66,8 @@ namespace VScan.Tests
             VScanTable herd = Load(Herd);
             using (Connection c = new Connection())
             {
-                Run(c.Handler, ProgressTypes.TEMPLATE_UPLOAD, herd);
-                VScanTemplate back = Run(c.Handler, ProgressTypes.TEMPLATE_DOWNLOAD, null).Table.Template;
+                Ui.Run(c.Handler, ProgressTypes.TEMPLATE_UPLOAD, herd);
+                VScanTemplate back = Ui.Run(c.Handler, ProgressTypes.TEMPLATE_DOWNLOAD, null).Table.Template;
                 Assert.Equal(herd.Template.Name, back.Name);
                 Assert.Equal(herd.Template.Count, back.Count);
                 for (int col = 0; col < back.Count; col++)
@@ -112,8 +98,8 @@ namespace VScan.Tests
             Assert.Equal(Dump(herd), Dump(back));
 
             string xls = Path.Combine(dir, "Herd.xls");
-            Run(null, ProgressTypes.RECORDS_TO_XLS, herd, xls);
-            Assert.Equal(Dump(herd), Dump(Run(null, ProgressTypes.XLS_TO_RECORDS, null, xls).Table));
+            Ui.Run(null, ProgressTypes.RECORDS_TO_XLS, herd, xls);
+            Assert.Equal(Dump(herd), Dump(Ui.Run(null, ProgressTypes.XLS_TO_RECORDS, null, xls).Table));
         }
 
         [Fact]
@@ -124,7 +110,7 @@ namespace VScan.Tests
             VScanTable calves = Load(txt);
             string xls = Path.Combine(Path.GetTempPath(), "Calves.xls");
             Assert.True(new ExcelFile().WriteXml(xls, calves));
-            VScanTable back = Run(null, ProgressTypes.XLS_TO_RECORDS, null, xls).Table;
+            VScanTable back = Ui.Run(null, ProgressTypes.XLS_TO_RECORDS, null, xls).Table;
             Assert.Equal(VScanTable.TableStatus.TableHasOldTypeHeader, back.Status);
             Assert.Equal(Dump(calves), Dump(back));
         }

@@ -2,6 +2,9 @@ using System;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using Xunit;
+using General_V_Scan_Controls;
+using VScanComm;
 
 namespace VScan.Tests
 {
@@ -50,6 +53,23 @@ namespace VScan.Tests
             };
             timer.Start();
             return timer;
+        }
+
+        /// <summary>
+        /// Runs a job through ProgressDialog as the programs do. Its error box is closed, so that a
+        /// failing job ends instead of waiting.
+        /// </summary>
+        public static ProgressDialog Run(P3eCommHandler handler, ProgressTypes type, object progressObject, string filename = null,
+            DialogResult expected = DialogResult.OK)
+        {
+            using (WhenShown<Form>(f => f.Close(), f => !(f is ProgressDialog)))
+            {
+                ProgressDialog pd = new ProgressDialog(handler);
+                pd.ProgressObject = progressObject;
+                pd.Filename = filename;
+                Assert.True(pd.ShowDialog(null, type) == expected, pd.Message);
+                return pd;
+            }
         }
 
         /// <summary>Pumps messages until the condition holds.</summary>

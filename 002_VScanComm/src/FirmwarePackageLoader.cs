@@ -455,34 +455,42 @@ namespace VScanComm
 
                 if (File.Exists(m_PackageFile))
                 {
-                    using (ZipInputStream s = new ZipInputStream(File.OpenRead(m_PackageFile)))
+                    try
                     {
-                        ZipEntry theEntry;
-                        while ((theEntry = s.GetNextEntry()) != null)
+                        using (ZipInputStream s = new ZipInputStream(File.OpenRead(m_PackageFile)))
                         {
-                            string entryname = theEntry.Name;
-                            if (entryname != string.Empty)
+                            ZipEntry theEntry;
+                            while ((theEntry = s.GetNextEntry()) != null)
                             {
-                                // Entry paths are flattened to the bare file name in the temp
-                                // folder. A later entry with the same prefix replaces the path
-                                // kept from an earlier one.
-                                string fileName = Path.Combine(path, Path.GetFileName(entryname));
-                                CreateMhxFile(fileName, s);
-                                if (entryname.StartsWith("VP"))
+                                string entryname = theEntry.Name;
+                                if (entryname != string.Empty)
                                 {
-                                    VppFirmwareFile = fileName; //just save the path and filename
-                                }
-                                else if (entryname.StartsWith("BM"))
-                                {
-                                    battFile = fileName;
-                                }
-                                else if (entryname.StartsWith("MM"))
-                                {
-                                    tagFile = fileName;
+                                    // Entry paths are flattened to the bare file name in the temp
+                                    // folder. A later entry with the same prefix replaces the path
+                                    // kept from an earlier one.
+                                    string fileName = Path.Combine(path, Path.GetFileName(entryname));
+                                    CreateMhxFile(fileName, s);
+                                    if (entryname.StartsWith("VP"))
+                                    {
+                                        VppFirmwareFile = fileName; //just save the path and filename
+                                    }
+                                    else if (entryname.StartsWith("BM"))
+                                    {
+                                        battFile = fileName;
+                                    }
+                                    else if (entryname.StartsWith("MM"))
+                                    {
+                                        tagFile = fileName;
+                                    }
                                 }
                             }
+                            s.Close();
                         }
-                        s.Close();
+                    }
+                    catch (ZipException ex)
+                    {
+                        m_DlErrorOccurred = true;
+                        FireFirmwareUpdateEvent("No firmware package " + Path.GetFileName(m_PackageFile) + ": " + ex.Message, 100);
                     }
 
                     if (!string.IsNullOrEmpty(VppFirmwareFile) && !m_DlErrorOccurred)
@@ -675,30 +683,37 @@ namespace VScanComm
 
                 if (File.Exists(m_PackageFile))
                 {
-                    using (ZipInputStream s = new ZipInputStream(File.OpenRead(m_PackageFile)))
+                    try
                     {
-                        ZipEntry theEntry;
-                        while ((theEntry = s.GetNextEntry()) != null)
+                        using (ZipInputStream s = new ZipInputStream(File.OpenRead(m_PackageFile)))
                         {
-                            string entryname = theEntry.Name;
+                            ZipEntry theEntry;
+                            while ((theEntry = s.GetNextEntry()) != null)
+                            {
+                                string entryname = theEntry.Name;
 
-                            // Only the entry name prefixes "VP", "BM" and "MM" are recognised.
-                            // Other entries are ignored here, but DownloadPackageThread still
-                            // extracts them.
-                            if (entryname.StartsWith("VP"))
-                            {
-                                m_FileApplicationNameAndVersion = Path.GetFileNameWithoutExtension(entryname);
+                                // Only the entry name prefixes "VP", "BM" and "MM" are recognised.
+                                // Other entries are ignored here, but DownloadPackageThread still
+                                // extracts them.
+                                if (entryname.StartsWith("VP"))
+                                {
+                                    m_FileApplicationNameAndVersion = Path.GetFileNameWithoutExtension(entryname);
+                                }
+                                else if (entryname.StartsWith("BM"))
+                                {
+                                    m_FileBatteryManagerVersion = GetFormatVersionFromName(entryname);
+                                }
+                                else if (entryname.StartsWith("MM"))
+                                {
+                                    m_FileTagReaderVersion = GetFormatVersionFromName(entryname);
+                                }
                             }
-                            else if (entryname.StartsWith("BM"))
-                            {
-                                m_FileBatteryManagerVersion = GetFormatVersionFromName(entryname);
-                            }
-                            else if (entryname.StartsWith("MM"))
-                            {
-                                m_FileTagReaderVersion = GetFormatVersionFromName(entryname);
-                            }
+                            s.Close();
                         }
-                        s.Close();
+                    }
+                    catch (ZipException)
+                    {
+                        // A file that is no zip has no parts to show; its download reports it.
                     }
                 }
             }

@@ -126,6 +126,7 @@ namespace P3EDriver
                 }
                 else if ((frame[1] & 0x40) != 0)
                 {
+                    if (property == LOADSTATE) SettleLoadState(address);
                     byte[] value;
                     if (m_Values.TryGetValue(key, out value) || perLine)
                     {
@@ -137,6 +138,10 @@ namespace P3EDriver
                         Array.Copy(value, 0, reply, head, value.Length);
                         driver.Deliver(reply, 5);
                     }
+                }
+                else if (property == LOADRECORD && (address == APPL_FIRMWARE || address == TAGREADER || address == BATT_MANAGER))
+                {
+                    LoadRecord(address, frame, driver);
                 }
                 else if (address == SETTINGS && property == SETTINGS_FACTORYDEFAULTS)
                 {
@@ -152,6 +157,53 @@ namespace P3EDriver
             }
         }
     
+        #region Firmware loads
+
+        private const byte LOADSTATE = 0, LOADRECORD = 1, LS_BEINGLOADED = 1, LS_ACTIVE = 3;
+        private readonly Dictionary<byte, List<byte[]>> m_Loads = new Dictionary<byte, List<byte[]>>();
+        private DateTime m_LastRecord;
+
+        /// <summary>The records of the last load of the application, tag reader or battery manager.</summary>
+        public List<byte[]> GetLoadedRecords(byte address)
+        {
+            lock (this)
+            {
+                List<byte[]> records;
+                return m_Loads.TryGetValue(address, out records) ? new List<byte[]>(records) : new List<byte[]>();
+            }
+        }
+
+        /// <summary>
+        /// The first record starts a new load; the application then reports that it is being
+        /// loaded.
+        /// </summary>
+        private void LoadRecord(byte address, byte[] frame, P3ESerialDriver driver)
+        {
+            if (m_Values[Key(address, LOADSTATE)][0] != LS_BEINGLOADED)
+            {
+                m_Loads[address] = new List<byte[]>();
+                m_Values[Key(address, LOADSTATE)] = new byte[] { LS_BEINGLOADED };
+                if (address == APPL_FIRMWARE) driver.Deliver(new byte[] { address, 0x80, LS_BEINGLOADED }, 10);
+            }
+            m_Loads[address].Add(Slice(frame, 2, frame.Length - 2));
+            m_LastRecord = DateTime.Now;
+        }
+
+        /// <summary>
+        /// The tag reader and battery manager check a loaded program themselves: it is active once
+        /// no record came for 200 ms. The application is set active by the PC.
+        /// </summary>
+        private void SettleLoadState(byte address)
+        {
+            if ((address == TAGREADER || address == BATT_MANAGER) && m_Values[Key(address, LOADSTATE)][0] == LS_BEINGLOADED
+                && (DateTime.Now - m_LastRecord).TotalMilliseconds > 200)
+            {
+                m_Values[Key(address, LOADSTATE)] = new byte[] { LS_ACTIVE };
+            }
+        }
+
+        #endregion
+
         #region Database
 
         // Sizes of the column properties, by property number.

@@ -1,0 +1,104 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Text;
+using System.Windows.Forms;
+using General_V_Scan_Controls;
+using ICSharpCode.SharpZipLib.Zip;
+using P3EDriver;
+using VScanComm;
+using VScanComm.GallatecObjects;
+using Xunit;
+
+namespace VScan.Tests
+{
+    public class FirmwareTests
+    {
+        /// <summary>An S-record line: type, count, address, data and checksum, in hex.</summary>
+        private static string S(string type, int address, int addressBytes, params byte[] data)
+        {
+            List<byte> bytes = new List<byte> { (byte)(addressBytes + data.Length + 1) };
+            for (int i = addressBytes - 1; i >= 0; i--) bytes.Add((byte)(address >> (8 * i)));
+            bytes.AddRange(data);
+            bytes.Add((byte)~bytes.Sum(b => b));
+            return type + string.Concat(bytes.Select(b => b.ToString("X2")));
+        }
+
+        // Four S2 records 16 apart after a first one, one after a gap, and the end record.
+        private static readonly string Application = string.Join("\n", new[] { S("S0", 0, 2, 0x41) }
+            .Concat(Enumerable.Range(0, 5).Select(i => S("S2", 0x1000 + 16 * i, 3, (byte)i, 0xAA)))
+            .Concat(new[] { S("S2", 0x2000, 3, 0x55), S("S5", 6, 2), S("S8", 0x1000, 3) }));
+
+        /// <summary>A package in a folder of its own, as the Firmware folder beside the program.</summary>
+        private static string Package(string name, params string[] entries)
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vscan-firmware-" + name);
+            if (Directory.Exists(dir)) Directory.Delete(dir, true);
+            Directory.CreateDirectory(dir);
+            using (ZipOutputStream zip = new ZipOutputStream(File.Create(Path.Combine(dir, name + ".vpp"))))
+            {
+                foreach (string entry in entries)
+                {
+                    zip.PutNextEntry(new ZipEntry(entry + ".mhx"));
+                    byte[] text = Encoding.ASCII.GetBytes(entry.StartsWith("VP") ? Application : S("S1", 0x100, 2, 1, 2) + "\n" + S("S9", 0, 2));
+                    zip.Write(text, 0, text.Length);
+                }
+            }
+            return dir;
+        }
+
+        [Fact]
+        public void PackageUpdateLoadsItsPartsAndTheVScanReportsItsVersion()
+        {
+            string dir = Package("VP5002v124", "VP5002v124", "MMv022", "BMv018");
+            using (Connection c = new Connection())
+            {
+                FirmwarePackageLoader loader = new FirmwarePackageLoader(c.Handler, dir);
+                Assert.True(loader.isUpdateAvailable());
+                Assert.Equal(new[] { "VP5002", "1.24", "VP5002", "1.24", "0.22", "0.18", "VP5002", "1.23" },
+                    new[] { loader.FilePackageName, loader.FilePackageVersion, loader.FileApplName, loader.FileApplVersion,
+                        loader.FileTRVersion, loader.FileBMVersion, loader.VScanPackageName, loader.VScanPackageVersion });
+
+                Ui.Run(c.Handler, ProgressTypes.FIRMWARE_PACKAGE_DOWNLOAD, loader);
+
+                Assert.Equal("1.24", c.Get<ApplFirmwareObject>().PackageVersion);
+                Assert.Equal(4, SimulatedVScan.Device.GetLoadedRecords(SimulatedVScan.APPL_FIRMWARE).Count);
+                Assert.Equal(2, SimulatedVScan.Device.GetLoadedRecords(SimulatedVScan.TAGREADER).Count);
+                Assert.Equal(2, SimulatedVScan.Device.GetLoadedRecords(SimulatedVScan.BATT_MANAGER).Count);
+                Assert.False(new FirmwarePackageLoader(c.Handler, dir).isUpdateAvailable());
+            }
+        }
+
+        [Fact]
+        public void ApplicationUpdateSendsTheFirstRecordAloneThenConsecutiveRecordsJoined()
+        {
+            string dir = Package("VP5002v125", "VP5002v125");
+            using (Connection c = new Connection())
+            {
+                FirmwarePackageLoader loader = new FirmwarePackageLoader(c.Handler, dir);
+                loader.DownloadMode = FirmwarePackageLoader.DownloadModes.ApplicationOnly;
+                Ui.Run(c.Handler, ProgressTypes.FIRMWARE_PACKAGE_DOWNLOAD, loader);
+
+                // Each record is its address and data, without type, count and checksum.
+                Assert.Equal(new[] { "00100000AA", "00101001AA02AA03AA04AA", "00200055", "001000" },
+                    SimulatedVScan.Device.GetLoadedRecords(SimulatedVScan.APPL_FIRMWARE).Select(r => Utils.ByteArrayToHexString(r).Replace(" ", "")));
+                Assert.Equal("-.--", c.Get<ApplFirmwareObject>().PackageVersion);
+            }
+        }
+
+        [Fact]
+        public void APackageThatIsNoZipFailsWithTheLoadersError()
+        {
+            string dir = Path.Combine(Path.GetTempPath(), "vscan-firmware-nozip");
+            Directory.CreateDirectory(dir);
+            File.WriteAllText(Path.Combine(dir, "VP5002v126.vpp"), Application);
+            using (Connection c = new Connection())
+            {
+                FirmwarePackageLoader loader = new FirmwarePackageLoader(c.Handler, dir);
+                ProgressDialog pd = Ui.Run(c.Handler, ProgressTypes.FIRMWARE_PACKAGE_DOWNLOAD, loader, null, DialogResult.Abort);
+                Assert.StartsWith("No firmware package VP5002v126.vpp", pd.Message);
+            }
+        }
+    }
+}
