@@ -186,22 +186,20 @@ namespace VScanDll
         {
             switch (status)
             {                
-                case P3eCommHandler.ConnectionStatus.CS_ERROR:
+                case P3eCommHandler.ConnectionStatus.NO_COMPORT_AVAILABLE:
                     LogMessages("Failed to open comport " + m_Comport);  
                     m_Finished = true;
                     // Clearing the port is how Connect learns that opening failed.
                     m_Comport = null;  
                     break;
 
-                case P3eCommHandler.ConnectionStatus.CS_CABLE_CHECK:
-                case P3eCommHandler.ConnectionStatus.CS_SEARCH_VSCAN:
-                case P3eCommHandler.ConnectionStatus.CS_COMMAND_SYNC:
-                case P3eCommHandler.ConnectionStatus.CS_COMMAND_READY:
-                case P3eCommHandler.ConnectionStatus.CS_OPEN:
-                case P3eCommHandler.ConnectionStatus.CS_LOADER_SEARCH:
+                case P3eCommHandler.ConnectionStatus.SEARCHING:
+                case P3eCommHandler.ConnectionStatus.OPENING:
+                case P3eCommHandler.ConnectionStatus.CONNECTING:
+                case P3eCommHandler.ConnectionStatus.INITIALISING:
                     m_TransferStatus = TransferStatus.TS_SEARCHING_VSCAN;
                     break;
-                case P3eCommHandler.ConnectionStatus.CS_CONNECTED:
+                case P3eCommHandler.ConnectionStatus.CONNECTED:
                     // Passing equal current and total reports the search as complete.
                     updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
                     m_Finished = true;
@@ -215,7 +213,7 @@ namespace VScanDll
         private void P3eFskComm_SearchProgress(ProgressStatus status, SearchVScanError error, int total, int current, String comport)        
         {
             // Ready reports completion regardless of the counts passed with it.
-            if (status == ProgressStatus.PS_READY)
+            if (status == ProgressStatus.FINISHED)
                 updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
             else 
                 updateProgressEventListeners(current, total);
@@ -227,12 +225,12 @@ namespace VScanDll
             {
                 // The downloaded table is kept only on success and cleared on error so no stale
                 // data is written.
-                case ProgressStatus.PS_READY:
+                case ProgressStatus.FINISHED:
                     m_Table = table;
                     m_Success = true;
                     m_Finished = true;
                     break;
-                case ProgressStatus.PS_ERROR:
+                case ProgressStatus.ERROR:
                     m_Table = null;
                     m_Success = false;
                     m_Finished = true;
@@ -247,11 +245,11 @@ namespace VScanDll
         {
             switch (status)
             {
-                case ProgressStatus.PS_READY:
+                case ProgressStatus.FINISHED:
                     m_Success = true;
                     m_Finished = true;
                     break;
-                case ProgressStatus.PS_ERROR:
+                case ProgressStatus.ERROR:
                     m_Success = false;
                     m_Finished = true;
                     break;
@@ -265,11 +263,11 @@ namespace VScanDll
         {
             switch (status)
             {
-                case ProgressStatus.PS_READY:
+                case ProgressStatus.FINISHED:
                     m_Success = true;
                     m_Finished = true;
                     break;
-                case ProgressStatus.PS_ERROR:
+                case ProgressStatus.ERROR:
                     this.LogMessages(message);
                     m_Success = false;
                     m_Finished = true;
@@ -284,12 +282,12 @@ namespace VScanDll
         {
             switch (status)
             {
-                case ProgressStatus.PS_READY:
+                case ProgressStatus.FINISHED:
                     m_Success = true;
                     m_Finished = true;
                     m_Table = table;
                     break;
-                case ProgressStatus.PS_ERROR:
+                case ProgressStatus.ERROR:
                     this.LogMessages(message);
                     m_Success = false;
                     m_Finished = true;
@@ -404,12 +402,12 @@ namespace VScanDll
                     else if (filename.EndsWith(".xml", true, null))
                     {
                         TableFile tableFile = new TableFile();
-                        m_Success = tableFile.LoadRecordsFromXml(filename, out m_Table);
+                        m_Success = tableFile.LoadRecordsFromXml(filename, ref m_Table);
                     }
                     else if (filename.EndsWith(".txt", true, null))
                     {
                         TableFile tableFile = new TableFile();
-                        m_Success = tableFile.LoadRecordsFromText(filename, out m_Table);
+                        m_Success = tableFile.LoadRecordsFromText(filename, ref m_Table);
                     }
 
                     // The loaded table is uploaded only if reading succeeded.
@@ -495,7 +493,7 @@ namespace VScanDll
                     TableFile tableFile = new TableFile();
                     // Parses the document synchronously; the device is already connected, so a
                     // parse failure still runs Disconnect.
-                    m_Success = tableFile.LoadRecordsFromXml(doc, out m_Table);
+                    m_Success = tableFile.LoadRecordsFromXml(doc, ref m_Table);
 
                     if (m_Success)
                     {
