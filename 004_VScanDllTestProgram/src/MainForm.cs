@@ -33,7 +33,7 @@ namespace V_Scan_Dll_TestProgram
             // Buttons are disabled here and re-enabled only when progress reaches 100. A transfer
             // that never reports 100 leaves them disabled.
             InitProgress();
-            vc.SetTransfer(VScanDll.VScanTransfer.TransferType.SEND, Properties.Settings.Default.SendFilename);
+            vc.SetTransfer(VScanDll.VScanTransfer.TransferType.SetFile, Properties.Settings.Default.SendFilename);
             vc.Start();
         }
 
@@ -44,11 +44,11 @@ namespace V_Scan_Dll_TestProgram
             // DATA.
             if (Properties.Settings.Default.GetChanges)
             {
-                vc.SetTransfer(VScanDll.VScanTransfer.TransferType.CHANGES, Properties.Settings.Default.ReceiveFilename);
+                vc.SetTransfer(VScanDll.VScanTransfer.TransferType.GetFileChanges, Properties.Settings.Default.ReceiveFilename);
             }
             else
             {
-                vc.SetTransfer(VScanDll.VScanTransfer.TransferType.DATA, Properties.Settings.Default.ReceiveFilename);
+                vc.SetTransfer(VScanDll.VScanTransfer.TransferType.GetFile, Properties.Settings.Default.ReceiveFilename);
             }
             vc.Start();
         }
@@ -57,7 +57,7 @@ namespace V_Scan_Dll_TestProgram
         {
             InitProgress();
             // CONNECT only searches for the device, so no file name is passed.
-            vc.SetTransfer(VScanDll.VScanTransfer.TransferType.CONNECT, null);
+            vc.SetTransfer(VScanDll.VScanTransfer.TransferType.SearchVScanComport, null);
             vc.Start();
         }
     
@@ -102,31 +102,31 @@ namespace V_Scan_Dll_TestProgram
                m_progressBar.Value = progress;
                 switch (status)
                 {
-                    case VScanDll.VScanTransfer.TransferStatus.IDLE:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_IDLE:
                         m_LblProgressStatus.Text = "Idle";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.PREPARED:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_PREPARED:
                         m_LblProgressStatus.Text = "Prepared";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.SUCCESS:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_FINISHED:
                         m_LblProgressStatus.Text = "Finished succesfully";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.FAIL:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_FAILED:
                         m_LblProgressStatus.Text = "Failed";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.SEARCH:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_SEARCHING_VSCAN:
                         m_LblProgressStatus.Text = "Searching V-Scan";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.RX:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_RECEIVING:
                         m_LblProgressStatus.Text = "Receiving file";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.WF:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_WRITING:
                         m_LblProgressStatus.Text = "Writing file";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.RF:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_READING:
                         m_LblProgressStatus.Text = "Reading file";
                         break;
-                    case VScanDll.VScanTransfer.TransferStatus.TX:
+                    case VScanDll.VScanTransfer.TransferStatus.TS_SENDING:
                         m_LblProgressStatus.Text = "Sending file";
                         break;
                     default :
@@ -139,7 +139,7 @@ namespace V_Scan_Dll_TestProgram
                 if (progress == 100)
                 {
                     m_progressBar.Visible = false;
-                    if (status == VScanDll.VScanTransfer.TransferStatus.FAIL)
+                    if (status == VScanDll.VScanTransfer.TransferStatus.TS_FAILED)
                     {
                         m_PnlProgressStatus.BackColor = Color.Red;
                     }
