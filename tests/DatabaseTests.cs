@@ -16,7 +16,7 @@ namespace VScan.Tests
     {
         private static readonly string Herd = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "data", "herd.txt");
 
-        private static VScanTable Load(string filename)
+        internal static VScanTable Load(string filename)
         {
             VScanTable table = null;
             Assert.True(new TableFile().LoadRecordsFromText(filename, ref table));
@@ -38,7 +38,7 @@ namespace VScan.Tests
         }
 
         /// <summary>Template name, column names, types and every field, one line each.</summary>
-        private static string Dump(VScanTable table)
+        internal static string Dump(VScanTable table)
         {
             StringBuilder sb = new StringBuilder(table.Template.Name.Trim() + "\n");
             for (int col = 0; col < table.Template.Count; col++)
