@@ -25,6 +25,7 @@ namespace VScanAppl
         private int m_ProdOption;
         private bool m_FastRate;
         private StringBuilder m_Log = new StringBuilder();
+        private P3eCommHandler.ConnectionStatus m_ConnectionStatus;
 
         private MenuStrip m_Menu;
         private ToolStripMenuItem m_MnuVScan;
@@ -92,6 +93,7 @@ namespace VScanAppl
 
         private void ShowConnectionStatus(P3eCommHandler.ConnectionStatus status)
         {
+            m_ConnectionStatus = status;
             m_LblStatus.Text = status.ToString();
             m_LblPort.Text = m_commHandler.Comport;
             AddLog("Connection " + status + (m_commHandler.Comport != null ? " (" + m_commHandler.Comport + ")" : ""));
@@ -99,7 +101,7 @@ namespace VScanAppl
 
         private bool IsConnected
         {
-            get { return m_LblStatus.Text == P3eCommHandler.ConnectionStatus.CONNECTED.ToString(); }
+            get { return m_ConnectionStatus == P3eCommHandler.ConnectionStatus.CONNECTED; }
         }
 
         #endregion

@@ -119,6 +119,7 @@ namespace P3EDriver
                 // The LCD keeps one text per line: the first byte is the line number.
                 bool perLine = address == LCD_DISPLAY && property == LCD_TEXTLINE && frame.Length > 2;
                 if (perLine) key |= frame[2];
+                int head = perLine ? 3 : 2;
 
                 if (address == DATABASE)
                 {
@@ -130,7 +131,6 @@ namespace P3EDriver
                     byte[] value;
                     if (m_Values.TryGetValue(key, out value) || perLine)
                     {
-                        int head = perLine ? 3 : 2;
                         value = value ?? new byte[0];
                         byte[] reply = new byte[head + value.Length];
                         Array.Copy(frame, reply, head);
@@ -149,10 +149,7 @@ namespace P3EDriver
                 }
                 else
                 {
-                    int head = perLine ? 3 : 2;
-                    byte[] value = new byte[frame.Length - head];
-                    Array.Copy(frame, head, value, 0, value.Length);
-                    m_Values[key] = value;
+                    m_Values[key] = Slice(frame, head, frame.Length - head);
                 }
             }
         }
