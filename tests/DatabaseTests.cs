@@ -126,6 +126,19 @@ namespace VScan.Tests
         }
 
         [Fact]
+        public void PreviewOfATableWithColumnsAndNoRecordsCloses()
+        {
+            string txt = Path.Combine(Path.GetTempPath(), "empty.txt");
+            File.WriteAllText(txt, "tname\tEmpty\nitype\tn\ts10\niname\tTag\tName\nireadonly\tFalse\tFalse\n");
+            using (MainWindow window = new MainWindow(0, false, false))
+            {
+                window.Show();
+                Ui.WhenShown<DataPreviewDialog>(d => d.Close());
+                Ui.Call(window, "ShowPreview", Load(txt));
+            }
+        }
+
+        [Fact]
         public void UnknownOrMalformedFilesAreReportedNotRead()
         {
             string csv = Path.Combine(Path.GetTempPath(), "herd.csv");

@@ -87,6 +87,8 @@ namespace VScanAppl
 					}
 					data.Rows.Add(row);
 				}
+				// A read-only preview takes no new row; so Mono's DataGrid does not edit a table with no rows when it gets the focus.
+				data.DefaultView.AllowNew = false;
 				m_DataGrid.DataSource = data;
 			}
 		}
