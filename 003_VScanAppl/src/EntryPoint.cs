@@ -14,9 +14,9 @@ namespace VScanAppl
 
             for (int i = 0; i < args.Length; i++)
             {
-                if (args[i].StartsWith("-d"))
+                if (args[i].StartsWith("-d") && args[i].Length > 2)
                 {
-                    // Expects a digit right after "-d": "-d3" gives 3.
+                    // Expects a digit right after "-d": "-d3" gives 3; "-d" alone leaves 0.
                     prodOption = args[i][2] - '0';
                 }
                 else if (args[i].Equals("-38400"))

@@ -173,6 +173,7 @@ namespace V_Scan_Dll_TestProgram
                 Properties.Settings.Default.GetChanges = s.GetOnlyChanges;
                 Properties.Settings.Default.Save();
             }
+            s.Dispose();
         }
 
         /// <summary>
@@ -184,6 +185,7 @@ namespace V_Scan_Dll_TestProgram
             ShowLog slw = new ShowLog();
             slw.setText = vc.GetErrorLog();
             slw.ShowDialog();
+            slw.Dispose();
         }
 
         /// <summary>
