@@ -132,6 +132,18 @@ namespace VScan.Tests
         }
 
         [Fact]
+        public void AReadEndingInsideAnStxFrameDoesNotThrow()
+        {
+            // The read ends inside the ID, inside the time, then inside the activity.
+            Assert.Equal(0, Receive(Encoding.ASCII.GetBytes(Stx.Substring(0, 20)), 0));
+            Assert.Equal(0, Receive(Encoding.ASCII.GetBytes(Stx.Substring(0, 30)), 0));
+            Assert.Empty(Field<DataTable>("dt").Rows);
+            Assert.Equal(0, Receive(Encoding.ASCII.GetBytes(Stx.Substring(0, 38)), 0));
+
+            Assert.Equal(new[] { "999000000123456", "2024-03-15", "09:30:15", "" }, Row(Field<DataTable>("dt").Rows[0]).Take(4));
+        }
+
+        [Fact]
         public void SaveWritesTheRowsWhereTheUserChooses()
         {
             string file = Path.Combine(Path.GetTempPath(), "RecorderTests.xml");

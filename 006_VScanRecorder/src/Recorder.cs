@@ -233,7 +233,7 @@ namespace V_Scan_Recorder
                 time = time.Insert(5, ":");
                 row[2] = time;
 
-                if (str.Length > 37)
+                if (str.Length >= 40)
                 {
                     row[3] = str.Substring(35, 5);
 
@@ -315,11 +315,16 @@ namespace V_Scan_Recorder
                     m_txtType.Visible = false; 
                     m_lblTagType.Visible = false;
 
-                    m_txtIdCountryCode.Text = Datastr.Substring(8, 3);
-                    string id = Datastr.Substring(11, 12);
-                    m_txtIdNumber.Text = id;
-                    if (!id.Equals("000000000000"))
-                        StoreVScanData(Datastr);
+                    // A read can end inside the message. One that does not reach the end of the
+                    // ID, date and time is only logged.
+                    if (Datastr.Length >= 35)
+                    {
+                        m_txtIdCountryCode.Text = Datastr.Substring(8, 3);
+                        string id = Datastr.Substring(11, 12);
+                        m_txtIdNumber.Text = id;
+                        if (!id.Equals("000000000000"))
+                            StoreVScanData(Datastr);
+                    }
 
                     Log(msgtype, Datastr);
                 }
