@@ -119,6 +119,8 @@ namespace VScan.Tests
 
             Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, Field<SnapshotData>("m_SnapshotData").GetSnapshot);
             Assert.Single(Field<DataTable>("dt").Rows);
+            // The log shows the second frame's own bytes: "L10O04P16", id 0, the samples and CR.
+            Assert.Contains("Snapshot: 4C 31 30 4F 30 34 50 31 36 00 01 02 03 0D", Field<RichTextBox>("m_rtbLog").Text);
         }
 
         [Fact]

@@ -398,7 +398,9 @@ namespace V_Scan_Recorder
                                         HandleSnapshotData(m_SnapshotData.GetSnapshot);
                                         m_SnapshotData.Clear();
                                     }
-                                    Log(msgtype, "Snapshot: " + ByteArrayToHexString(buffer));
+                                    byte[] frame = new byte[retvalue];
+                                    Array.Copy(buffer, startindex, frame, 0, retvalue);
+                                    Log(msgtype, "Snapshot: " + ByteArrayToHexString(frame));
                                 }
                                 else
                                 {
