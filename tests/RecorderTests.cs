@@ -119,6 +119,8 @@ namespace VScan.Tests
 
             Assert.Equal(new byte[] { 1, 2, 3, 4, 5 }, Field<SnapshotData>("m_SnapshotData").GetSnapshot);
             Assert.Single(Field<DataTable>("dt").Rows);
+            // The log shows the second frame's own bytes: "L10O04P16", id 0, the samples and CR.
+            Assert.Contains("Snapshot: 4C 31 30 4F 30 34 50 31 36 00 01 02 03 0D", Field<RichTextBox>("m_rtbLog").Text);
         }
 
         [Fact]
@@ -129,6 +131,18 @@ namespace VScan.Tests
             Assert.Equal(0, Receive(read, 0));
             Assert.Equal("000000000000", Field<TextBox>("m_txtIdNumber").Text);
             Assert.Empty(Field<DataTable>("dt").Rows);
+        }
+
+        [Fact]
+        public void AReadEndingInsideAnStxFrameDoesNotThrow()
+        {
+            // The read ends inside the ID, inside the time, then inside the activity.
+            Assert.Equal(0, Receive(Encoding.ASCII.GetBytes(Stx.Substring(0, 20)), 0));
+            Assert.Equal(0, Receive(Encoding.ASCII.GetBytes(Stx.Substring(0, 30)), 0));
+            Assert.Empty(Field<DataTable>("dt").Rows);
+            Assert.Equal(0, Receive(Encoding.ASCII.GetBytes(Stx.Substring(0, 38)), 0));
+
+            Assert.Equal(new[] { "999000000123456", "2024-03-15", "09:30:15", "" }, Row(Field<DataTable>("dt").Rows[0]).Take(4));
         }
 
         [Fact]
