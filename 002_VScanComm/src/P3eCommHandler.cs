@@ -592,7 +592,6 @@ namespace VScanComm
                     if (silabcomport != null)
                     {
                         // try comport number given by usb chip....
-                        comport = silabcomport;
                         if (OpenConnection(silabcomport))
                         {
                             comport = silabcomport;
@@ -634,11 +633,11 @@ namespace VScanComm
 				FireSearchProgress(ProgressStatus.FINISHED, comportCnt, comportCnt + 1, comport);
 			}
 
-			if (comport == null)
+			if (comport == null && m_connectionStatus != ConnectionStatus.CLOSED)
 			{
 				// With no port found the status returns to SEARCHING, so the connection thread
-				// searches again on its next pass. After NO_COMPORT_AVAILABLE this also restarts
-				// the search.
+				// searches again on its next pass, unless the search was cancelled. After
+				// NO_COMPORT_AVAILABLE this also restarts the search.
 				UpdateConnectionStatus(ConnectionStatus.SEARCHING);
 			}
 

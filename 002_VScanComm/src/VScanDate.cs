@@ -119,16 +119,22 @@ namespace VScanComm
 			Int32 yearcounter=(days/1461)*4;
 			// Remove the packets of four years 
 			days-=((days/1461)*1461);
-			// Then remove the number of 365day years
-			yearcounter+=days/DAYS_IN_YEAR;
-			days-=((days/DAYS_IN_YEAR)*DAYS_IN_YEAR);
+			// Then remove the leap year that starts the packet and the number of 365day years
+			int leap=days<DAYS_IN_LEAP_YEAR ? 1 : 0;
+			if(leap==0) {
+				days-=DAYS_IN_LEAP_YEAR;
+				yearcounter+=1+days/DAYS_IN_YEAR;
+				days-=((days/DAYS_IN_YEAR)*DAYS_IN_YEAR);
+			}
             
 			int find_month=0;
             
 			for(int i=11;i>=0;i--) {
-				if(days>=Months2DaysTable[i]) {
+				// from March on, a leap year has one day more
+				int offset=Months2DaysTable[i]+(i>=2 ? leap : 0);
+				if(days>=offset) {
 					find_month=i;
-					days-=Months2DaysTable[i];
+					days-=offset;
 					break;
 				}
 			}
@@ -149,9 +155,10 @@ namespace VScanComm
             
 			day+=m_Day; // the day of month
 			day+=Months2DaysTable[m_Month]; // the offset into the year
+			if(m_Month>=2 && m_Year%4==0) day++; // the 29th of February of a leap year
             
 			day+=(m_Year/4)*DAYS_IN_FOUR_YEAR; // the rest of the four year periods
-			day+=(m_Year%4)*DAYS_IN_YEAR; // the possibly unfinished four year period
+			if(m_Year%4>0) day+=DAYS_IN_LEAP_YEAR+(m_Year%4-1)*DAYS_IN_YEAR; // the possibly unfinished four year period, which starts with a leap year
 			             
 			// Remove the bias in dates up to 1960
 			day-=START_DATE_1960;

@@ -108,11 +108,19 @@ namespace VScanComm
 					m_Hours = Int32.Parse(s.Substring(0, 2));
 					m_Minutes = Int32.Parse(s.Substring(3, 2));
 				}
+				else
+				{
+					throw new FormatException();
+				}
+				if (m_Hours < 0 || m_Hours > 23 || m_Minutes < 0 || m_Minutes > 59)
+				{
+					throw new FormatException();
+				}
 			}
 			catch(Exception)
 			{
-				// Null input and digits that do not parse both reset hours and minutes and throw
-				// ArgumentException.
+				// Null input, another length, digits that do not parse and hours or minutes out of
+				// range all reset hours and minutes and throw ArgumentException.
 				m_Hours = 0;
 				m_Minutes = 0;
 

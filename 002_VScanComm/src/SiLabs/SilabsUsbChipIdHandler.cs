@@ -104,7 +104,8 @@ namespace VScanComm.SiLabs
                             if ((numberdevices > 0) && !m_isDetected)
                             {
                                 // Get the port number
-                                string portname = GetUSBPortNumberXP();
+                                SilabSerUSBId info = GetUSBChipInfo();
+                                string portname = info != null ? info.Comport : null;
                                 if (portname != null)
                                 {
                                     // Notify the listener
@@ -156,6 +157,7 @@ namespace VScanComm.SiLabs
             IntPtr myDeviceHandle = IntPtr.Zero;
             int retVal = 0;
             UInt32 numberdevices = (uint)0;
+            m_SilabSerUSBId = new SilabSerUSBId();
             try
             {
                 // Searching for connected devices
@@ -258,11 +260,10 @@ namespace VScanComm.SiLabs
             try
             {
                 // Lets open the Database
-                GetUSBChipInfo();
-                RegistryKey OurKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\", false);
+                using RegistryKey OurKey = Registry.LocalMachine.OpenSubKey("SYSTEM\\CurrentControlSet\\", false);
 
                 // Select the subkey, which contains all the USB Stuff
-                RegistryKey my_sub = OurKey.OpenSubKey("Enum\\USB\\", false);
+                using RegistryKey my_sub = OurKey.OpenSubKey("Enum\\USB\\", false);
 
                 // Fetch all subkeys of the USB directory
                 string[] key_array = my_sub.GetSubKeyNames();
@@ -282,7 +283,7 @@ namespace VScanComm.SiLabs
                         string devicename = key_array[j];
 
                         // Open the subfolders
-                        RegistryKey deviceroot = my_sub.OpenSubKey(devicename);
+                        using RegistryKey deviceroot = my_sub.OpenSubKey(devicename);
                         string[] deviceroot_subkeyarray = deviceroot.GetSubKeyNames();
 
                         // Iterate through all subfolders to find out the correct serial (Our connected V-Scan)
@@ -292,10 +293,10 @@ namespace VScanComm.SiLabs
                             if (deviceroot_subkeyarray[dr].EndsWith(m_SilabSerUSBId.SerialString + "_00"))
                             {
                                 // Select the subkey
-                                RegistryKey registry_subkey = deviceroot.OpenSubKey(deviceroot_subkeyarray[dr]);
+                                using RegistryKey registry_subkey = deviceroot.OpenSubKey(deviceroot_subkeyarray[dr]);
 
                                 // Open the subfolder, which contains all configurations about the comport
-                                RegistryKey ParamSubKeys = registry_subkey.OpenSubKey("Device Parameters");
+                                using RegistryKey ParamSubKeys = registry_subkey.OpenSubKey("Device Parameters");
 
                                 // Get the communication port number
                                 object obj = ParamSubKeys.GetValue("PortName");

@@ -95,7 +95,7 @@ namespace VScanComm.Types
 
                 val = val.Trim('\0');
 
-				if(val.Length == 0) return 0;
+				if(val.Length == 0) return 0f;
 				else
 					return FromString(val);
             }
