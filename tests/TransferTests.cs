@@ -79,6 +79,26 @@ namespace VScan.Tests
         }
 
         [Fact]
+        public void SearchOnAPortWithNoVScanFailsAndAnAbortedSearchLeavesTheNextOneWorking()
+        {
+            VScanTransfer vc = new VScanTransfer();
+            vc.SetTransfer(VScanTransfer.TransferType.SearchVScanComport, (string)null, "COM1");
+            Assert.Equal(VScanTransfer.TransferStatus.TS_FAILED, Run(vc));
+            Assert.Null(vc.GetFoundComport());
+
+            vc = new VScanTransfer();
+            vc.SetTransfer(VScanTransfer.TransferType.SearchVScanComport, null);
+            Assert.True(vc.Start());
+            Thread.Sleep(300);
+            Assert.True(vc.Abort());
+            // Long enough for a search left running to find the V-Scan.
+            Thread.Sleep(3000);
+            vc.SetTransfer(VScanTransfer.TransferType.SearchVScanComport, null);
+            Assert.True(Run(vc) == VScanTransfer.TransferStatus.TS_FINISHED, vc.GetErrorLog());
+            Assert.Equal(SimulatedVScan.Port, vc.GetFoundComport());
+        }
+
+        [Fact]
         public void AMissingSendFileFailsAndTheLogSaysWhy()
         {
             VScanTransfer vc = new VScanTransfer();

@@ -137,6 +137,7 @@ namespace VScanDll
             return false;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         public String GetErrorLog()
         {
             // Entries are joined with CRLF in queue order, oldest first; an empty log gives an
@@ -165,8 +166,14 @@ namespace VScanDll
                 if (m_TransferThread != null)
                 {
                     // Thread.Abort raises ThreadAbortException inside the worker, so the final
-                    // status and Disconnect in TransferThread may not run.
+                    // status and Disconnect in TransferThread may not run; a started worker is
+                    // waited for and disconnected here.
                     m_TransferThread.Abort();
+                    if ((m_TransferThread.ThreadState & ThreadState.Unstarted) == 0)
+                    {
+                        m_TransferThread.Join();
+                        this.Disconnect();
+                    }
                     return true;
                 }
                 else
@@ -616,9 +623,8 @@ namespace VScanDll
             m_Finished = false;
             m_P3eCommHandler.Open();
             // Success is judged from m_Comport, which the status handler sets on connect and
-            // clears on error; a timeout leaves m_Success false only if no port was given.
-            waitForFinished();
-            if (m_Comport!=null)
+            // clears on error; a timeout leaves m_Success false.
+            if (waitForFinished() && m_Comport!=null)
             {
                 LogMessages("V-Scan found on comport " + m_Comport);  
                 m_Success = true;
@@ -686,7 +692,7 @@ namespace VScanDll
 
         /// <summary>
         /// Polls every 100 ms; gives up after about 10 s with no progress update and returns false,
-        /// which callers ignore.
+        /// which Connect takes as a failure and the other callers ignore.
         /// </summary>
         private bool waitForFinished()
         {
@@ -701,6 +707,7 @@ namespace VScanDll
             return true;
         }
 
+        [MethodImpl(MethodImplOptions.Synchronized)]
         private void LogMessages(string msg)
         {
             // Checks before adding, so the log can hold up to 101 entries, dropping the oldest.
