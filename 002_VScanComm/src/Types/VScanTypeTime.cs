@@ -18,8 +18,7 @@ namespace VScanComm.Types
         }
 
         /// <summary>
-        /// SetFromString's result is ignored, so a rejected time still returns a VScanTime; only an
-        /// exception returns the raw string.
+        /// SetFromString throws on a rejected time, so that returns the raw string.
         /// </summary>
         public override object FromString(string val)
         {
