@@ -59,6 +59,17 @@ namespace VScan.Tests
                 Ui.WhenShown<CommunicationDialog>(d => { d.Comport = CommunicationDialog.SEARCH_COMPORT; Ui.Click(d, "m_BtnOk_Click"); });
                 Ui.Click(window, "m_MnuCommunication_Click");
                 Assert.True(Ui.WaitFor(() => status.Text == "CONNECTED" && handler.Comport == SimulatedVScan.Port));
+
+                // A port marked as the USB port stays chosen when a click on the list refills it.
+                Ui.WhenShown<CommunicationDialog>(d =>
+                {
+                    d.USBComport = empty;
+                    d.Comport = empty;
+                    Ui.Call(d, "m_CbxComSelect_MouseClick", null, null);
+                    Ui.Click(d, "m_BtnOk_Click");
+                });
+                Ui.Click(window, "m_MnuCommunication_Click");
+                Assert.True(Ui.WaitFor(() => handler.Comport == empty && status.Text == "CONNECTING"));
             }
             finally
             {

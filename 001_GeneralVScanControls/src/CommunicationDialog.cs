@@ -52,9 +52,8 @@ namespace General_V_Scan_Controls
                 m_Comport = value;
                 // refresh, because the connection could be opened -> remove open indicator
                 m_FillComportList();
-                // The list shows "COM3  (USB)"-style entries, so Contains in m_FillComportList
-                // misses marked ports. This loop matches on the text before the first space
-                // instead.
+                // The list shows "COM3  (USB)"-style entries. This loop matches on the text
+                // before the first space.
                 if (m_Comport != null && m_Comport.Length > 0)
                 {
                     int i = 0;
@@ -75,7 +74,7 @@ namespace General_V_Scan_Controls
                     }
                 }
                 else
-                    m_Comport = "COM1";
+                    m_Comport = null;
             }
             get
             {
@@ -174,6 +173,8 @@ namespace General_V_Scan_Controls
             string comportuse = m_Comport;
             if (comportuse == null)
                 comportuse = SEARCH_COMPORT;
+            else
+                comportuse = m_AddSelectedComportIndicator(comportuse);
             // Matches the exact item text, markers included.
             if (m_CbxComSelect.Items.Contains(comportuse))
                 // selected comport is available
