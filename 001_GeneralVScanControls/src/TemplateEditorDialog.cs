@@ -508,6 +508,10 @@ namespace General_V_Scan_Controls
                                 {
                                     cell = createColumnTypeCell(type.Index);
                                 }
+                                else
+                                {
+                                    cell = createColumnNameCell("??");
+                                }
                                 break;
                         case VScanColumnInfoBlock.ColumnPropertyNumber.CP_READONLY :
                             bool bval = bool.Parse(value);
@@ -519,7 +523,7 @@ namespace General_V_Scan_Controls
                 catch ( Exception )
                 {
                     // A null property value, or a mandatory flag that bool.Parse rejects, throws
-                    // here and shows "??" instead.
+                    // here and shows "??" instead, as an unknown type name does above.
                     cell = createColumnNameCell("??");
                 }
                 m_dataGridRow[i].Cells.Add(cell);
@@ -737,13 +741,11 @@ namespace General_V_Scan_Controls
                 m_Filename = value;
                 this.Text = "Template Editor (" + Path.GetFileName(m_Filename) + ")";
 
-                // The text box is set while m_Pathname still holds its old value. On the first
-                // assignment that value is null, so the TextChanged handler does not flag a
-                // modification.
-                m_TxtBoxFilename.Text = Path.GetFileName(m_Filename);
                 // Only the directory is kept here, and the filename box handler combines it with
-                // the typed name.
+                // the typed name. It is set before the text box, so the handler combines the new
+                // directory and name into this filename and does not flag a modification.
                 m_Pathname = Path.GetDirectoryName(m_Filename);
+                m_TxtBoxFilename.Text = Path.GetFileName(m_Filename);
             }
         }
         #endregion
