@@ -526,22 +526,34 @@ namespace General_V_Scan_Controls
             // Get windows date
             DateTime currentDate = DateTime.Now;
 
-            // Set Date
-            VScanDate date = new VScanDate();
-            // Uses the PC's local time. Seconds are not sent. The fields are then refreshed from
-            // the device, not from the PC.
-            date.Day = currentDate.Day - 1;
-            date.Month = currentDate.Month - 1;
-            date.Year = currentDate.Year;
-            m_ClockObject.CurrentDate = date;
+            try
+            {
+                // Set Date
+                VScanDate date = new VScanDate();
+                // Uses the PC's local time. Seconds are not sent. The fields are then refreshed
+                // from the device, not from the PC.
+                date.Day = currentDate.Day - 1;
+                date.Month = currentDate.Month - 1;
+                date.Year = currentDate.Year;
+                m_ClockObject.CurrentDate = date;
 
-            // Set Time
-            VScanTime time = new VScanTime();
-            time.Minutes = currentDate.Minute;
-            time.Hours = currentDate.Hour;
-            m_ClockObject.CurrentTime = time;
+                // Set Time
+                VScanTime time = new VScanTime();
+                time.Minutes = currentDate.Minute;
+                time.Hours = currentDate.Hour;
+                m_ClockObject.CurrentTime = time;
 
-            RefreshDateTime();
+                RefreshDateTime();
+            }
+            catch (Exception)
+            {
+                MessageBox.Show(
+                    this,
+                    "Failed to set date and time",
+                    "V-scan settings",
+                    MessageBoxButtons.OK,
+                    MessageBoxIcon.Warning);
+            }
         }
 
         private void m_BtnResetFactoryDefaults_Click(object sender, EventArgs e)
@@ -800,7 +812,20 @@ namespace General_V_Scan_Controls
                     byte[] databytes = new byte[size + 1];
                     databytes[0] = size;
                     byte[] data = new byte[15];
-                    data = VScanComm.Utils.ConvertToByteArray(m_TxtBoxMemMsgData.Text);
+                    try
+                    {
+                        data = VScanComm.Utils.ConvertToByteArray(m_TxtBoxMemMsgData.Text);
+                    }
+                    catch (FormatException)
+                    {
+                        MessageBox.Show(
+                            this,
+                            "The data must be hex",
+                            "V-scan settings",
+                            MessageBoxButtons.OK,
+                            MessageBoxIcon.Warning);
+                        return;
+                    }
                     Array.Copy(data, 0, databytes, 1, size);
 
                     m_BattManagerObject.Mem = databytes;
@@ -941,8 +966,9 @@ namespace General_V_Scan_Controls
                     Thread.Sleep(2000);
                 }
             }
-            catch (ThreadAbortException)
+            catch (Exception)
             {
+                // Also a failed read or display update ends recording, with the file closed.
                 tw.Close();
             }
         }
@@ -957,14 +983,27 @@ namespace General_V_Scan_Controls
             {
                 string filename = m_OpenFirmwareFileDialog.FileName;
                 string bundlePath = System.IO.Path.Combine(Application.StartupPath, "Firmware");
-                if (!Directory.Exists(bundlePath))
+                string target = System.IO.Path.Combine(bundlePath, System.IO.Path.GetFileName(filename));
+                try
                 {
-                    Directory.CreateDirectory(bundlePath);
+                    if (!Directory.Exists(bundlePath))
+                    {
+                        Directory.CreateDirectory(bundlePath);
+                    }
+                    // An existing file with the same name in the Firmware folder is overwritten; a
+                    // file chosen from that folder is already in place.
+                    if (!System.IO.Path.GetFullPath(filename).Equals(System.IO.Path.GetFullPath(target)))
+                        System.IO.File.Copy(filename, target, true);
                 }
-                // An existing file with the same name in the Firmware folder is overwritten.
-                System.IO.File.Copy(filename, System.IO.Path.Combine(
-                    bundlePath,
-                    System.IO.Path.GetFileName(filename)), true);
+                catch (Exception)
+                {
+                    MessageBox.Show(
+                        this,
+                        "Failed to copy the firmware file to " + bundlePath,
+                        "Firmware status",
+                        MessageBoxButtons.OK,
+                        MessageBoxIcon.Warning);
+                }
                 InitFirmwarePage();
             }
         }
