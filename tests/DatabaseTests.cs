@@ -57,6 +57,21 @@ namespace VScan.Tests
                 Assert.True(new TableFile().SaveRecordsToText(txt, changed));
                 Assert.Contains("#3\t2\tDaisy", File.ReadAllText(txt));
                 Assert.Contains("mod=\"#,id2\"", new TableFile().SaveRecordsToXml(changed).OuterXml);
+
+                // A 494-byte record does not fit one message: it goes as 246, 246 and 2 bytes.
+                StringBuilder text = new StringBuilder("tname\tLong\nitype\tn\tn\ts10");
+                for (int col = 0; col < 24; col++) text.Append("\ts20");
+                for (int rec = 1; rec <= 2; rec++)
+                {
+                    text.Append("\n=\t" + rec + "\t" + (rec * 7) + "\tTen" + rec);
+                    for (int col = 0; col < 24; col++) text.Append("\tRecord " + rec + " column " + col);
+                }
+                string longTxt = Path.Combine(Path.GetTempPath(), "Long.txt");
+                File.WriteAllText(longTxt, text + "\n");
+                VScanTable longRecords = Load(longTxt);
+                Ui.Run(c.Handler, ProgressTypes.RECORD_UPLOAD, longRecords);
+                Assert.Equal(2, c.Get<VScanComm.GallatecObjects.DatabaseObject>().NumberOfRecords);
+                Assert.Equal(Dump(longRecords), Dump(Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, false).Table));
             }
         }
 

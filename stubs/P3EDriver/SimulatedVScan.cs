@@ -205,6 +205,9 @@ namespace P3EDriver
 
         // Sizes of the column properties, by property number.
         private static readonly int[] PROPERTY_SIZE = { 1, 14, 1, 2, 2, 1, 1, 1, 1, 4, 4 };
+        // Record bytes of each column type, by type number.
+        private static readonly int[] TYPE_SIZE = { 2, 1, 2, 2, 10, 5, 10, 20, 4, 8, 2, 2, 2, 2, 2, 2,
+            2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 2, 1, 1 };
         private const int PAYLOAD = 246;
         private const byte MOD_SETFROMPC = 0x01, MOD_MODIFIED = 0x02;
 
@@ -269,12 +272,14 @@ namespace P3EDriver
                 }
                 else
                 {
-                    // Records come without a prefix, so their size is the data over their count.
+                    // Records come without a prefix, each the size of the template's types.
                     m_Records.Clear();
                     m_ModFlags.Clear();
                     m_ModColumns.Clear();
-                    int size = m_UploadCount == 0 ? 0 : m_Upload.Count / m_UploadCount;
-                    for (int i = 0; i < m_UploadCount; i++)
+                    int size = 0, blockSize = 0;
+                    foreach (byte p in m_TemplateProperties) blockSize += PROPERTY_SIZE[p];
+                    for (int c = 0; c < m_Columns.Count; c += blockSize) size += TYPE_SIZE[m_Columns[c]];
+                    for (int i = 0; i < m_UploadCount && (i + 1) * size <= m_Upload.Count; i++)
                     {
                         m_Records.Add(m_Upload.GetRange(i * size, size).ToArray());
                         m_ModFlags.Add(MOD_SETFROMPC);

@@ -583,9 +583,9 @@ namespace VScanComm.GallatecObjects
 			// then send all database records
 			if (nrofRecordsPerMessage == 0)
 			{
-				// Each record starts a new message. A fragment is MSG_SIZE bytes (248 data bytes)
-				// while at least 246 bytes remain, otherwise the exact rest plus 2. Example: a
-				// 300-byte record is sent as 250 bytes, then 54 bytes.
+				// Each record starts a new message. A fragment is MSG_SIZE - 2 bytes (246 data
+				// bytes) while at least 246 bytes remain, otherwise the exact rest plus 2. Example:
+				// a 300-byte record is sent as 248 bytes, then 56 bytes.
 				for (int li = 0; li < records.Count; li++)
 				{
 					int i = 2;
@@ -597,7 +597,7 @@ namespace VScanComm.GallatecObjects
 						if (i == 2)
 						{
 							if ((ba.Length - j) >= (MSG_SIZE - 4))
-								message = new byte[MSG_SIZE];
+								message = new byte[MSG_SIZE - 2];
 							else
 								message = new byte[ba.Length - j + 2];
 						}
@@ -622,11 +622,6 @@ namespace VScanComm.GallatecObjects
 					}
 					if (i > 2)
 					{
-						if (!SetProperty(PROP_ALLRECORDS, message))
-						{
-							return;
-						}
-						System.Threading.Thread.Sleep(SEND_MESSAGE_DELAY);
 						message[0] =  (byte)(((int)(msgcounter & 0xff00)) >> 8);
 						message[1] = (byte)((int)(msgcounter & 0x00ff));
 						if (!SetProperty(PROP_ALLRECORDS, message)) 
