@@ -128,6 +128,12 @@ namespace VScan.Tests
             VScanTable back = Ui.Run(null, ProgressTypes.XLS_TO_RECORDS, null, xls).Table;
             Assert.Equal(VScanTable.TableStatus.TableHasOldTypeHeader, back.Status);
             Assert.Equal(Dump(calves), Dump(back));
+
+            // Dates and times are written as date-time cells.
+            Assert.True(new ExcelFile().WriteXml(xls, Load(Herd)));
+            string sheet = File.ReadAllText(xls);
+            Assert.Contains("DateTime\">2024-03-05T00:00:00.000<", sheet);
+            Assert.Contains("DateTime\">1899-12-31T06:30:00.000<", sheet);
         }
 
         [Fact]

@@ -121,7 +121,7 @@ namespace VScanComm.Database
                     for (int col = 0; col < table.Template.Count; col++)
                     {
                         DBType dt = VScanComm.Types.DBTypes.GetDBType(table.Template.GetColumnType(col));
-                        if (dt is VScanTypeDate)
+                        if ((dt is VScanTypeDate) || (dt is UserTypeDate))
                         {
                             VScanDate date = (VScanDate)table.GetField(row, col);
                             string str = date.ToStringYYMMDD();
@@ -129,12 +129,12 @@ namespace VScanComm.Database
                             // is appended to the date.
                             wsrow1.Cells.Add(str + "T00:00:00.000", DataType.DateTime, "sd");
                         }
-                        else if (dt is VScanTypeTime)
+                        else if ((dt is VScanTypeTime) || (dt is UserTypeTime))
                         {
                             string str = table.GetFieldAsString(row, col);
                             // Times are anchored to Excel's day-zero date so only the time part
-                            // shows under the short-time style.
-                            wsrow1.Cells.Add("1899-12-31T" + str, DataType.DateTime, "st");
+                            // shows under the short-time style; seconds complete the timestamp.
+                            wsrow1.Cells.Add("1899-12-31T" + str + ":00.000", DataType.DateTime, "st");
                         }
                         else if (dt is UserTypeString10
                             || dt is UserTypeString5
