@@ -113,8 +113,8 @@ namespace VScanComm.Database
 
             for (int row = 0; row < table.Count; row++)
             {
-                // A row that fails, for example a date field that is not a VScanDate, is skipped
-                // silently, leaving the rest of the file intact.
+                // A row that fails, for example a date field that is not a VScanDate, fails the
+                // write, so that no half-written row is saved as a success.
                 try
                 {
                     WorksheetRow wsrow1 = sheet.Table.Rows.Add();
@@ -150,6 +150,7 @@ namespace VScanComm.Database
                 }
                 catch (System.Exception)
                 {
+                    return false;
                 }
             }
 

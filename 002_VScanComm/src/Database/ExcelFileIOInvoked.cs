@@ -13,6 +13,7 @@ namespace VScanComm.Database
         private string m_filename;
         private object[,] myvalues;
         private bool m_isDataWritten;
+        private System.Collections.Generic.List<int> m_userExcelIds = new System.Collections.Generic.List<int>();
 
         public ExcelFileIOInvoked()
         {
@@ -27,6 +28,12 @@ namespace VScanComm.Database
                 // on a particular Office version. Every call below goes through reflection.
                 Type tyApp = Type.GetTypeFromProgID("Excel.Application");
 
+                // Excel processes running before this instance starts are the user's own.
+                foreach (System.Diagnostics.Process PK in System.Diagnostics.Process.GetProcesses())
+                {
+                    if (PK.ProcessName.ToLower().Equals("excel")) m_userExcelIds.Add(PK.Id);
+                }
+
                 m_app = Activator.CreateInstance(tyApp);
 
                 Parameters = new Object[1];
@@ -34,7 +41,7 @@ namespace VScanComm.Database
 
                 // Turning alerts off keeps Close from raising save or overwrite dialogs that would
                 // block this automation.
-                SetProperty(m_app, "DisplayAlerts", Parameters);
+                SetProperty(m_app, "DisplayAlerts", Parameters[0]);
             }
             catch (Exception)
             { throw new Exception("Error occurred during opening file as Excel-format"); }
@@ -44,12 +51,12 @@ namespace VScanComm.Database
         {
             try
             {
-                // Kills every process named excel, including Excel windows the user opened
-                // separately, so that no COM instance is left running.
+                // Kills the processes named excel that were not running before this instance,
+                // so that no COM instance is left running and the user's own windows stay open.
                 System.Diagnostics.Process[] PROC = System.Diagnostics.Process.GetProcesses();
                 foreach (System.Diagnostics.Process PK in PROC)
                 {
-                    if (PK.ProcessName.ToLower().Equals("excel"))
+                    if (PK.ProcessName.ToLower().Equals("excel") && !m_userExcelIds.Contains(PK.Id))
                     {
                         PK.Kill();
                     }
@@ -60,9 +67,9 @@ namespace VScanComm.Database
 
         private string GetLocationString(int row, int col)
         {
-            // Columns are converted to letters with at most two letters; anything from 676 up is
+            // Columns are converted to letters with at most two letters; anything above 702 is
             // clamped to column ZZ.
-            if (col >= 676)
+            if (col > 702)
             { return "ZZ"+row; }
 
             byte[] locationBytes;
