@@ -188,10 +188,10 @@ internal class OfficeVersion
         string officeProgID = GetProgID(appToCheck);
 
         // Open the app's registry key.
+        RegistryKey regKey = null;
+        RegistryKey subKey = null;
         try
         {
-            RegistryKey regKey;
-            RegistryKey subKey;
                 // Open the office's root key.
                 regKey = Registry.ClassesRoot.OpenSubKey(officeProgID, false);
                 // Open the current version's subkey.
@@ -225,6 +225,12 @@ internal class OfficeVersion
         {
             // Something went wrong. (i.e., office not installed, ...)
             return eOfficeVersion.eOfficeVersion_Unknown;
+        }
+        finally
+        {
+            // Both keys are closed on every return.
+            if (subKey != null) subKey.Close();
+            if (regKey != null) regKey.Close();
         }
     }
     #endregion

@@ -39,9 +39,10 @@ namespace VScanComm.Database
 		/// column), then one line per record. Returns false on any exception instead of throwing.
 		/// </summary>
 		public bool SaveRecordsToText(string filename, VScanTable table) {
+			StreamWriter sw=null;
 			try {
 				FileStream fs=File.Open(filename, FileMode.Create, FileAccess.Write);
-				StreamWriter sw=new StreamWriter(fs);
+				sw=new StreamWriter(fs);
 				int nrofrecords = table.Count;
 
 				sw.WriteLine("// Table header info");
@@ -105,6 +106,13 @@ namespace VScanComm.Database
 				sw.Close();
 			}
 			catch(Exception) {
+				// Closes the file, also where flushing its last part fails again.
+				try {
+					if(sw!=null)
+						sw.Close();
+				}
+				catch(Exception) {
+				}
                 return false;
 			}
 			return true;
@@ -146,10 +154,11 @@ namespace VScanComm.Database
 			t.Template.Name = Path.GetFileNameWithoutExtension(filename);
 			int linenumber = 0;
 			int column = 0;
+			StreamReader sr=null;
 			try {
 				ReaderState state;
 				FileStream fs=File.OpenRead(filename);
-				StreamReader sr=new StreamReader(fs);
+				sr=new StreamReader(fs);
 
 				state = ReaderState.READING_TABLE_PROPERTIES;
 
@@ -278,6 +287,10 @@ namespace VScanComm.Database
 			}
 			catch(Exception e) {
 				throw e;
+			}
+			finally {
+				if(sr!=null)
+					sr.Close();
 			}
 			table=t;
 			return true;

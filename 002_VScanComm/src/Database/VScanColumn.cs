@@ -135,11 +135,11 @@ namespace VScanComm.Database {
 		}
 
 		/// <summary>
-		/// Compares every field; any object that is not exactly a VScanColumn falls back to
-		/// reference equality. Passing null throws.
+		/// Compares every field; any object that is not exactly a VScanColumn, and null, falls
+		/// back to reference equality.
 		/// </summary>
 		public override bool Equals(Object obj) {
-			if(obj.GetType().Equals(typeof(VScanColumn))) {
+			if(obj != null && obj.GetType().Equals(typeof(VScanColumn))) {
 				VScanColumn col = (VScanColumn) obj;
 				if(m_Type.Equals(col.m_Type) &&
 					m_Name.Equals(col.m_Name) &&
@@ -161,12 +161,11 @@ namespace VScanComm.Database {
 		}
 
 		/// <summary>
-		/// The hash stays reference-based, so two columns that are Equals can still hash
-		/// differently.
+		/// Built from the type and name, so two columns that are Equals hash the same.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return m_Type ^ (m_Name == null ? 0 : m_Name.GetHashCode());
 		}
 	}
 }

@@ -75,9 +75,9 @@ namespace VScanComm.Database
 				// NullReferenceException is reported as GALLATEC_OBJECT_NOT_FOUND. Any other null
 				// dereference inside the try is reported the same way.
 				GallatecObjects.DatabaseObject dbobj = (GallatecObjects.DatabaseObject)m_commHandler.GetGallatecObject(typeof(GallatecObjects.DatabaseObject));
-				// A handler is added on every call and removed only when a FINISHED callback
-				// arrives, so an interrupted transfer leaves it attached and the next call adds
-				// another.
+				// The handler removes itself on the FINISHED callback; one that an interrupted
+				// transfer left attached is removed first, so that only one is ever added.
+				dbobj.OnGetRecords -= new GetRecordsHandler(dbObject_OnGetRecords);
 				dbobj.OnGetRecords += new GetRecordsHandler(dbObject_OnGetRecords);
 
 				FireOnDlRecordsProgress(ProgressStatus.STARTING, 0, 0, null);
@@ -132,6 +132,7 @@ namespace VScanComm.Database
 			try
 			{
 				GallatecObjects.DatabaseObject dbobj = (GallatecObjects.DatabaseObject)m_commHandler.GetGallatecObject(typeof(GallatecObjects.DatabaseObject));
+				dbobj.OnGetTemplates -= new GetTemplatesHandler(dbObject_OnGetTemplates);
 				dbobj.OnGetTemplates += new GetTemplatesHandler(dbObject_OnGetTemplates);
 
 				FireOnDlTemplatesProgress(ProgressStatus.STARTING, 0, 0, null);
@@ -153,6 +154,7 @@ namespace VScanComm.Database
 			try
 			{
 				GallatecObjects.DatabaseObject dbobj = (GallatecObjects.DatabaseObject)m_commHandler.GetGallatecObject(typeof(GallatecObjects.DatabaseObject));
+				dbobj.OnSetTemplates -= new SetTemplatesHandler(dbObject_OnSetTemplates);
 				dbobj.OnSetTemplates += new SetTemplatesHandler(dbObject_OnSetTemplates);
 
 				FireOnUlTemplatesProgress(ProgressStatus.STARTING, 0, 0);
@@ -182,6 +184,7 @@ namespace VScanComm.Database
             try
             {
                 GallatecObjects.DatabaseObject dbobj = (GallatecObjects.DatabaseObject)m_commHandler.GetGallatecObject(typeof(GallatecObjects.DatabaseObject));
+                dbobj.OnSetRecords -=new SetRecordsHandler(dbObject_OnSetRecords);
                 dbobj.OnSetRecords +=new SetRecordsHandler(dbObject_OnSetRecords);
 
                 FireOnUlRecordsProgress(ProgressStatus.STARTING, 0, 0);

@@ -386,11 +386,11 @@ namespace VScanComm.Database
 		/// <summary>
 		/// Columns are compared as an unordered set of equal columns, so the order of columns does
 		/// not matter. Duplicates on one side can still match different counts on the other. A null
-		/// obj throws.
+		/// obj gives false.
 		/// </summary>
 		public override bool Equals(object obj)
 		{
-			if(obj.GetType().Equals(typeof(VScanTemplate)))
+			if(obj != null && obj.GetType().Equals(typeof(VScanTemplate)))
 			{
 				VScanTemplate template = (VScanTemplate)obj;
 
@@ -415,11 +415,11 @@ namespace VScanComm.Database
 		}
 
 		/// <summary>
-		/// Keeps the base hash, so two templates that compare equal can still hash differently.
+		/// The column count, the one thing that two templates comparing equal always share.
 		/// </summary>
 		public override int GetHashCode()
 		{
-			return base.GetHashCode ();
+			return m_Columns.Count;
 		}
 
 
