@@ -47,6 +47,7 @@ namespace VScanComm
 			GallatecObjects.ApplFirmwareObject dgObject = null;
 			GallatecObjects.DiagnosisObject diagObject = null;
 			GallatecObjects.SettingsObject settObj = null;
+			StreamReader file = null;
 
 			m_LoadError = false;
 
@@ -64,7 +65,7 @@ namespace VScanComm
 
 
 				//*** Exctract Sxx-records from downloadfile.
-				StreamReader file = new StreamReader(File.OpenRead(m_Filename));
+				file = new StreamReader(File.OpenRead(m_Filename));
 				ArrayList SRecordVector = new ArrayList();
 				string readsrecord=null;
 				string prevreadsrecord=null;
@@ -110,14 +111,18 @@ namespace VScanComm
 						}
 					}
 				}
-				if (readsrecord != null)
+				if (srecord != null)
+				{
+					SRecordVector.Add(Utils.ConvertToByteArray(srecord));
+				}
+				else if (readsrecord != null)
 				{
 					SRecordVector.Add(Utils.ConvertToByteArray(readsrecord));
 				}
 				file.Close();
 
 				// Writes each chunk as one hex line to VP5001appl.ahx in the current directory.
-				StreamWriter o = new StreamWriter(File.OpenWrite("VP5001appl.ahx"));
+				StreamWriter o = new StreamWriter(File.Create("VP5001appl.ahx"));
 				for (int i= 0; i < SRecordVector.Count; i++) 
 				{
 					o.WriteLine(VScanComm.Utils.ByteArrayToHexString((byte[])SRecordVector[i]));
@@ -161,7 +166,8 @@ namespace VScanComm
 						if (m_loadState == 255)
 						{
 							dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
-							m_loadState = dgObject.LoadState;
+							if (dgObject != null)
+								m_loadState = dgObject.LoadState;
 						}
 						if (m_loadState!= 255)
 							break;
@@ -180,7 +186,8 @@ namespace VScanComm
 				if (!m_LoadError)				//*** If error has occured we need to wait for Gallatec to reboot (above)
 				{
 					// The objects are fetched again because the device may have rebooted since the
-					// first lookup.
+					// first lookup. The first lookup's subscription is removed, so only one stays.
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
 					dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
 					diagObject = (VScanComm.GallatecObjects.DiagnosisObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.DiagnosisObject));
 
@@ -284,8 +291,20 @@ namespace VScanComm
 				if (diagObject != null)
 					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
 			}
+			catch (Exception)
+			{
+				FireAppDowloadError(AppDownloadError.DL_FAILED);
 
-			m_commHandler.UnFreezeConnection();
+				if (diagObject != null)
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+			}
+			finally
+			{
+				if (file != null)
+					file.Close();
+				m_commHandler.DataReceived -= new P3EDriver.P3ESerialDriver.DataReceivedEventHandler(P3eFskComm_ApplLoaderDataReceived);
+				m_commHandler.UnFreezeConnection();
+			}
 		}
 
 		

@@ -99,9 +99,9 @@ namespace VScanComm
         /// <returns>True if its OK otherwise false.</returns>
         private bool isFirmwareInfoCorrect()
         {
-            // Returns false when any object or device version is missing, unless the device
-            // reports NO_APPLICATION as its package version. That case is accepted so that a
-            // device with no application can still be loaded.
+            // Returns false when no package file is selected. It also returns false when any object
+            // or device version is missing, unless the device reports NO_APPLICATION as its package
+            // version. That case is accepted so that a device with no application can still be loaded.
             if (m_AppFirmwareObject == null ||
                m_TagReaderObject == null ||
                m_TagReaderObject == null ||
@@ -111,10 +111,10 @@ namespace VScanComm
                m_VScanTagReaderVersion == String.Empty ||
                m_VScanApplicationVersion == String.Empty ||
                m_VScanApplicationName == String.Empty ||
-               m_PackageFile == String.Empty)
+               string.IsNullOrEmpty(m_PackageFile))
             {
-                //if no VPP and no package its ok...
-                if (!(m_VScanPackageVersion.Equals(ApplFirmwareObject.NO_APPLICATION)))
+                //if no VPP its ok, but not without a package...
+                if (!(m_VScanPackageVersion.Equals(ApplFirmwareObject.NO_APPLICATION)) || string.IsNullOrEmpty(m_PackageFile))
                 {
                     return false;
                 }
@@ -195,10 +195,15 @@ namespace VScanComm
 
         /// <summary>
         /// The search starts at index 2 so that a 'v' near the start is not taken as the version
-        /// marker. For example "VP5002v123" gives "VP5002". An input with no such 'v' gives "".
+        /// marker. For example "VP5002v123" gives "VP5002". An input with no such 'v', or no input,
+        /// gives "".
         /// </summary>
         private string GetVersionName(string filename)
         {
+            if (filename == null || filename.Length < 2)
+            {
+                return "";
+            }
             int v = filename.IndexOf('v', 2);
             if (v > 0)
             {
@@ -409,11 +414,11 @@ namespace VScanComm
                     shortV = versionString;
                 }
                 dot = shortV.IndexOf('.');
-                // Takes one character before the dot and three after it. If fewer than three
-                // follow, Substring throws and the catch returns an empty string.
+                // Takes one character before the dot and two after it. A suffix after them is
+                // dropped, so "V1.23M" gives "1.23".
                 if (dot >= 1 && dot + 2 < shortV.Length)
                 {
-                    string version = shortV.Substring(dot - 1, 1) + "." + shortV.Substring(dot + 1, 3);
+                    string version = shortV.Substring(dot - 1, 1) + "." + shortV.Substring(dot + 1, 2);
                     return version;
                 }
                 // With no dot, the last three characters are used. For example "123" becomes
@@ -487,7 +492,7 @@ namespace VScanComm
                             s.Close();
                         }
                     }
-                    catch (ZipException ex)
+                    catch (Exception ex)
                     {
                         m_DlErrorOccurred = true;
                         FireFirmwareUpdateEvent("No firmware package " + Path.GetFileName(m_PackageFile) + ": " + ex.Message, 100);

@@ -231,16 +231,19 @@ namespace VScanComm.GallatecObjects
         public byte LoadState
         {
 
-            // Retries until a 3-byte reply arrives, with no limit. The state is the byte at index
-            // 2.
+            // Tries up to three times for a 3-byte reply. The state is the byte at index 2; with
+            // no such reply it is 0xff, which ApplicationLoader treats as "no answer".
             get
             {
                 byte[] state = null;
+                int tries = 3;
                 do
                 {
                     state = GetProperty(PROP_LOADSTATE);
                 }
-                while (state == null || state.Length != 3);
+                while ((state == null || state.Length != 3) && --tries > 0);
+                if (state == null || state.Length != 3)
+                    return 0xff;
                 return state[2];
             }
             set
