@@ -23,6 +23,11 @@ namespace VScan.Tests
                 }
                 Assert.Null(c.Handler.GetGallatecObject(typeof(CounterObject)));
                 Assert.Equal("1.23", c.Get<ApplFirmwareObject>().Version);
+
+                // A V-Scan that no longer answers shows an empty display line.
+                LcdDisplayObject lcd = c.Get<LcdDisplayObject>();
+                c.Handler.Close();
+                Assert.Equal("", lcd.GetTextLine(0));
             }
         }
 

@@ -72,10 +72,10 @@ namespace VScanComm.GallatecObjects
 			byte bval = (byte) linenr;
 			byte[] propdata = new byte[1];
 			propdata[0] = bval;
-			// The reply starts with a 3-byte header before the text. A reply of 3 bytes or fewer
-			// gives an empty string.
+			// The reply starts with a 3-byte header before the text. No reply, or a reply of 3
+			// bytes or fewer, gives an empty string.
 			byte[] retdata = GetProperty(PROP_TEXTLINE, propdata);
-			if(retdata.Length > 3)
+			if(retdata != null && retdata.Length > 3)
 			{
 				byte[] retval = new byte[retdata.Length - 3];
 				Array.Copy(retdata, 3, retval, 0, retdata.Length -3);
