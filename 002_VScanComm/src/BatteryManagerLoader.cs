@@ -62,6 +62,7 @@ namespace VScanComm
             // STARTING is sent before anything else. Any exception after that, including a missing
             // file or a malformed line, is reported as DOWNLOAD_ABORTED.
             FireOnDlProgramProgress(ProgressStatus.STARTING, 0, 0);
+            StreamReader sr = null;
 
             try
             {
@@ -69,7 +70,7 @@ namespace VScanComm
 
                 //Read file and store lines in array
                 FileStream fs = File.OpenRead(m_Filename);
-                StreamReader sr = new StreamReader(fs);
+                sr = new StreamReader(fs);
                 String buf = null;
                 do
                 {
@@ -137,6 +138,8 @@ namespace VScanComm
             catch (Exception)
             {
                 FireOnDlProgramError(DLProgramError.DOWNLOAD_ABORTED);
+                if (sr != null)
+                    sr.Close();
             }
         }
         private void FireOnDlProgramProgress(ProgressStatus status, int total, int current)

@@ -42,18 +42,20 @@ namespace VScanComm
 		/// <summary>
 		/// Runs on the caller's thread and blocks through several seconds of fixed waits. Every
 		/// outcome, including exceptions, is reported through OnDlProgramProgress, and nothing is
-		/// thrown to the caller.
+		/// thrown to the caller, except that a message the device rejects aborts that thread.
 		/// </summary>
 		void DLProgramStart()
 		{
 			FireOnDlProgramProgress(ProgressStatus.STARTING, 0, 0);
             VScanComm.GallatecObjects.DiagnosisObject dgObject = null;
+			StreamReader sr = null;
+			m_DLProgramThread = Thread.CurrentThread;
 			
 			try
 			{				
 				ArrayList RecordList = new ArrayList();
 				FileStream msfile = File.OpenRead(m_Filename);
-				StreamReader sr = new StreamReader(msfile);
+				sr = new StreamReader(msfile);
 				string line;
 
 				do
@@ -162,6 +164,13 @@ namespace VScanComm
 				FireOnDlProgramError(DLProgramError.DOWNLOAD_ABORTED);
 				if (dgObject != null)
 				    dgObject.OnMessageRejected -= new GallatecObjects.MessageRejectedHandler(dgObject_OnMessageRejected);
+			}
+			finally
+			{
+				if (sr != null)
+					sr.Close();
+				if (dgObject != null)
+					dgObject.OnMessageRejected -= new GallatecObjects.MessageRejectedHandler(dgObject_OnMessageRejected);
 			}
 		}
 
