@@ -294,14 +294,13 @@ namespace VScanComm
 			catch (Exception)
 			{
 				FireAppDowloadError(AppDownloadError.DL_FAILED);
-
-				if (diagObject != null)
-					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
 			}
 			finally
 			{
 				if (file != null)
 					file.Close();
+				if (diagObject != null)
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
 				m_commHandler.DataReceived -= new P3EDriver.P3ESerialDriver.DataReceivedEventHandler(P3eFskComm_ApplLoaderDataReceived);
 				m_commHandler.UnFreezeConnection();
 			}
