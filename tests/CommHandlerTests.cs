@@ -133,13 +133,13 @@ namespace VScan.Tests
             using (Connection c = new Connection())
             {
                 // The dates go as day counts, which a template typing Born as a number shows.
-                Ui.Run(c.Handler, ProgressTypes.RECORD_UPLOAD, DatabaseTests.Load(dates));
+                DatabaseTests.Upload(c, DatabaseTests.Load(dates));
                 Ui.Run(c.Handler, ProgressTypes.TEMPLATE_UPLOAD, DatabaseTests.Load(days));
                 VScanTable back = Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, false).Table;
                 Assert.Equal(new[] { leapMarch.ToString(), afterLeap.ToString(), "0,00" },
                     new[] { back.GetFieldAsString(0, 1), back.GetFieldAsString(1, 1), back.GetFieldAsString(0, 2) });
 
-                Ui.Run(c.Handler, ProgressTypes.RECORD_UPLOAD, DatabaseTests.Load(days));
+                DatabaseTests.Upload(c, DatabaseTests.Load(days));
                 Ui.Run(c.Handler, ProgressTypes.TEMPLATE_UPLOAD, DatabaseTests.Load(dates));
                 back = Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, false).Table;
                 Assert.Equal(new[] { "2024-03-01", "1971-01-01" }, new[] { back.GetFieldAsString(0, 1), back.GetFieldAsString(1, 1) });

@@ -37,14 +37,23 @@ namespace VScan.Tests
             return sb.ToString();
         }
 
+        /// <summary>
+        /// Uploads the records and waits until the V-Scan holds them: the upload reports its last
+        /// record before the message holding it and the end marker have gone.
+        /// </summary>
+        internal static void Upload(Connection c, VScanTable table)
+        {
+            Ui.Run(c.Handler, ProgressTypes.RECORD_UPLOAD, table);
+            Assert.True(Ui.WaitFor(() => c.Get<VScanComm.GallatecObjects.DatabaseObject>().NumberOfRecords == table.Count));
+        }
+
         [Fact]
         public void UploadedRecordsComeBackAllAndChangedOnlyOnceTheVScanChangesOne()
         {
             VScanTable herd = Load(Herd);
             using (Connection c = new Connection())
             {
-                Ui.Run(c.Handler, ProgressTypes.RECORD_UPLOAD, herd);
-                Assert.Equal(3, c.Get<VScanComm.GallatecObjects.DatabaseObject>().NumberOfRecords);
+                Upload(c, herd);
                 Assert.Equal(Dump(herd), Dump(Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, false).Table));
                 Assert.Equal(0, Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, true).Table.Count);
 
@@ -69,8 +78,7 @@ namespace VScan.Tests
                 string longTxt = Path.Combine(Path.GetTempPath(), "Long.txt");
                 File.WriteAllText(longTxt, text + "\n");
                 VScanTable longRecords = Load(longTxt);
-                Ui.Run(c.Handler, ProgressTypes.RECORD_UPLOAD, longRecords);
-                Assert.Equal(2, c.Get<VScanComm.GallatecObjects.DatabaseObject>().NumberOfRecords);
+                Upload(c, longRecords);
                 Assert.Equal(Dump(longRecords), Dump(Ui.Run(c.Handler, ProgressTypes.RECORD_DOWNLOAD, false).Table));
             }
         }
