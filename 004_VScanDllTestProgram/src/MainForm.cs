@@ -40,8 +40,8 @@ namespace V_Scan_Dll_TestProgram
         private void m_BtnGetFile_Click(object sender, EventArgs e)
         {
             InitProgress(); 
-            // Both receive modes write to the same ReceiveFilename; the flag only picks CHANGES or
-            // DATA.
+            // Both receive modes write to the same ReceiveFilename; the flag only picks GetFileChanges
+            // or GetFile.
             if (Properties.Settings.Default.GetChanges)
             {
                 vc.SetTransfer(VScanDll.VScanTransfer.TransferType.GetFileChanges, Properties.Settings.Default.ReceiveFilename);
@@ -56,7 +56,7 @@ namespace V_Scan_Dll_TestProgram
         private void m_BtnSearch_Click(object sender, EventArgs e)
         {
             InitProgress();
-            // CONNECT only searches for the device, so no file name is passed.
+            // SearchVScanComport only searches for the device, so no file name is passed.
             vc.SetTransfer(VScanDll.VScanTransfer.TransferType.SearchVScanComport, null);
             vc.Start();
         }
@@ -135,7 +135,7 @@ namespace V_Scan_Dll_TestProgram
                 }
 
                 // A progress of 100 ends every operation, success or failure. It hides the bar,
-                // colours the panel red for FAIL and green otherwise, and re-enables the buttons.
+                // colours the panel red for TS_FAILED and green otherwise, and re-enables the buttons.
                 if (progress == 100)
                 {
                     m_progressBar.Visible = false;
@@ -146,7 +146,7 @@ namespace V_Scan_Dll_TestProgram
                     else
                     {
                         m_PnlProgressStatus.BackColor = Color.Green;
-                        // Appended on every non-FAIL finish, including send and receive, not just
+                        // Appended on every non-TS_FAILED finish, including send and receive, not just
                         // search.
                         m_LblProgressStatus.Text += " at comport: " + vc.GetFoundComport();
                     }
