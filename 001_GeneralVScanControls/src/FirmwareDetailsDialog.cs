@@ -126,7 +126,7 @@ namespace General_V_Scan_Controls
 		/// File properties fill the left column (x 22) and device properties fill the right column
 		/// (x 232). Each row pairs the same part, for example both tag reader boxes at y 221.
 		/// </summary>
-		public string FileTRVerion
+		public string FileTRVersion
 		{
 			set
 			{

@@ -23,7 +23,7 @@ namespace General_V_Scan_Controls
         /// Used by SetBattRecordText to re-enter itself on the UI thread when called from the
         /// recording thread.
         /// </summary>
-        private delegate void SetBattRecrodTextCallback(string text);
+        private delegate void SetBattRecordTextCallback(string text);
 
         #endregion
 
@@ -926,7 +926,7 @@ namespace General_V_Scan_Controls
             // Called from the recording thread. Invoke waits until the UI thread has set the text.
             if (m_TxtBoxBattRecord.InvokeRequired)
             {
-                SetBattRecrodTextCallback d = new SetBattRecrodTextCallback(SetBattRecordText);
+                SetBattRecordTextCallback d = new SetBattRecordTextCallback(SetBattRecordText);
                 this.Invoke(d, new object[] { text });
             }
             else
@@ -1210,7 +1210,7 @@ namespace General_V_Scan_Controls
                 details.FileApplName = m_FirmwarePackageLoader.FileApplName;
                 details.FileApplVersion = m_FirmwarePackageLoader.FileApplVersion;
                 details.FileBMVersion = m_FirmwarePackageLoader.FileBMVersion;
-                details.FileTRVerion = m_FirmwarePackageLoader.FileTRVersion;
+                details.FileTRVersion = m_FirmwarePackageLoader.FileTRVersion;
 
                 details.ApplKernel = this.m_BootFirmwareObject.Version;
                 details.ApplVersion = this.m_AppFirmwareObject.Version;
