@@ -62,9 +62,9 @@ namespace General_V_Scan_Controls
                         // port can contain ((BT)) or (USB)
                         // remove that string, and then compare
                         string compareport = port;
-                        int ad = port.IndexOf(' ');
-                        if (ad != -1)
-                            compareport = port.Remove(ad);
+                        int spaceIndex = port.IndexOf(' ');
+                        if (spaceIndex != -1)
+                            compareport = port.Remove(spaceIndex);
                         if (compareport == m_Comport)
                         {
                             m_CbxComSelect.SelectedIndex = i;

@@ -213,11 +213,11 @@ namespace General_V_Scan_Controls
                 m_LblBMStatus.Text = Utils.ByteArrayToHexString(bstatus);
                 m_LblCharge.Text = percentage + "%";
 
-                string sprovString = m_BattManagerObject.BatteryVoltage.ToString();
+                string voltageString = m_BattManagerObject.BatteryVoltage.ToString();
                 // The voltage number gets a decimal point after its first digit: 3712 is shown as
                 // "3.712V". A single digit is shown without a point.
-                if (sprovString.Length > 1) m_LblBMBatteryVoltage.Text = sprovString.Insert(1, ".") + "V";
-                else m_LblBMBatteryVoltage.Text = sprovString + "V";
+                if (voltageString.Length > 1) m_LblBMBatteryVoltage.Text = voltageString.Insert(1, ".") + "V";
+                else m_LblBMBatteryVoltage.Text = voltageString + "V";
 
                 var adapterVoltage = m_BattManagerObject.AdapterVoltage;
 

@@ -159,11 +159,11 @@ namespace General_V_Scan_Controls
                             nrofcolumns++;
                         }
                     }
-                    for ( int gridcol = 0; gridcol < nrofcolumns; gridcol++)
+                    for ( int templatecol = 0; templatecol < nrofcolumns; templatecol++)
                     {
                         // The +1 skips the name column, so template column 0 reads grid column 1.
-                        string value = m_dgvTemplate[gridcol + 1, row].FormattedValue.ToString();
-                        template.SetColumnPropertyValue(propertyNumber, gridcol, value);
+                        string value = m_dgvTemplate[templatecol + 1, row].FormattedValue.ToString();
+                        template.SetColumnPropertyValue(propertyNumber, templatecol, value);
                     }
                 }
                 template.Name = m_TxtBoxTemplateName.Text;
