@@ -830,7 +830,7 @@ namespace General_V_Scan_Controls
 
                     m_BattManagerObject.Mem = databytes;
                 }
-                m_TxtBoxBTMemResult.Text = VScanComm.Utils.ByteArrayToHexString(m_BattManagerObject.Mem);
+                m_TxtBoxBMMemResult.Text = VScanComm.Utils.ByteArrayToHexString(m_BattManagerObject.Mem);
             }
             else
             {
@@ -1300,8 +1300,8 @@ namespace General_V_Scan_Controls
         private TextBox m_TxtBoxMemMsgData;
         private Button m_BtnBMSetMem;
         private Label label1;
-        private TextBox m_TxtBoxBTMemResult;
-        private Label m_LblBTMemResult;
+        private TextBox m_TxtBoxBMMemResult;
+        private Label m_LblBMMemResult;
         private Label m_LblBluetooth;
         private ComboBox m_CmbBoxBluetooth;
         private GroupBox m_grpBoxDateTime;
@@ -1428,14 +1428,14 @@ namespace General_V_Scan_Controls
             this.m_GrpBoxCommands = new GroupBox();
             this.m_TxtBoxBattRecord = new TextBox();
             this.m_btnRecordBatt = new Button();
-            this.m_TxtBoxBTMemResult = new TextBox();
+            this.m_TxtBoxBMMemResult = new TextBox();
             this.m_LblBatteryVoltage = new Label();
             this.m_TxtBoxMemMsgData = new TextBox();
             this.m_BtnBMSetMem = new Button();
             this.m_LblSatus = new Label();
             this.m_LblBMStatus = new Label();
             this.label1 = new Label();
-            this.m_LblBTMemResult = new Label();
+            this.m_LblBMMemResult = new Label();
             this.m_LblBMBatteryVoltage = new Label();
             this.m_GrpBoxBattAdvancedInfo = new GroupBox();
             this.m_LblCharge = new Label();
@@ -2154,14 +2154,14 @@ namespace General_V_Scan_Controls
             // 
             this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxBattRecord);
             this.m_GrpBoxCommands.Controls.Add(this.m_btnRecordBatt);
-            this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxBTMemResult);
+            this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxBMMemResult);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBatteryVoltage);
             this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxMemMsgData);
             this.m_GrpBoxCommands.Controls.Add(this.m_BtnBMSetMem);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblSatus);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBMStatus);
             this.m_GrpBoxCommands.Controls.Add(this.label1);
-            this.m_GrpBoxCommands.Controls.Add(this.m_LblBTMemResult);
+            this.m_GrpBoxCommands.Controls.Add(this.m_LblBMMemResult);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBMBatteryVoltage);
             this.m_GrpBoxCommands.Location = new Point(8, 169);
             this.m_GrpBoxCommands.Name = "m_GrpBoxCommands";
@@ -2194,12 +2194,12 @@ namespace General_V_Scan_Controls
             this.m_btnRecordBatt.UseVisualStyleBackColor = true;
             this.m_btnRecordBatt.Click += new EventHandler(this.m_btnRecordBatt_Click);
             // 
-            // m_TxtBoxBTMemResult
+            // m_TxtBoxBMMemResult
             // 
-            this.m_TxtBoxBTMemResult.Location = new Point(226, 83);
-            this.m_TxtBoxBTMemResult.Name = "m_TxtBoxBTMemResult";
-            this.m_TxtBoxBTMemResult.Size = new Size(58, 20);
-            this.m_TxtBoxBTMemResult.TabIndex = 2;
+            this.m_TxtBoxBMMemResult.Location = new Point(226, 83);
+            this.m_TxtBoxBMMemResult.Name = "m_TxtBoxBMMemResult";
+            this.m_TxtBoxBMMemResult.Size = new Size(58, 20);
+            this.m_TxtBoxBMMemResult.TabIndex = 2;
             // 
             // m_LblBatteryVoltage
             // 
@@ -2251,13 +2251,13 @@ namespace General_V_Scan_Controls
             this.label1.TabIndex = 4;
             this.label1.Text = "[msg][data] (e.g. 40E40002)";
             // 
-            // m_LblBTMemResult
+            // m_LblBMMemResult
             // 
-            this.m_LblBTMemResult.Location = new Point(226, 67);
-            this.m_LblBTMemResult.Name = "m_LblBTMemResult";
-            this.m_LblBTMemResult.Size = new Size(100, 16);
-            this.m_LblBTMemResult.TabIndex = 5;
-            this.m_LblBTMemResult.Text = "Result";
+            this.m_LblBMMemResult.Location = new Point(226, 67);
+            this.m_LblBMMemResult.Name = "m_LblBMMemResult";
+            this.m_LblBMMemResult.Size = new Size(100, 16);
+            this.m_LblBMMemResult.TabIndex = 5;
+            this.m_LblBMMemResult.Text = "Result";
             // 
             // m_LblBMBatteryVoltage
             // 
