@@ -726,7 +726,7 @@ namespace General_V_Scan_Controls
                 // Item 7 is written as 3600. Items 0 to 6 are written as 5-second steps, 0 to 30.
                 if (selection > 6)
                 {
-                    m_SettingsObject.ScanOnTime = (short)3600;
+                    m_SettingsObject.ScanOnTime = 3600;
                 }
                 else
                 {

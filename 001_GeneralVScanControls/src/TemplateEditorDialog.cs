@@ -144,7 +144,7 @@ namespace General_V_Scan_Controls
                     // first record row, or at any name that is not a known property.
                     if (!name.StartsWith("i")) break;
 
-                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name.ToString());
+                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name);
 
                     if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.CP_INVALID_PROPERTY) break;
 
@@ -623,7 +623,7 @@ namespace General_V_Scan_Controls
 
                     if (!name.StartsWith("i")) break;
 
-                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name.ToString());
+                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name);
 
                     if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.CP_INVALID_PROPERTY) break;
 
