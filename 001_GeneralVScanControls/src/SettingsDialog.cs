@@ -223,7 +223,7 @@ namespace General_V_Scan_Controls
 
                 // Integer division: 101 / 9 is 11, so the percentage is divided by 11. 50% gives
                 // 4, 10% gives 0 and 100% gives 9, which the next line limits to 8.
-                percentage = percentage /= (101 / (NUM_GRAPHS + 1));
+                percentage /= (101 / (NUM_GRAPHS + 1));
                 if (percentage > 8) percentage = 8;
                 if (percentage < 0) percentage = 0;
 

@@ -502,8 +502,7 @@ namespace General_V_Scan_Controls
                         case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME :
                             cell = createColumnNameCell(value); break;
                         case VScanColumnInfoBlock.ColumnPropertyNumber.CP_TYPE :
-                            string name = value;
-                                DBType type = DBTypes.GetDBType(name);
+                                DBType type = DBTypes.GetDBType(value);
                                 if (type != null)
                                 {
                                     cell = createColumnTypeCell(type.Index);
