@@ -224,7 +224,7 @@ namespace General_V_Scan_Controls
                 // Integer division: 101 / 9 is 11, so the percentage is divided by 11. 50% gives
                 // 4, 10% gives 0 and 100% gives 9, which the next line limits to 8.
                 percentage /= (101 / (NUM_GRAPHS + 1));
-                if (percentage > 8) percentage = 8;
+                if (percentage > NUM_GRAPHS) percentage = NUM_GRAPHS;
                 if (percentage < 0) percentage = 0;
 
                 // check is plugged in
@@ -1066,7 +1066,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 1;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_0;
             }
         }
 
@@ -1074,7 +1074,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 2;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_1;
             }
         }
 
@@ -1082,7 +1082,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 3;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_2;
             }
         }
 
@@ -1090,7 +1090,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 4;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_3;
             }
         }
 
@@ -1098,7 +1098,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 5;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_4;
             }
         }
 
@@ -1106,7 +1106,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 6;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_5;
             }
         }
 
@@ -1114,7 +1114,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 7;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_6;
             }
         }
 
@@ -1122,7 +1122,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 8;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_7;
             }
         }
 
@@ -1130,7 +1130,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 9;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_8;
             }
         }
 
@@ -1138,7 +1138,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 10;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_9;
             }
         }
 
@@ -1146,7 +1146,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 11;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_SCAN;
             }
         }
 
@@ -1154,7 +1154,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 14;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_UP;
             }
         }
 
@@ -1162,7 +1162,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 15;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_DOWN;
             }
         }
 
@@ -1170,7 +1170,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 13;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_BACK;
             }
         }
 
@@ -1178,7 +1178,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 12;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_OK;
             }
         }
         #endregion
