@@ -23,7 +23,7 @@ namespace General_V_Scan_Controls
         /// Used by SetBattRecordText to re-enter itself on the UI thread when called from the
         /// recording thread.
         /// </summary>
-        private delegate void SetBattRecrodTextCallback(string text);
+        private delegate void SetBattRecordTextCallback(string text);
 
         #endregion
 
@@ -213,18 +213,18 @@ namespace General_V_Scan_Controls
                 m_LblBMStatus.Text = Utils.ByteArrayToHexString(bstatus);
                 m_LblCharge.Text = percentage + "%";
 
-                string sprovString = m_BattManagerObject.BatteryVoltage.ToString();
+                string voltageString = m_BattManagerObject.BatteryVoltage.ToString();
                 // The voltage number gets a decimal point after its first digit: 3712 is shown as
                 // "3.712V". A single digit is shown without a point.
-                if (sprovString.Length > 1) m_LblBMBatteryVoltage.Text = sprovString.Insert(1, ".") + "V";
-                else m_LblBMBatteryVoltage.Text = sprovString + "V";
+                if (voltageString.Length > 1) m_LblBMBatteryVoltage.Text = voltageString.Insert(1, ".") + "V";
+                else m_LblBMBatteryVoltage.Text = voltageString + "V";
 
                 var adapterVoltage = m_BattManagerObject.AdapterVoltage;
 
                 // Integer division: 101 / 9 is 11, so the percentage is divided by 11. 50% gives
                 // 4, 10% gives 0 and 100% gives 9, which the next line limits to 8.
-                percentage = percentage /= (101 / (NUM_GRAPHS + 1));
-                if (percentage > 8) percentage = 8;
+                percentage /= (101 / (NUM_GRAPHS + 1));
+                if (percentage > NUM_GRAPHS) percentage = NUM_GRAPHS;
                 if (percentage < 0) percentage = 0;
 
                 // check is plugged in
@@ -726,7 +726,7 @@ namespace General_V_Scan_Controls
                 // Item 7 is written as 3600. Items 0 to 6 are written as 5-second steps, 0 to 30.
                 if (selection > 6)
                 {
-                    m_SettingsObject.ScanOnTime = (short)3600;
+                    m_SettingsObject.ScanOnTime = 3600;
                 }
                 else
                 {
@@ -830,7 +830,7 @@ namespace General_V_Scan_Controls
 
                     m_BattManagerObject.Mem = databytes;
                 }
-                m_TxtBoxBTMemResult.Text = VScanComm.Utils.ByteArrayToHexString(m_BattManagerObject.Mem);
+                m_TxtBoxBMMemResult.Text = VScanComm.Utils.ByteArrayToHexString(m_BattManagerObject.Mem);
             }
             else
             {
@@ -926,7 +926,7 @@ namespace General_V_Scan_Controls
             // Called from the recording thread. Invoke waits until the UI thread has set the text.
             if (m_TxtBoxBattRecord.InvokeRequired)
             {
-                SetBattRecrodTextCallback d = new SetBattRecrodTextCallback(SetBattRecordText);
+                SetBattRecordTextCallback d = new SetBattRecordTextCallback(SetBattRecordText);
                 this.Invoke(d, new object[] { text });
             }
             else
@@ -1066,7 +1066,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 1;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_0;
             }
         }
 
@@ -1074,7 +1074,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 2;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_1;
             }
         }
 
@@ -1082,7 +1082,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 3;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_2;
             }
         }
 
@@ -1090,7 +1090,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 4;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_3;
             }
         }
 
@@ -1098,7 +1098,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 5;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_4;
             }
         }
 
@@ -1106,7 +1106,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 6;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_5;
             }
         }
 
@@ -1114,7 +1114,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 7;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_6;
             }
         }
 
@@ -1122,7 +1122,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 8;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_7;
             }
         }
 
@@ -1130,7 +1130,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 9;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_8;
             }
         }
 
@@ -1138,7 +1138,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 10;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_9;
             }
         }
 
@@ -1146,7 +1146,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 11;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_SCAN;
             }
         }
 
@@ -1154,7 +1154,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 14;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_UP;
             }
         }
 
@@ -1162,7 +1162,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 15;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_DOWN;
             }
         }
 
@@ -1170,7 +1170,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 13;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_BACK;
             }
         }
 
@@ -1178,7 +1178,7 @@ namespace General_V_Scan_Controls
         {
             if (m_KeyboardObject != null)
             {
-                m_KeyboardObject.KeyInput = 12;
+                m_KeyboardObject.KeyInput = (byte)KeyboardObject.Key.KEY_OK;
             }
         }
         #endregion
@@ -1210,7 +1210,7 @@ namespace General_V_Scan_Controls
                 details.FileApplName = m_FirmwarePackageLoader.FileApplName;
                 details.FileApplVersion = m_FirmwarePackageLoader.FileApplVersion;
                 details.FileBMVersion = m_FirmwarePackageLoader.FileBMVersion;
-                details.FileTRVerion = m_FirmwarePackageLoader.FileTRVersion;
+                details.FileTRVersion = m_FirmwarePackageLoader.FileTRVersion;
 
                 details.ApplKernel = this.m_BootFirmwareObject.Version;
                 details.ApplVersion = this.m_AppFirmwareObject.Version;
@@ -1300,8 +1300,8 @@ namespace General_V_Scan_Controls
         private TextBox m_TxtBoxMemMsgData;
         private Button m_BtnBMSetMem;
         private Label label1;
-        private TextBox m_TxtBoxBTMemResult;
-        private Label m_LblBTMemResult;
+        private TextBox m_TxtBoxBMMemResult;
+        private Label m_LblBMMemResult;
         private Label m_LblBluetooth;
         private ComboBox m_CmbBoxBluetooth;
         private GroupBox m_grpBoxDateTime;
@@ -1428,14 +1428,14 @@ namespace General_V_Scan_Controls
             this.m_GrpBoxCommands = new GroupBox();
             this.m_TxtBoxBattRecord = new TextBox();
             this.m_btnRecordBatt = new Button();
-            this.m_TxtBoxBTMemResult = new TextBox();
+            this.m_TxtBoxBMMemResult = new TextBox();
             this.m_LblBatteryVoltage = new Label();
             this.m_TxtBoxMemMsgData = new TextBox();
             this.m_BtnBMSetMem = new Button();
             this.m_LblSatus = new Label();
             this.m_LblBMStatus = new Label();
             this.label1 = new Label();
-            this.m_LblBTMemResult = new Label();
+            this.m_LblBMMemResult = new Label();
             this.m_LblBMBatteryVoltage = new Label();
             this.m_GrpBoxBattAdvancedInfo = new GroupBox();
             this.m_LblCharge = new Label();
@@ -2154,14 +2154,14 @@ namespace General_V_Scan_Controls
             // 
             this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxBattRecord);
             this.m_GrpBoxCommands.Controls.Add(this.m_btnRecordBatt);
-            this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxBTMemResult);
+            this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxBMMemResult);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBatteryVoltage);
             this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxMemMsgData);
             this.m_GrpBoxCommands.Controls.Add(this.m_BtnBMSetMem);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblSatus);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBMStatus);
             this.m_GrpBoxCommands.Controls.Add(this.label1);
-            this.m_GrpBoxCommands.Controls.Add(this.m_LblBTMemResult);
+            this.m_GrpBoxCommands.Controls.Add(this.m_LblBMMemResult);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBMBatteryVoltage);
             this.m_GrpBoxCommands.Location = new Point(8, 169);
             this.m_GrpBoxCommands.Name = "m_GrpBoxCommands";
@@ -2194,12 +2194,12 @@ namespace General_V_Scan_Controls
             this.m_btnRecordBatt.UseVisualStyleBackColor = true;
             this.m_btnRecordBatt.Click += new EventHandler(this.m_btnRecordBatt_Click);
             // 
-            // m_TxtBoxBTMemResult
+            // m_TxtBoxBMMemResult
             // 
-            this.m_TxtBoxBTMemResult.Location = new Point(226, 83);
-            this.m_TxtBoxBTMemResult.Name = "m_TxtBoxBTMemResult";
-            this.m_TxtBoxBTMemResult.Size = new Size(58, 20);
-            this.m_TxtBoxBTMemResult.TabIndex = 2;
+            this.m_TxtBoxBMMemResult.Location = new Point(226, 83);
+            this.m_TxtBoxBMMemResult.Name = "m_TxtBoxBMMemResult";
+            this.m_TxtBoxBMMemResult.Size = new Size(58, 20);
+            this.m_TxtBoxBMMemResult.TabIndex = 2;
             // 
             // m_LblBatteryVoltage
             // 
@@ -2251,13 +2251,13 @@ namespace General_V_Scan_Controls
             this.label1.TabIndex = 4;
             this.label1.Text = "[msg][data] (e.g. 40E40002)";
             // 
-            // m_LblBTMemResult
+            // m_LblBMMemResult
             // 
-            this.m_LblBTMemResult.Location = new Point(226, 67);
-            this.m_LblBTMemResult.Name = "m_LblBTMemResult";
-            this.m_LblBTMemResult.Size = new Size(100, 16);
-            this.m_LblBTMemResult.TabIndex = 5;
-            this.m_LblBTMemResult.Text = "Result";
+            this.m_LblBMMemResult.Location = new Point(226, 67);
+            this.m_LblBMMemResult.Name = "m_LblBMMemResult";
+            this.m_LblBMMemResult.Size = new Size(100, 16);
+            this.m_LblBMMemResult.TabIndex = 5;
+            this.m_LblBMMemResult.Text = "Result";
             // 
             // m_LblBMBatteryVoltage
             // 

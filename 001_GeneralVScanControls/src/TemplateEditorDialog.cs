@@ -144,7 +144,7 @@ namespace General_V_Scan_Controls
                     // first record row, or at any name that is not a known property.
                     if (!name.StartsWith("i")) break;
 
-                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name.ToString());
+                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name);
 
                     if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.CP_INVALID_PROPERTY) break;
 
@@ -159,11 +159,11 @@ namespace General_V_Scan_Controls
                             nrofcolumns++;
                         }
                     }
-                    for ( int gridcol = 0; gridcol < nrofcolumns; gridcol++)
+                    for ( int templatecol = 0; templatecol < nrofcolumns; templatecol++)
                     {
                         // The +1 skips the name column, so template column 0 reads grid column 1.
-                        string value = m_dgvTemplate[gridcol + 1, row].FormattedValue.ToString();
-                        template.SetColumnPropertyValue(propertyNumber, gridcol, value);
+                        string value = m_dgvTemplate[templatecol + 1, row].FormattedValue.ToString();
+                        template.SetColumnPropertyValue(propertyNumber, templatecol, value);
                     }
                 }
                 template.Name = m_TxtBoxTemplateName.Text;
@@ -502,8 +502,7 @@ namespace General_V_Scan_Controls
                         case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME :
                             cell = createColumnNameCell(value); break;
                         case VScanColumnInfoBlock.ColumnPropertyNumber.CP_TYPE :
-                            string name = value;
-                                DBType type = DBTypes.GetDBType(name);
+                                DBType type = DBTypes.GetDBType(value);
                                 if (type != null)
                                 {
                                     cell = createColumnTypeCell(type.Index);
@@ -623,7 +622,7 @@ namespace General_V_Scan_Controls
 
                     if (!name.StartsWith("i")) break;
 
-                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name.ToString());
+                    VScanColumnInfoBlock.ColumnPropertyNumber propertyNumber = VScanColumnInfoBlock.ConvertStringToNumber(name);
 
                     if (propertyNumber == VScanColumnInfoBlock.ColumnPropertyNumber.CP_INVALID_PROPERTY) break;
 
