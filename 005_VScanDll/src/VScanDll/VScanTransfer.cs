@@ -36,7 +36,7 @@ namespace VScanDll
         public delegate void VScanCommProgressChangedHandler(TransferStatus status, int progress);
         public event VScanCommProgressChangedHandler OnProgressChanged;
         VScanComm.P3eCommHandler m_P3eCommHandler;
-        bool m_ExternelCommHandler;
+        bool m_ExternalCommHandler;
         String m_Comport;
         bool m_Finished;
         bool m_Success;
@@ -59,7 +59,7 @@ namespace VScanDll
         {
             // An internally created handler is opened and closed by this class for each transfer.
             this.Init(new P3eCommHandler());
-            m_ExternelCommHandler = false;
+            m_ExternalCommHandler = false;
         }
 
         public VScanTransfer(P3eCommHandler p3ech)
@@ -67,7 +67,7 @@ namespace VScanDll
             this.Init(p3ech);
             // An external handler is assumed open already; Connect only checks its port and
             // Disconnect leaves it open.
-            m_ExternelCommHandler = true;
+            m_ExternalCommHandler = true;
         }
 
         private void Init(P3eCommHandler p3ech)
@@ -588,7 +588,7 @@ namespace VScanDll
         {
             // With an external handler no open or search happens; the handler's current port must
             // already be usable.
-            if (this.m_ExternelCommHandler == true)
+            if (this.m_ExternalCommHandler == true)
             {
                 m_Comport = m_P3eCommHandler.Comport;
                 // Assumes the external handler is a P3ESerialDriver; any other type throws
@@ -634,7 +634,7 @@ namespace VScanDll
 
         private void Disconnect()
         {
-            if (this.m_ExternelCommHandler == true)
+            if (this.m_ExternalCommHandler == true)
             {
                 LogMessages("External comm handler: Connection not closed");
                 return;
