@@ -591,9 +591,7 @@ namespace VScanDll
             if (this.m_ExternalCommHandler == true)
             {
                 m_Comport = m_P3eCommHandler.Comport;
-                // Assumes the external handler is a P3ESerialDriver; any other type throws
-                // InvalidCastException here, before the try blocks in callers.
-                if (((P3EDriver.P3ESerialDriver)m_P3eCommHandler).IsComportAvailable(m_Comport))
+                if (m_P3eCommHandler.IsComportAvailable(m_Comport))
                 {
                     LogMessages("External comm handling, comport " + m_Comport + " OK");
                     m_Success = true;
