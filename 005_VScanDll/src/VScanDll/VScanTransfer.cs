@@ -14,11 +14,8 @@ namespace VScanDll
     /// </summary>
     public class VScanTransfer
     {
-        /// <summary>
-        /// Also used as the 100 that progress is scaled to, so changing it changes both the log cap
-        /// and the reported progress range.
-        /// </summary>
         private const int MAX_ERROR_LOG_SIZE = 100; 
+        private const int MAX_PROGRESS = 100;
 
         public enum TransferStatus
         {
@@ -208,7 +205,7 @@ namespace VScanDll
                     break;
                 case P3eCommHandler.ConnectionStatus.CONNECTED:
                     // Passing equal current and total reports the search as complete.
-                    updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
+                    updateProgressEventListeners(MAX_PROGRESS, MAX_PROGRESS);
                     m_Finished = true;
                     // The handler may have picked the port itself, so the actual port is read back
                     // from it.
@@ -221,7 +218,7 @@ namespace VScanDll
         {
             // Ready reports completion regardless of the counts passed with it.
             if (status == ProgressStatus.FINISHED)
-                updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
+                updateProgressEventListeners(MAX_PROGRESS, MAX_PROGRESS);
             else 
                 updateProgressEventListeners(current, total);
         }
@@ -573,7 +570,7 @@ namespace VScanDll
             }
             // Sent after the final status is set, so listeners get 100 with TS_FINISHED or
             // TS_FAILED.
-            this.updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
+            this.updateProgressEventListeners(MAX_PROGRESS, MAX_PROGRESS);
             // Always runs, including after failure, so a port opened by Connect is released.
             this.Disconnect();
         }
@@ -679,12 +676,12 @@ namespace VScanDll
                 {
                     if (this.m_TransferStatus == TransferStatus.TS_FAILED ||
                         this.m_TransferStatus == TransferStatus.TS_FINISHED)
-                        this.OnProgressChanged(this.m_TransferStatus, MAX_ERROR_LOG_SIZE);
+                        this.OnProgressChanged(this.m_TransferStatus, MAX_PROGRESS);
                     else
-                        this.OnProgressChanged(this.m_TransferStatus, MAX_ERROR_LOG_SIZE-1);
+                        this.OnProgressChanged(this.m_TransferStatus, MAX_PROGRESS-1);
                 }
                 else 
-                    this.OnProgressChanged(this.m_TransferStatus, ((current * MAX_ERROR_LOG_SIZE) / total));                                    
+                    this.OnProgressChanged(this.m_TransferStatus, ((current * MAX_PROGRESS) / total));                                    
             }
         }
 
