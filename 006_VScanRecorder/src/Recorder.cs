@@ -221,12 +221,12 @@ namespace V_Scan_Recorder
             else
             {
                 row[0] = str.Substring(8, 15);
-                string dt = str.Substring(23, 6);
+                string date = str.Substring(23, 6);
                 // Six digits YYMMDD become "20YY-MM-DD".
-                dt = dt.Insert(0, "20");
-                dt = dt.Insert(4, "-");
-                dt = dt.Insert(7, "-");
-                row[1] = dt;
+                date = date.Insert(0, "20");
+                date = date.Insert(4, "-");
+                date = date.Insert(7, "-");
+                row[1] = date;
                 string time = str.Substring(29, 6);
                 // "093015" becomes "09:30:15".
                 time = time.Insert(2, ":");
