@@ -574,19 +574,18 @@ namespace V_Scan_Recorder
             m_NTGrphSnapshot.Invalidate();
         }
 
-        private void AddHorLine(int XVal, string str)
+        private void AddHorLine(int YVal, string str)
         {
             m_NTGrphSnapshot.AddCursor();
             m_NTGrphSnapshot.CursorColor = GRID_COLOR;
             m_NTGrphSnapshot.CursorMode = (short)NTGRAPHLib.CursorMode.cmDisabled;
             m_NTGrphSnapshot.CursorStyle = (short)NTGRAPHLib.CursorStyle.csCrossHairHorizontal;
-            // XVal is used as the Y position of the horizontal line and its label.
-            m_NTGrphSnapshot.CursorY = XVal;
+            m_NTGrphSnapshot.CursorY = YVal;
             m_NTGrphSnapshot.CursorVisible = true;
 
             m_NTGrphSnapshot.AddAnnotation();
             m_NTGrphSnapshot.AnnoLabelX = SnapshotData.SNAPSHOT_HDX_SIZE - 40;
-            m_NTGrphSnapshot.AnnoLabelY = XVal;
+            m_NTGrphSnapshot.AnnoLabelY = YVal;
             m_NTGrphSnapshot.AnnoLabelHorizontal = true;
             m_NTGrphSnapshot.AnnoVisible = true;
             m_NTGrphSnapshot.AnnoLabelCaption = str;
