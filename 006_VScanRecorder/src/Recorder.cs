@@ -101,32 +101,32 @@ namespace V_Scan_Recorder
             m_dgvActivityData.DataMember = ds.Tables[0].TableName;
 
             DataGridViewColumnCollection columns = m_dgvActivityData.Columns;
-            foreach (DataGridViewColumn column2 in columns)
+            foreach (DataGridViewColumn gridColumn in columns)
             {
-                column2.ReadOnly = true;
-                if (column2.Name.Equals("ID"))
+                gridColumn.ReadOnly = true;
+                if (gridColumn.Name.Equals("ID"))
                 {
-                    column2.Width = 100;
+                    gridColumn.Width = 100;
                 }
-                else if (column2.Name.Equals("Date"))
+                else if (gridColumn.Name.Equals("Date"))
                 {
-                    column2.Width = 70;
+                    gridColumn.Width = 70;
                 }
-                else if (column2.Name.Equals("Time"))
+                else if (gridColumn.Name.Equals("Time"))
                 {
-                    column2.Width = 55;
+                    gridColumn.Width = 55;
                 }
-                else if (column2.Name.Equals("Act"))
+                else if (gridColumn.Name.Equals("Act"))
                 {
-                    column2.Width = 50;
+                    gridColumn.Width = 50;
                 }
                 else
                 {
-                    column2.Width = 35;
+                    gridColumn.Width = 35;
                 }
                 DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                 cell.Style.BackColor = Color.White;
-                column2.CellTemplate = cell;
+                gridColumn.CellTemplate = cell;
             }
             m_dgvActivityData.RowHeadersVisible = false;
         }
@@ -367,12 +367,12 @@ namespace V_Scan_Recorder
                                     // TagTypeStrings and LogMsgTypeColor, which have six entries
                                     // each, so it must be 0 to 5. Type 0 is shown and logged but
                                     // not stored.
-                                    byte bytetemp = (byte)(Datastr[22] - (byte)0x30);
-                                    msgtype = (TagType)bytetemp;
+                                    byte typeIndex = (byte)(Datastr[22] - (byte)0x30);
+                                    msgtype = (TagType)typeIndex;
                                     m_txtType.Visible = true;
                                     m_lblTagType.Visible = true;
-                                    m_txtType.Text = TagTypeStrings[bytetemp];
-                                    if(bytetemp > 0)
+                                    m_txtType.Text = TagTypeStrings[typeIndex];
+                                    if(typeIndex > 0)
                                         StoreVScanData(Datastr);
 
                                     Log(msgtype, Datastr);
@@ -481,7 +481,7 @@ namespace V_Scan_Recorder
                     m_comport.Open();
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
                 MessageBox.Show("Could not open comport", "Comport error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
