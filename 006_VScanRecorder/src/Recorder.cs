@@ -367,7 +367,7 @@ namespace V_Scan_Recorder
                                     // TagTypeStrings and LogMsgTypeColor, which have six entries
                                     // each, so it must be 0 to 5. Type 0 is shown and logged but
                                     // not stored.
-                                    byte typeIndex = (byte)(Datastr[22] - (byte)0x30);
+                                    byte typeIndex = (byte)(Datastr[22] - 0x30);
                                     msgtype = (TagType)typeIndex;
                                     m_txtType.Visible = true;
                                     m_lblTagType.Visible = true;
@@ -688,7 +688,7 @@ namespace V_Scan_Recorder
                 {
                     // Opening the Snapshot tab always resets the plot to the HDX layout and drops
                     // collected snapshot data.
-                    InitSnapshotControl((byte)1);
+                    InitSnapshotControl(1);
                 }
                 foreach (Control ctrl in m_tabOutputs.SelectedTab.Controls)
                 {
