@@ -100,8 +100,7 @@ namespace V_Scan_Recorder
             m_dgvActivityData.DataSource = ds;
             m_dgvActivityData.DataMember = ds.Tables[0].TableName;
 
-            DataGridViewColumnCollection columns = m_dgvActivityData.Columns;
-            foreach (DataGridViewColumn gridColumn in columns)
+            foreach (DataGridViewColumn gridColumn in m_dgvActivityData.Columns)
             {
                 gridColumn.ReadOnly = true;
                 if (gridColumn.Name.Equals("ID"))
@@ -333,8 +332,7 @@ namespace V_Scan_Recorder
                     // Looking for length byte
                     try
                     {
-                        string temp = strbuff.Substring(1, 2);
-                        int len = int.Parse(temp);
+                        int len = int.Parse(strbuff.Substring(1, 2));
                         int index = strbuff.IndexOf('\r');
                         // The frame is "L", two decimal length digits, the payload, then CR.
                         // Example: "L03ABC\r" gives len 3, strbuff[6] is CR, Datastr "ABC" and a
