@@ -333,7 +333,6 @@ namespace V_Scan_Recorder
                     try
                     {
                         int len = int.Parse(strbuff.Substring(1, 2));
-                        int index = strbuff.IndexOf('\r');
                         // The frame is "L", two decimal length digits, the payload, then CR.
                         // Example: "L03ABC\r" gives len 3, strbuff[6] is CR, Datastr "ABC" and a
                         // return of 7, so the caller moves 7 bytes on.
@@ -474,7 +473,6 @@ namespace V_Scan_Recorder
                     m_comport.StopBits = (StopBits)Enum.Parse(typeof(StopBits), "One");
                     m_comport.Parity = (Parity)Enum.Parse(typeof(Parity), "Even");
                     m_comport.PortName = m_cmbPortName.Text;
-                    string s2 = m_comport.PortName;
 
                     m_comport.Open();
                 }
