@@ -100,33 +100,32 @@ namespace V_Scan_Recorder
             m_dgvActivityData.DataSource = ds;
             m_dgvActivityData.DataMember = ds.Tables[0].TableName;
 
-            DataGridViewColumnCollection columns = m_dgvActivityData.Columns;
-            foreach (DataGridViewColumn column2 in columns)
+            foreach (DataGridViewColumn gridColumn in m_dgvActivityData.Columns)
             {
-                column2.ReadOnly = true;
-                if (column2.Name.Equals("ID"))
+                gridColumn.ReadOnly = true;
+                if (gridColumn.Name.Equals("ID"))
                 {
-                    column2.Width = 100;
+                    gridColumn.Width = 100;
                 }
-                else if (column2.Name.Equals("Date"))
+                else if (gridColumn.Name.Equals("Date"))
                 {
-                    column2.Width = 70;
+                    gridColumn.Width = 70;
                 }
-                else if (column2.Name.Equals("Time"))
+                else if (gridColumn.Name.Equals("Time"))
                 {
-                    column2.Width = 55;
+                    gridColumn.Width = 55;
                 }
-                else if (column2.Name.Equals("Act"))
+                else if (gridColumn.Name.Equals("Act"))
                 {
-                    column2.Width = 50;
+                    gridColumn.Width = 50;
                 }
                 else
                 {
-                    column2.Width = 35;
+                    gridColumn.Width = 35;
                 }
                 DataGridViewTextBoxCell cell = new DataGridViewTextBoxCell();
                 cell.Style.BackColor = Color.White;
-                column2.CellTemplate = cell;
+                gridColumn.CellTemplate = cell;
             }
             m_dgvActivityData.RowHeadersVisible = false;
         }
@@ -221,12 +220,12 @@ namespace V_Scan_Recorder
             else
             {
                 row[0] = str.Substring(8, 15);
-                string dt = str.Substring(23, 6);
+                string date = str.Substring(23, 6);
                 // Six digits YYMMDD become "20YY-MM-DD".
-                dt = dt.Insert(0, "20");
-                dt = dt.Insert(4, "-");
-                dt = dt.Insert(7, "-");
-                row[1] = dt;
+                date = date.Insert(0, "20");
+                date = date.Insert(4, "-");
+                date = date.Insert(7, "-");
+                row[1] = date;
                 string time = str.Substring(29, 6);
                 // "093015" becomes "09:30:15".
                 time = time.Insert(2, ":");
@@ -333,9 +332,7 @@ namespace V_Scan_Recorder
                     // Looking for length byte
                     try
                     {
-                        string temp = strbuff.Substring(1, 2);
-                        int len = int.Parse(temp);
-                        int index = strbuff.IndexOf('\r');
+                        int len = int.Parse(strbuff.Substring(1, 2));
                         // The frame is "L", two decimal length digits, the payload, then CR.
                         // Example: "L03ABC\r" gives len 3, strbuff[6] is CR, Datastr "ABC" and a
                         // return of 7, so the caller moves 7 bytes on.
@@ -367,12 +364,12 @@ namespace V_Scan_Recorder
                                     // TagTypeStrings and LogMsgTypeColor, which have six entries
                                     // each, so it must be 0 to 5. Type 0 is shown and logged but
                                     // not stored.
-                                    byte bytetemp = (byte)(Datastr[22] - (byte)0x30);
-                                    msgtype = (TagType)bytetemp;
+                                    byte typeIndex = (byte)(Datastr[22] - 0x30);
+                                    msgtype = (TagType)typeIndex;
                                     m_txtType.Visible = true;
                                     m_lblTagType.Visible = true;
-                                    m_txtType.Text = TagTypeStrings[bytetemp];
-                                    if(bytetemp > 0)
+                                    m_txtType.Text = TagTypeStrings[typeIndex];
+                                    if(typeIndex > 0)
                                         StoreVScanData(Datastr);
 
                                     Log(msgtype, Datastr);
@@ -476,12 +473,11 @@ namespace V_Scan_Recorder
                     m_comport.StopBits = (StopBits)Enum.Parse(typeof(StopBits), "One");
                     m_comport.Parity = (Parity)Enum.Parse(typeof(Parity), "Even");
                     m_comport.PortName = m_cmbPortName.Text;
-                    string s2 = m_comport.PortName;
 
                     m_comport.Open();
                 }
             }
-            catch (Exception ex3)
+            catch (Exception ex)
             {
                 MessageBox.Show("Could not open comport", "Comport error", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
@@ -574,19 +570,18 @@ namespace V_Scan_Recorder
             m_NTGrphSnapshot.Invalidate();
         }
 
-        private void AddHorLine(int XVal, string str)
+        private void AddHorLine(int YVal, string str)
         {
             m_NTGrphSnapshot.AddCursor();
             m_NTGrphSnapshot.CursorColor = GRID_COLOR;
             m_NTGrphSnapshot.CursorMode = (short)NTGRAPHLib.CursorMode.cmDisabled;
             m_NTGrphSnapshot.CursorStyle = (short)NTGRAPHLib.CursorStyle.csCrossHairHorizontal;
-            // XVal is used as the Y position of the horizontal line and its label.
-            m_NTGrphSnapshot.CursorY = XVal;
+            m_NTGrphSnapshot.CursorY = YVal;
             m_NTGrphSnapshot.CursorVisible = true;
 
             m_NTGrphSnapshot.AddAnnotation();
             m_NTGrphSnapshot.AnnoLabelX = SnapshotData.SNAPSHOT_HDX_SIZE - 40;
-            m_NTGrphSnapshot.AnnoLabelY = XVal;
+            m_NTGrphSnapshot.AnnoLabelY = YVal;
             m_NTGrphSnapshot.AnnoLabelHorizontal = true;
             m_NTGrphSnapshot.AnnoVisible = true;
             m_NTGrphSnapshot.AnnoLabelCaption = str;
@@ -689,7 +684,7 @@ namespace V_Scan_Recorder
                 {
                     // Opening the Snapshot tab always resets the plot to the HDX layout and drops
                     // collected snapshot data.
-                    InitSnapshotControl((byte)1);
+                    InitSnapshotControl(1);
                 }
                 foreach (Control ctrl in m_tabOutputs.SelectedTab.Controls)
                 {

@@ -14,11 +14,8 @@ namespace VScanDll
     /// </summary>
     public class VScanTransfer
     {
-        /// <summary>
-        /// Also used as the 100 that progress is scaled to, so changing it changes both the log cap
-        /// and the reported progress range.
-        /// </summary>
         private const int MAX_ERROR_LOG_SIZE = 100; 
+        private const int MAX_PROGRESS = 100;
 
         public enum TransferStatus
         {
@@ -36,7 +33,7 @@ namespace VScanDll
         public delegate void VScanCommProgressChangedHandler(TransferStatus status, int progress);
         public event VScanCommProgressChangedHandler OnProgressChanged;
         VScanComm.P3eCommHandler m_P3eCommHandler;
-        bool m_ExternelCommHandler;
+        bool m_ExternalCommHandler;
         String m_Comport;
         bool m_Finished;
         bool m_Success;
@@ -59,7 +56,7 @@ namespace VScanDll
         {
             // An internally created handler is opened and closed by this class for each transfer.
             this.Init(new P3eCommHandler());
-            m_ExternelCommHandler = false;
+            m_ExternalCommHandler = false;
         }
 
         public VScanTransfer(P3eCommHandler p3ech)
@@ -67,7 +64,7 @@ namespace VScanDll
             this.Init(p3ech);
             // An external handler is assumed open already; Connect only checks its port and
             // Disconnect leaves it open.
-            m_ExternelCommHandler = true;
+            m_ExternalCommHandler = true;
         }
 
         private void Init(P3eCommHandler p3ech)
@@ -208,7 +205,7 @@ namespace VScanDll
                     break;
                 case P3eCommHandler.ConnectionStatus.CONNECTED:
                     // Passing equal current and total reports the search as complete.
-                    updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
+                    updateProgressEventListeners(MAX_PROGRESS, MAX_PROGRESS);
                     m_Finished = true;
                     // The handler may have picked the port itself, so the actual port is read back
                     // from it.
@@ -221,7 +218,7 @@ namespace VScanDll
         {
             // Ready reports completion regardless of the counts passed with it.
             if (status == ProgressStatus.FINISHED)
-                updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
+                updateProgressEventListeners(MAX_PROGRESS, MAX_PROGRESS);
             else 
                 updateProgressEventListeners(current, total);
         }
@@ -573,7 +570,7 @@ namespace VScanDll
             }
             // Sent after the final status is set, so listeners get 100 with TS_FINISHED or
             // TS_FAILED.
-            this.updateProgressEventListeners(MAX_ERROR_LOG_SIZE, MAX_ERROR_LOG_SIZE);
+            this.updateProgressEventListeners(MAX_PROGRESS, MAX_PROGRESS);
             // Always runs, including after failure, so a port opened by Connect is released.
             this.Disconnect();
         }
@@ -588,12 +585,10 @@ namespace VScanDll
         {
             // With an external handler no open or search happens; the handler's current port must
             // already be usable.
-            if (this.m_ExternelCommHandler == true)
+            if (this.m_ExternalCommHandler == true)
             {
                 m_Comport = m_P3eCommHandler.Comport;
-                // Assumes the external handler is a P3ESerialDriver; any other type throws
-                // InvalidCastException here, before the try blocks in callers.
-                if (((P3EDriver.P3ESerialDriver)m_P3eCommHandler).IsComportAvailable(m_Comport))
+                if (m_P3eCommHandler.IsComportAvailable(m_Comport))
                 {
                     LogMessages("External comm handling, comport " + m_Comport + " OK");
                     m_Success = true;
@@ -634,7 +629,7 @@ namespace VScanDll
 
         private void Disconnect()
         {
-            if (this.m_ExternelCommHandler == true)
+            if (this.m_ExternalCommHandler == true)
             {
                 LogMessages("External comm handler: Connection not closed");
                 return;
@@ -681,12 +676,12 @@ namespace VScanDll
                 {
                     if (this.m_TransferStatus == TransferStatus.TS_FAILED ||
                         this.m_TransferStatus == TransferStatus.TS_FINISHED)
-                        this.OnProgressChanged(this.m_TransferStatus, MAX_ERROR_LOG_SIZE);
+                        this.OnProgressChanged(this.m_TransferStatus, MAX_PROGRESS);
                     else
-                        this.OnProgressChanged(this.m_TransferStatus, MAX_ERROR_LOG_SIZE-1);
+                        this.OnProgressChanged(this.m_TransferStatus, MAX_PROGRESS-1);
                 }
                 else 
-                    this.OnProgressChanged(this.m_TransferStatus, ((current * MAX_ERROR_LOG_SIZE) / total));                                    
+                    this.OnProgressChanged(this.m_TransferStatus, ((current * MAX_PROGRESS) / total));                                    
             }
         }
 
