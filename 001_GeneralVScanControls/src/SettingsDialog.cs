@@ -1261,7 +1261,7 @@ namespace General_V_Scan_Controls
         private TabPage m_TabPageScan;
         private TabPage m_TabPageBattery;
         private TabPage m_TabPageBluetooth;
-        private GroupBox m_GrpBoxSytemSettings;
+        private GroupBox m_GrpBoxSystemSettings;
         private GroupBox m_GrpBoxFactoryDefaults;
         private GroupBox m_GrpBoxScanSettings;
         private GroupBox m_GrpBoxBattAdvancedInfo;
@@ -1293,7 +1293,7 @@ namespace General_V_Scan_Controls
         private TabControl m_TabControl;
         private Button m_BtnBTSet;
         private GroupBox m_GrpBoxBTSettings;
-        private Label m_LblSatus;
+        private Label m_LblStatus;
         private Label m_LblBatteryVoltage;
         private Label m_LblBMStatus;
         private Label m_LblBMBatteryVoltage;
@@ -1417,7 +1417,7 @@ namespace General_V_Scan_Controls
             this.m_GrpBoxFactoryDefaults = new GroupBox();
             this.m_lblFactReset = new Label();
             this.m_BtnResetFactoryDefaults = new Button();
-            this.m_GrpBoxSytemSettings = new GroupBox();
+            this.m_GrpBoxSystemSettings = new GroupBox();
             this.m_CmbBoxDateFormat = new ComboBox();
             this.m_CmbBoxContrast = new ComboBox();
             this.m_CmbBoxLanguage = new ComboBox();
@@ -1432,7 +1432,7 @@ namespace General_V_Scan_Controls
             this.m_LblBatteryVoltage = new Label();
             this.m_TxtBoxMemMsgData = new TextBox();
             this.m_BtnBMSetMem = new Button();
-            this.m_LblSatus = new Label();
+            this.m_LblStatus = new Label();
             this.m_LblBMStatus = new Label();
             this.label1 = new Label();
             this.m_LblBMMemResult = new Label();
@@ -1478,7 +1478,7 @@ namespace General_V_Scan_Controls
             this.m_TabPageSystem.SuspendLayout();
             this.m_grpBoxDateTime.SuspendLayout();
             this.m_GrpBoxFactoryDefaults.SuspendLayout();
-            this.m_GrpBoxSytemSettings.SuspendLayout();
+            this.m_GrpBoxSystemSettings.SuspendLayout();
             this.m_TabPageBattery.SuspendLayout();
             this.m_GrpBoxCommands.SuspendLayout();
             this.m_GrpBoxBattAdvancedInfo.SuspendLayout();
@@ -1876,7 +1876,7 @@ namespace General_V_Scan_Controls
             // 
             this.m_TabPageSystem.Controls.Add(this.m_grpBoxDateTime);
             this.m_TabPageSystem.Controls.Add(this.m_GrpBoxFactoryDefaults);
-            this.m_TabPageSystem.Controls.Add(this.m_GrpBoxSytemSettings);
+            this.m_TabPageSystem.Controls.Add(this.m_GrpBoxSystemSettings);
             this.m_TabPageSystem.Location = new Point(4, 22);
             this.m_TabPageSystem.Name = "m_TabPageSystem";
             this.m_TabPageSystem.Size = new Size(376, 342);
@@ -2051,20 +2051,20 @@ namespace General_V_Scan_Controls
             this.m_ToolTipSettings.SetToolTip(this.m_BtnResetFactoryDefaults, "Reset all settings back to the factory defaults");
             this.m_BtnResetFactoryDefaults.Click += new EventHandler(this.m_BtnResetFactoryDefaults_Click);
             // 
-            // m_GrpBoxSytemSettings
+            // m_GrpBoxSystemSettings
             // 
-            this.m_GrpBoxSytemSettings.Controls.Add(this.m_CmbBoxDateFormat);
-            this.m_GrpBoxSytemSettings.Controls.Add(this.m_CmbBoxContrast);
-            this.m_GrpBoxSytemSettings.Controls.Add(this.m_CmbBoxLanguage);
-            this.m_GrpBoxSytemSettings.Controls.Add(this.m_LblDateFormatHeader);
-            this.m_GrpBoxSytemSettings.Controls.Add(this.m_LblContrastHeader);
-            this.m_GrpBoxSytemSettings.Controls.Add(this.m_LblLanguageHeader);
-            this.m_GrpBoxSytemSettings.Location = new Point(3, 19);
-            this.m_GrpBoxSytemSettings.Name = "m_GrpBoxSytemSettings";
-            this.m_GrpBoxSytemSettings.Size = new Size(365, 159);
-            this.m_GrpBoxSytemSettings.TabIndex = 1;
-            this.m_GrpBoxSytemSettings.TabStop = false;
-            this.m_GrpBoxSytemSettings.Text = "System settings";
+            this.m_GrpBoxSystemSettings.Controls.Add(this.m_CmbBoxDateFormat);
+            this.m_GrpBoxSystemSettings.Controls.Add(this.m_CmbBoxContrast);
+            this.m_GrpBoxSystemSettings.Controls.Add(this.m_CmbBoxLanguage);
+            this.m_GrpBoxSystemSettings.Controls.Add(this.m_LblDateFormatHeader);
+            this.m_GrpBoxSystemSettings.Controls.Add(this.m_LblContrastHeader);
+            this.m_GrpBoxSystemSettings.Controls.Add(this.m_LblLanguageHeader);
+            this.m_GrpBoxSystemSettings.Location = new Point(3, 19);
+            this.m_GrpBoxSystemSettings.Name = "m_GrpBoxSystemSettings";
+            this.m_GrpBoxSystemSettings.Size = new Size(365, 159);
+            this.m_GrpBoxSystemSettings.TabIndex = 1;
+            this.m_GrpBoxSystemSettings.TabStop = false;
+            this.m_GrpBoxSystemSettings.Text = "System settings";
             // 
             // m_CmbBoxDateFormat
             // 
@@ -2158,7 +2158,7 @@ namespace General_V_Scan_Controls
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBatteryVoltage);
             this.m_GrpBoxCommands.Controls.Add(this.m_TxtBoxMemMsgData);
             this.m_GrpBoxCommands.Controls.Add(this.m_BtnBMSetMem);
-            this.m_GrpBoxCommands.Controls.Add(this.m_LblSatus);
+            this.m_GrpBoxCommands.Controls.Add(this.m_LblStatus);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBMStatus);
             this.m_GrpBoxCommands.Controls.Add(this.label1);
             this.m_GrpBoxCommands.Controls.Add(this.m_LblBMMemResult);
@@ -2226,14 +2226,14 @@ namespace General_V_Scan_Controls
             this.m_BtnBMSetMem.Text = "Send Msg";
             this.m_BtnBMSetMem.Click += new EventHandler(this.m_BtnBMSetMem_Click);
             // 
-            // m_LblSatus
+            // m_LblStatus
             // 
-            this.m_LblSatus.Location = new Point(37, 9);
-            this.m_LblSatus.Name = "m_LblSatus";
-            this.m_LblSatus.Size = new Size(72, 23);
-            this.m_LblSatus.TabIndex = 0;
-            this.m_LblSatus.Text = "Status:";
-            this.m_LblSatus.TextAlign = ContentAlignment.MiddleRight;
+            this.m_LblStatus.Location = new Point(37, 9);
+            this.m_LblStatus.Name = "m_LblStatus";
+            this.m_LblStatus.Size = new Size(72, 23);
+            this.m_LblStatus.TabIndex = 0;
+            this.m_LblStatus.Text = "Status:";
+            this.m_LblStatus.TextAlign = ContentAlignment.MiddleRight;
             // 
             // m_LblBMStatus
             // 
@@ -2592,7 +2592,7 @@ namespace General_V_Scan_Controls
             this.m_grpBoxDateTime.PerformLayout();
             this.m_GrpBoxFactoryDefaults.ResumeLayout(false);
             this.m_GrpBoxFactoryDefaults.PerformLayout();
-            this.m_GrpBoxSytemSettings.ResumeLayout(false);
+            this.m_GrpBoxSystemSettings.ResumeLayout(false);
             this.m_TabPageBattery.ResumeLayout(false);
             this.m_GrpBoxCommands.ResumeLayout(false);
             this.m_GrpBoxCommands.PerformLayout();
