@@ -18,7 +18,7 @@ namespace VScanComm.Types
 
 			m_DataLength = 1;
 
-			m_Index = 1;
+			m_Index = DBTypes.UTYPE_BOOLEAN;
 
 			m_StdHeader = "Boolean";
 

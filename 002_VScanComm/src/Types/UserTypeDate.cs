@@ -11,7 +11,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.DATE;
             m_DataLength = 2;
-            m_Index = 2;
+            m_Index = DBTypes.UTYPE_DATE;
             m_StdHeader = "Date";
             m_Type = typeof(VScanDate);
             m_FileType = "d"; // 2009-02-30

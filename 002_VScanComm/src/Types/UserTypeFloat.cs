@@ -20,7 +20,7 @@ namespace VScanComm.Types
 			// The value is stored as up to 10 ASCII characters of text, not as a binary float.
 			m_DataLength = 10;
 
-			m_Index = 4;
+			m_Index = DBTypes.UTYPE_FLOAT;
 
 			m_StdHeader = "Float";
 

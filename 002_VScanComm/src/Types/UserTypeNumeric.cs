@@ -13,7 +13,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 0;
+            m_Index = DBTypes.UTYPE_NUMERIC;
             m_StdHeader = "Number";
             m_Type = typeof(Int32);
             m_FileType = "n";

@@ -11,7 +11,7 @@ namespace VScanComm.Types
 		{
 			m_Content	= DBTypeContent.LONG;
 			m_DataLength= 4;
-            m_Index = 8;
+            m_Index = DBTypes.UTYPE_NUMERIC_LONG;
 			m_StdHeader	= "Long number";
 			m_Type		= typeof(System.Int32);
 			m_FileType	= "nl";

@@ -14,7 +14,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.STRING;
 			m_DataLength	= 10;
-			m_Index			= 6;
+			m_Index			= DBTypes.UTYPE_STRING10;
 			m_StdHeader		= "Text10";
 			m_Type			= typeof(System.String);
 			m_FileType		= "s10";

@@ -14,7 +14,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.STRING;
 			m_DataLength	= 20;
-			m_Index			= 7;
+			m_Index			= DBTypes.UTYPE_STRING20;
 			m_StdHeader		= "Text20";
 			m_Type			= typeof(System.String);
 			m_FileType		= "s20";

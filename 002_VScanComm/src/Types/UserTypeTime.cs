@@ -15,7 +15,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.TIME;
 			m_DataLength	= 2;
-			m_Index			= 3;
+			m_Index			= DBTypes.UTYPE_TIME;
 			m_StdHeader		= "Time";
 			m_Type			= typeof(VScanTime);
 			m_FileType		= "t";

@@ -11,7 +11,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.STRING;
 			m_DataLength	= 5;
-			m_Index			= 5;
+			m_Index			= DBTypes.UTYPE_STRING5;
 			m_StdHeader		= "Text5";
 			m_Type			= typeof(System.String);
 			m_FileType		= "s5";
@@ -93,7 +93,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.SHORT;
 			m_DataLength	= 2;
-			m_Index			= 11;
+			m_Index			= DBTypes.UTYPE_BATCH_NR;
 			m_StdHeader		= "BatchNr";
 			m_Type			= typeof(System.Int16);
 			m_FileType      = "vsb";    // VScan BatchNr

@@ -13,7 +13,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 18;
+            m_Index = DBTypes.VTYPE_2H_ACT1;
             m_StdHeader = "2Hrs Act1";
             m_Type = typeof(Int16);
             m_FileType = "vsact1";

@@ -10,7 +10,7 @@ namespace VScanComm.Types
         public VScanType2HActivity10() {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-			m_Index = 27;
+			m_Index = DBTypes.VTYPE_2H_ACT10;
             m_StdHeader = "2Hrs Act10";
             m_Type = typeof(Int16);
             m_FileType = "vsact10";

@@ -12,7 +12,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 29;
+            m_Index = DBTypes.VTYPE_2H_ACT12;
             m_StdHeader = "2Hrs Act12";
             m_Type = typeof(Int16);
             m_FileType = "vsact12";

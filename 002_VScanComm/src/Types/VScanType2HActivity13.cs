@@ -13,7 +13,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 30;
+            m_Index = DBTypes.VTYPE_2H_ACT13;
             m_StdHeader = "2Hrs Act13";
             m_Type = typeof(Int16);
             m_FileType = "vsact13";

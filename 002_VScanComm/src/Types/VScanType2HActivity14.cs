@@ -8,7 +8,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 31;
+            m_Index = DBTypes.VTYPE_2H_ACT14;
             m_StdHeader = "2Hrs Act14";
             m_Type = typeof(Int16);
             m_FileType = "vsact14";

@@ -15,7 +15,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.SHORT;
 			m_DataLength	= 2;
-			m_Index			= 19;
+			m_Index			= DBTypes.VTYPE_2H_ACT2;
 			m_StdHeader		= "2Hrs Act2";
 			m_Type			= typeof(Int16);
 			m_FileType		= "vsact2";

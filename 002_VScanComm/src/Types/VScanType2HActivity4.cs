@@ -15,7 +15,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.SHORT;
 			m_DataLength	= 2;
-			m_Index			= 21;
+			m_Index			= DBTypes.VTYPE_2H_ACT4;
 			m_StdHeader		= "2Hrs Act4";
 			m_Type			= typeof(Int16);
 			m_FileType		= "vsact4";

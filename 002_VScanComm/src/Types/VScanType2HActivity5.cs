@@ -15,7 +15,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.SHORT;
 			m_DataLength	= 2;
-			m_Index			= 22;
+			m_Index			= DBTypes.VTYPE_2H_ACT5;
 			m_StdHeader		= "2Hrs Act5";
 			m_Type			= typeof(Int16);
 			m_FileType		= "vsact5";

@@ -11,7 +11,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 23;
+            m_Index = DBTypes.VTYPE_2H_ACT6;
             m_StdHeader = "2Hrs Act6";
             m_Type = typeof(System.Int16);
             m_FileType = "vsact6";

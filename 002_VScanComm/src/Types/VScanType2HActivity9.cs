@@ -11,7 +11,7 @@ namespace VScanComm.Types
 		{
 			m_Content=DBTypeContent.SHORT;
 			m_DataLength = 2;
-			m_Index=26; 
+			m_Index=DBTypes.VTYPE_2H_ACT9; 
 			m_StdHeader="2Hrs Act9";
 			m_Type=typeof(Int16);
 			m_FileType="vsact9";

@@ -12,7 +12,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 16;
+            m_Index = DBTypes.VTYPE_2H_ACTA;
             m_StdHeader = "2Hrs ActA";
             m_Type = typeof(Int16);
             m_FileType = "vsactA";

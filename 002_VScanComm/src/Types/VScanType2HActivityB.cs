@@ -12,7 +12,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 17;
+            m_Index = DBTypes.VTYPE_2H_ACTB;
             m_StdHeader = "2Hrs ActB";
             m_Type = typeof(Int16);
             m_FileType = "vsactB";

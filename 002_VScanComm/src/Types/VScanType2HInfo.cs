@@ -12,7 +12,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.BYTE;
             m_DataLength = 1;
-            m_Index = 32;
+            m_Index = DBTypes.VTYPE_2H_INFO;
             m_StdHeader = "2Hrs Info";
             m_Type = typeof(Byte);
             m_FileType = "vsactinfo";

@@ -11,7 +11,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 15;
+            m_Index = DBTypes.VTYPE_CLAS_ACT;
             m_StdHeader = "Activity";
             m_Type = typeof(Int16);
             m_FileType = "vsact";

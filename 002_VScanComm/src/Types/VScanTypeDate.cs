@@ -19,7 +19,7 @@ namespace VScanComm.Types
 			// FromRecordData accepts exactly 2 bytes and returns null for any other length.
 			m_DataLength = 2;
 
-			m_Index = 13;
+			m_Index = DBTypes.VTYPE_DATE;
 
 			m_StdHeader = "Scan date";
 

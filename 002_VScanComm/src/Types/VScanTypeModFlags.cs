@@ -10,7 +10,7 @@ namespace VScanComm.Types
 		{
 			m_Content	= DBTypeContent.BYTE;
 			m_DataLength= 1;
-            m_Index = 33;
+            m_Index = DBTypes.VTYPE_MODFLAGS;
 			m_StdHeader	= "ModFlag";
             m_Type = typeof(System.Byte);
 			m_FileType	= "vsmf";

@@ -16,7 +16,7 @@ namespace VScanComm.Types
 			// Column 10: a signed 16-bit counter stored in 2 little-endian bytes.
 			m_Content		= DBTypeContent.SHORT;
 			m_DataLength	= 2;
-			m_Index			= 10;
+			m_Index			= DBTypes.VTYPE_RECORD_COUNTER;
 			m_StdHeader		= "Recordcounter";
 			m_Type			= typeof(Int16);
 			m_FileType		= "vsrn";

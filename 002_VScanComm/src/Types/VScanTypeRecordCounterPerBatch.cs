@@ -15,7 +15,7 @@ namespace VScanComm.Types
 		{
 			m_Content		= DBTypeContent.SHORT;
 			m_DataLength	= 2;
-			m_Index			= 12;
+			m_Index			= DBTypes.VTYPE_REC_CR_PR_BATCH;
 			m_StdHeader		= "Count per batch";
 			m_Type			= typeof(Int16);
 			m_FileType		= "vsrnb";

@@ -18,7 +18,7 @@ namespace VScanComm.Types
 			// tag number is a BCD array
 			m_Content	= DBTypeContent.BCD;
 			m_DataLength= 8;
-            m_Index = 9;
+            m_Index = DBTypes.VTYPE_TAG_NUMBER;
 			m_StdHeader	= "Tag Nr";
 			m_Type		= typeof(System.Int64);
 			m_FileType	= "vsid";

@@ -11,7 +11,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.TIME;
             m_DataLength = 2;
-            m_Index = 14;
+            m_Index = DBTypes.VTYPE_TIME;
             m_StdHeader = "Scan time";
             m_Type = typeof(VScanTime);
             m_FileType = "vst"; // 12:59:59
