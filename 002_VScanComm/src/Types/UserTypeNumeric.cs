@@ -52,8 +52,8 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 Int32 ret = 0;
-                ret += (Int32)(data[0]);
-                ret +=(Int32)(data[1] << 8);
+                ret += data[0];
+                ret += data[1] << 8;
                 return ret;
             }
             else

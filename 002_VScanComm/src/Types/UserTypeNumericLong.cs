@@ -45,12 +45,12 @@ namespace VScanComm.Types
 			if (data.Length == m_DataLength)
 			{
 				System.Int32 val = 0;
-				val += (System.Int32)data[0];
+				val += data[0];
 				// Little-endian, with byte 0 lowest: {0x78, 0x56, 0x34, 0x12} gives 0x12345678. A
 				// top byte of 0x80 or more gives a negative result, so four 0xFF bytes give -1.
-				val += (System.Int32)data[1] << 8;
-				val += (System.Int32)data[2] << 16;
-				val += (System.Int32)data[3] << 24;
+				val += data[1] << 8;
+				val += data[2] << 16;
+				val += data[3] << 24;
 				return val;
 			}
 			else

@@ -135,7 +135,7 @@ namespace VScanComm.Types
 				Int16 retval = 0;
 				// The record is little-endian, the reverse of the template byte layout. For
 				// example 0x02,0x01 gives 258.
-				retval += (Int16)(data[0]);
+				retval += data[0];
 				retval += (Int16)(data[1] << 8);
 				return retval;
 			}

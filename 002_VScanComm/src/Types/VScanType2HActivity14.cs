@@ -57,7 +57,7 @@ namespace VScanComm.Types
             if (val.GetType().Equals(m_Type))
             {
                 Int16 val1 = (Int16)val;
-                temp[0] = (byte)(val1 & (Int16)0xFF);
+                temp[0] = (byte)(val1 & 0xFF);
                 temp[1] = (byte)((val1 & 0xFF00) >> 8);
             }
             return temp;

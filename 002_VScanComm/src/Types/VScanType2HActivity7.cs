@@ -45,7 +45,7 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 System.Int16 val = 0;
-                val += (byte)data[0];
+                val += data[0];
                 // Little-endian, with byte 0 as the low byte: {0x34, 0x12} gives 0x1234. {0xFE,
                 // 0xFF} gives -2 because the cast wraps 0xFF00 to -256 in the default unchecked
                 // context.

@@ -45,7 +45,7 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 System.Int16 val = 0;
-                val += (byte)data[0];
+                val += data[0];
                 // Byte 0 is the low byte. {0xFE, 0xFF} reads as -2 because the cast wraps 0xFF00
                 // to -256 when unchecked.
                 val += (System.Int16)(data[1] << 8);

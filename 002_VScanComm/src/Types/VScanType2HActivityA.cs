@@ -50,7 +50,7 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 Int16 ret = 0;
-                ret += (Int16)(data[0]);
+                ret += data[0];
                 ret += (Int16)(data[1] << 8);
                 return ret;
             }

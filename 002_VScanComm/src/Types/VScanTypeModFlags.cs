@@ -22,7 +22,7 @@ namespace VScanComm.Types
             {
                 // Text that is not a number, or lies outside 0 to 255, comes back as the original
                 // string.
-                return (Byte)byte.Parse(val);
+                return byte.Parse(val);
             }
             catch (Exception)
             {
