@@ -74,7 +74,7 @@ namespace VScanComm.Types {
 			}
 		}
 
-		public int MinimunmValue {
+		public int MinimumValue {
 			get {
 				return m_MinimumValue;
 			}
