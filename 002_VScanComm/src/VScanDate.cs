@@ -116,9 +116,9 @@ namespace VScanComm
             
 			Int32 days=daysSince1900+START_DATE_1960;
 			// 1461 days in the four years period 1960-1963
-			Int32 yearcounter=(days/1461)*4;
+			Int32 yearcounter=(days/DAYS_IN_FOUR_YEAR)*4;
 			// Remove the packets of four years 
-			days-=((days/1461)*1461);
+			days-=((days/DAYS_IN_FOUR_YEAR)*DAYS_IN_FOUR_YEAR);
 			// Then remove the leap year that starts the packet and the number of 365day years
 			int leap=days<DAYS_IN_LEAP_YEAR ? 1 : 0;
 			if(leap==0) {

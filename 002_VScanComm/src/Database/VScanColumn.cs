@@ -29,8 +29,8 @@ namespace VScanComm.Database {
 		/// </summary>
 		public VScanColumn(string id, byte type, string name) {
 			m_Type = type;
-			if(name.Length>14)
-				m_Name = name.Substring(0,14);
+			if(name.Length>VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS)
+				m_Name = name.Substring(0,VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS);
 			else
 				m_Name = name;
 		}

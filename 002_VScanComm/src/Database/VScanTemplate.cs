@@ -144,7 +144,7 @@ namespace VScanComm.Database
 						case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME:
 							string colname = "";
 							// The name field is 14 bytes and ends at the first zero byte.
-							for(int j = 0; j < 14; j++)
+							for(int j = 0; j < VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS; j++)
 							{
 								if(coldata[byteindex +j] == 0)break;
 								colname += (char) coldata[byteindex + j];
@@ -220,9 +220,9 @@ namespace VScanComm.Database
 						string name = retObj.ToString();
 						// Pads the name with zero bytes to 14 characters. Only the first 14 bytes
 						// are copied, so a longer name is cut.
-						name = name.PadRight(14, '\0');
+						name = name.PadRight(VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS, '\0');
 						byte[] nameBytes = Utils.ConvertStringToASCIIBytes(name);
-						Array.Copy(nameBytes, 0, retval, byteindex, 14);
+						Array.Copy(nameBytes, 0, retval, byteindex, VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS);
 						break;
 					default:
 						return null;
