@@ -39,7 +39,7 @@ namespace VScanComm.Database
 		public SelvTemplate(Char fileType)
 		{
 			m_FileType		= fileType;
-			m_Version		= (byte)1;
+			m_Version		= 1;
 			// An unchecked cast of -2 stores 0xFE (254).
 			m_HeaderType	= unchecked((byte)-2); //only long headers!!! (o)
 			m_RecordLength	= 0;
@@ -57,7 +57,7 @@ namespace VScanComm.Database
 		{
 			// The parameterless form uses file type 'F' and starts with no columns.
 			m_FileType		= 'F';
-			m_Version		= (byte)1;
+			m_Version		= 1;
 			m_HeaderType	= unchecked((byte)-2); //only long headers!!! (o)
 			m_RecordLength	= 0;
 			m_Columns		= new ArrayList();

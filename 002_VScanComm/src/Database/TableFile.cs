@@ -49,8 +49,8 @@ namespace VScanComm.Database
 				sw.WriteLine("tname"+SEPARATOR+table.Template.Name);
 
 				sw.WriteLine("// Column header info");
-				VScanColumnInfoBlock ci = (VScanColumnInfoBlock) table.Template.ColumnPropertyInfo;
-				int nrofcolumns = (int) table.Template.Count;
+				VScanColumnInfoBlock ci = table.Template.ColumnPropertyInfo;
+				int nrofcolumns = table.Template.Count;
 				int ntypes = ci.GetNumberOfProperties();
 
 				// The property rows and the per-record change mark are written only when the info

@@ -172,7 +172,7 @@ namespace VScanComm.Database
 						case VScanColumnInfoBlock.ColumnPropertyNumber.CP_MAX_VAL:
 							// Four bytes, high byte first. For example 0x00,0x00,0x01,0x00 gives
 							// 256.
-							int k = (int) ((coldata[byteindex] << 24) + (coldata[byteindex + 1] << 16) + (coldata[byteindex + 2] << 8) + coldata[byteindex + 3]);
+							int k = (coldata[byteindex] << 24) + (coldata[byteindex + 1] << 16) + (coldata[byteindex + 2] << 8) + coldata[byteindex + 3];
 							SetColumnPropertyValue(propnr, index, k.ToString());
 							break;
 						default: break;
@@ -285,25 +285,25 @@ namespace VScanComm.Database
 						return dbtype.FileType;
 					}
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME:
-					return (string) col.Name;
+					return col.Name;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_READONLY:
-					return (bool) col.ReadOnly;
+					return col.ReadOnly;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_ILINK:
-					return (short) col.Link;
+					return col.Link;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_SUBLINK:
-					return (short) col.SubLink;
+					return col.SubLink;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_ACTION:
-					return (byte) col.Action;
+					return col.Action;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_VISIBILITY:
-					return (byte) col.Visibility;
+					return col.Visibility;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_DEFAULT:
-					return (byte) col.Default;
+					return col.Default;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_DISP_LEN:
-					return (byte) col.DisplayLength;
+					return col.DisplayLength;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_MIN_VAL:
-					return (int) col.MinimumValue;
+					return col.MinimumValue;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_MAX_VAL:
-					return (int) col.MaximumValue;
+					return col.MaximumValue;
 				default: return null;
 			}
 		}

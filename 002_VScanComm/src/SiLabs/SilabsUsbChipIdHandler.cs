@@ -94,7 +94,7 @@ namespace VScanComm.SiLabs
                     // If no port detected
                     if (!m_isDetected)
                     {
-                        UInt32 numberdevices = (uint)0;
+                        UInt32 numberdevices = 0;
                         int retVal = 0;
                         retVal = CP210xSIChipWrap.getNumDevices(ref numberdevices);
 
@@ -156,7 +156,7 @@ namespace VScanComm.SiLabs
         {
             IntPtr myDeviceHandle = IntPtr.Zero;
             int retVal = 0;
-            UInt32 numberdevices = (uint)0;
+            UInt32 numberdevices = 0;
             m_SilabSerUSBId = new SilabSerUSBId();
             try
             {
