@@ -112,9 +112,9 @@ namespace VScanComm
 			
 			// The date information is a 2 byte integer in little endian format,
 			// the number of days since 1 jan 1960.
-			int daysSince1900=(data[1]<<8)+data[0];
+			int daysSince1960=(data[1]<<8)+data[0];
             
-			Int32 days=daysSince1900+START_DATE_1960;
+			Int32 days=daysSince1960+START_DATE_1960;
 			// 1461 days in the four years period 1960-1963
 			Int32 yearcounter=(days/DAYS_IN_FOUR_YEAR)*4;
 			// Remove the packets of four years 

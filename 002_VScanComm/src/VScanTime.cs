@@ -152,10 +152,10 @@ namespace VScanComm
 			// Seconds are dropped. For example, 23:59 is 1439, stored as 0x9F 0x05.
 			val += m_Hours * 60;
 
-			byte[] val4byte = new byte[2];
-			val4byte[1] = (byte)((val & 0xFF00) >> 8);
-			val4byte[0] = (byte)(val & 0xFF);
-            return val4byte;
+			byte[] data = new byte[2];
+			data[1] = (byte)((val & 0xFF00) >> 8);
+			data[0] = (byte)(val & 0xFF);
+            return data;
 		}
 
 		public override string ToString()

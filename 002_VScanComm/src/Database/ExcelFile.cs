@@ -497,8 +497,8 @@ namespace VScanComm.Database
 
             FireOnXlsToRecordsProgress(ProgressStatus.STARTING, 0, 0, null);
 
-            int statX;
-            int statY;
+            int startRow;
+            int startCol;
             ExcelFileIO excelIO;
 
             try
@@ -514,8 +514,8 @@ namespace VScanComm.Database
                 excelIO.Open(m_filename);
                 rowMax = excelIO.RowCount;
                 colMax = excelIO.ColCount;
-                statX = 0;
-                statY = 0;
+                startRow = 0;
+                startCol = 0;
                 int gotTemplate = 0;
 
                 //Open file as XLS file, definning new Excel type
@@ -545,8 +545,8 @@ namespace VScanComm.Database
                     }
                     // Old-type data starts at row 3, column 1; with no valid column the table is
                     // flagged as headerless and no records load.
-                    statX = 3; //start from row 3
-                    statY = 1; //start from col 1
+                    startRow = 3; //start from row 3
+                    startCol = 1; //start from col 1
                     if (colMax == 0)
                     {
                         m_newtable.Status = VScanTable.TableStatus.TableHasNoHeader;
@@ -593,23 +593,23 @@ namespace VScanComm.Database
                             m_newtable.Template.SetColumnPropertyValue(prop, col, excelIO.GetValue(row, col + 2).ToString());
                         }
                     }
-                    statY = 2; //start from col 2
-                    statX = row;
+                    startCol = 2; //start from col 2
+                    startRow = row;
                 }
                 //If everything went fine, it means we get the full Table
                 if (m_newtable.Status != VScanTable.TableStatus.TableHasNoHeader)
                 {
                     // An empty first data cell ends the table; empty cells after it become empty
                     // strings.
-                    for (row = statX; row <= rowMax; ++row)
+                    for (row = startRow; row <= rowMax; ++row)
                     {
                         string[] records = new string[colMax];
-                        for (col = statY; col <= colMax; ++col)
+                        for (col = startCol; col <= colMax; ++col)
                         {
                             Object cellValue = excelIO.GetValue(row, col);
                             if (cellValue == null)
                             {
-                                if (col == statY)
+                                if (col == startCol)
                                 {
                                     rowMax = (row - 1);
                                     records = null;
@@ -620,7 +620,7 @@ namespace VScanComm.Database
                                     cellValue = "";
                                 }
                             }
-                            records[col - statY] = cellValue.ToString();
+                            records[col - startCol] = cellValue.ToString();
                         }
                         if (records != null)
                         {

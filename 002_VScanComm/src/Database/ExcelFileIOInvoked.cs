@@ -29,9 +29,9 @@ namespace VScanComm.Database
                 Type tyApp = Type.GetTypeFromProgID("Excel.Application");
 
                 // Excel processes running before this instance starts are the user's own.
-                foreach (System.Diagnostics.Process PK in System.Diagnostics.Process.GetProcesses())
+                foreach (System.Diagnostics.Process process in System.Diagnostics.Process.GetProcesses())
                 {
-                    if (PK.ProcessName.ToLower().Equals("excel")) m_userExcelIds.Add(PK.Id);
+                    if (process.ProcessName.ToLower().Equals("excel")) m_userExcelIds.Add(process.Id);
                 }
 
                 m_app = Activator.CreateInstance(tyApp);
@@ -53,12 +53,12 @@ namespace VScanComm.Database
             {
                 // Kills the processes named excel that were not running before this instance,
                 // so that no COM instance is left running and the user's own windows stay open.
-                System.Diagnostics.Process[] PROC = System.Diagnostics.Process.GetProcesses();
-                foreach (System.Diagnostics.Process PK in PROC)
+                System.Diagnostics.Process[] processes = System.Diagnostics.Process.GetProcesses();
+                foreach (System.Diagnostics.Process process in processes)
                 {
-                    if (PK.ProcessName.ToLower().Equals("excel") && !m_userExcelIds.Contains(PK.Id))
+                    if (process.ProcessName.ToLower().Equals("excel") && !m_userExcelIds.Contains(process.Id))
                     {
-                        PK.Kill();
+                        process.Kill();
                     }
                 }
             }

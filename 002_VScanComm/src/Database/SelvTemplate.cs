@@ -33,7 +33,7 @@ namespace VScanComm.Database
 		private		byte		m_HeaderType;
 		private		UInt16		m_RecordLength;
 		private		ArrayList	m_Columns;
-		private		int			m_lastIndex;
+		private		int			m_lastColumnType;
 		//Called by MainForm DataloadFromGallatec and DataloadToGallatec
 		//Conains Columntype which is mandatory in the database
 		public SelvTemplate(Char fileType)
@@ -44,7 +44,7 @@ namespace VScanComm.Database
 			m_HeaderType	= unchecked((byte)-2); //only long headers!!! (o)
 			m_RecordLength	= 0;
 			m_Columns		= new ArrayList();
-			m_lastIndex		= -1;
+			m_lastColumnType		= -1;
 
 			// A template created with a file type always starts with columns 0 and 1.
 			AddColumn(0);  // (o)
@@ -61,7 +61,7 @@ namespace VScanComm.Database
 			m_HeaderType	= unchecked((byte)-2); //only long headers!!! (o)
 			m_RecordLength	= 0;
 			m_Columns		= new ArrayList();
-			m_lastIndex		= -1;
+			m_lastColumnType		= -1;
 
 		}
 
@@ -139,16 +139,16 @@ namespace VScanComm.Database
 		public void AddColumn(int columnType)		// Called fromDataloadFromGallatec()
 		{
 			m_Columns.Add((byte)columnType);
-			m_lastIndex = columnType;
+			m_lastColumnType = columnType;
 			m_RecordLength += 0;
 		}
 
-		public void RemoveColumn(int cLength)
+		public void RemoveColumn(int columnType)
 		{
 			// Removes only the first column whose type equals the argument.
 			for(int i = 0; i < m_Columns.Count; i++)
 			{
-				if((byte)m_Columns[i] == cLength)
+				if((byte)m_Columns[i] == columnType)
 				{
 					m_Columns.RemoveAt(i);
 					break;

@@ -198,12 +198,12 @@ namespace VScanComm.Database
 				switch(Type.GetTypeCode(retObj.GetType()))
 				{
 					case TypeCode.Int32:
-						int sh = (int)retObj;
+						int i32 = (int)retObj;
 						// Writes the value high byte first, which mirrors how AddColumn reads it.
-						retval[byteindex] =(byte)((sh & 0xff000000L) >> 24);
-						retval[byteindex + 1] = (byte)((sh & 0x00ff0000) >> 16);
-						retval[byteindex + 2] = (byte)((sh & 0x0000ff00) >> 8);
-						retval[byteindex + 3] = (byte)((sh & 0x000000ff));
+						retval[byteindex] =(byte)((i32 & 0xff000000L) >> 24);
+						retval[byteindex + 1] = (byte)((i32 & 0x00ff0000) >> 16);
+						retval[byteindex + 2] = (byte)((i32 & 0x0000ff00) >> 8);
+						retval[byteindex + 3] = (byte)((i32 & 0x000000ff));
 						break;
 					case TypeCode.Int16:
 						short i16 = (short) retObj;
