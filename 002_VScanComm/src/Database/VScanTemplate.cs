@@ -144,7 +144,7 @@ namespace VScanComm.Database
 						case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME:
 							string colname = "";
 							// The name field is 14 bytes and ends at the first zero byte.
-							for(int j = 0; j < 14; j++)
+							for(int j = 0; j < VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS; j++)
 							{
 								if(coldata[byteindex +j] == 0)break;
 								colname += (char) coldata[byteindex + j];
@@ -172,7 +172,7 @@ namespace VScanComm.Database
 						case VScanColumnInfoBlock.ColumnPropertyNumber.CP_MAX_VAL:
 							// Four bytes, high byte first. For example 0x00,0x00,0x01,0x00 gives
 							// 256.
-							int k = (int) ((coldata[byteindex] << 24) + (coldata[byteindex + 1] << 16) + (coldata[byteindex + 2] << 8) + coldata[byteindex + 3]);
+							int k = (coldata[byteindex] << 24) + (coldata[byteindex + 1] << 16) + (coldata[byteindex + 2] << 8) + coldata[byteindex + 3];
 							SetColumnPropertyValue(propnr, index, k.ToString());
 							break;
 						default: break;
@@ -198,12 +198,12 @@ namespace VScanComm.Database
 				switch(Type.GetTypeCode(retObj.GetType()))
 				{
 					case TypeCode.Int32:
-						int sh = (int)retObj;
+						int i32 = (int)retObj;
 						// Writes the value high byte first, which mirrors how AddColumn reads it.
-						retval[byteindex] =(byte)((sh & 0xff000000L) >> 24);
-						retval[byteindex + 1] = (byte)((sh & 0x00ff0000) >> 16);
-						retval[byteindex + 2] = (byte)((sh & 0x0000ff00) >> 8);
-						retval[byteindex + 3] = (byte)((sh & 0x000000ff));
+						retval[byteindex] =(byte)((i32 & 0xff000000L) >> 24);
+						retval[byteindex + 1] = (byte)((i32 & 0x00ff0000) >> 16);
+						retval[byteindex + 2] = (byte)((i32 & 0x0000ff00) >> 8);
+						retval[byteindex + 3] = (byte)((i32 & 0x000000ff));
 						break;
 					case TypeCode.Int16:
 						short i16 = (short) retObj;
@@ -220,9 +220,9 @@ namespace VScanComm.Database
 						string name = retObj.ToString();
 						// Pads the name with zero bytes to 14 characters. Only the first 14 bytes
 						// are copied, so a longer name is cut.
-						name = name.PadRight(14, '\0');
+						name = name.PadRight(VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS, '\0');
 						byte[] nameBytes = Utils.ConvertStringToASCIIBytes(name);
-						Array.Copy(nameBytes, 0, retval, byteindex, 14);
+						Array.Copy(nameBytes, 0, retval, byteindex, VScanColumnInfoBlock.MAX_NR_OF_COLUMN_NAME_CHARS);
 						break;
 					default:
 						return null;
@@ -285,25 +285,25 @@ namespace VScanComm.Database
 						return dbtype.FileType;
 					}
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_NAME:
-					return (string) col.Name;
+					return col.Name;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_READONLY:
-					return (bool) col.ReadOnly;
+					return col.ReadOnly;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_ILINK:
-					return (short) col.Link;
+					return col.Link;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_SUBLINK:
-					return (short) col.SubLink;
+					return col.SubLink;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_ACTION:
-					return (byte) col.Action;
+					return col.Action;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_VISIBILITY:
-					return (byte) col.Visibility;
+					return col.Visibility;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_DEFAULT:
-					return (byte) col.Default;
+					return col.Default;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_DISP_LEN:
-					return (byte) col.DisplayLength;
+					return col.DisplayLength;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_MIN_VAL:
-					return (int) col.MinimumValue;
+					return col.MinimumValue;
 				case VScanColumnInfoBlock.ColumnPropertyNumber.CP_MAX_VAL:
-					return (int) col.MaximumValue;
+					return col.MaximumValue;
 				default: return null;
 			}
 		}

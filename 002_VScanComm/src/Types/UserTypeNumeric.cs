@@ -13,7 +13,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 0;
+            m_Index = DBTypes.UTYPE_NUMERIC;
             m_StdHeader = "Number";
             m_Type = typeof(Int32);
             m_FileType = "n";
@@ -52,8 +52,8 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 Int32 ret = 0;
-                ret += (Int32)(data[0]);
-                ret +=(Int32)(data[1] << 8);
+                ret += data[0];
+                ret += data[1] << 8;
                 return ret;
             }
             else

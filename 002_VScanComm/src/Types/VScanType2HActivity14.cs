@@ -8,7 +8,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 31;
+            m_Index = DBTypes.VTYPE_2H_ACT14;
             m_StdHeader = "2Hrs Act14";
             m_Type = typeof(Int16);
             m_FileType = "vsact14";
@@ -57,7 +57,7 @@ namespace VScanComm.Types
             if (val.GetType().Equals(m_Type))
             {
                 Int16 val1 = (Int16)val;
-                temp[0] = (byte)(val1 & (Int16)0xFF);
+                temp[0] = (byte)(val1 & 0xFF);
                 temp[1] = (byte)((val1 & 0xFF00) >> 8);
             }
             return temp;

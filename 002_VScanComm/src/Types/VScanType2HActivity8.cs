@@ -11,7 +11,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 25;
+            m_Index = DBTypes.VTYPE_2H_ACT8;
             m_StdHeader = "2Hrs Act8";
             m_Type = typeof(System.Int16);
             m_FileType = "vsact8";
@@ -45,7 +45,7 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 System.Int16 val = 0;
-                val += (byte)data[0];
+                val += data[0];
                 // Byte 0 is the low byte. {0xFE, 0xFF} reads as -2 because the cast wraps 0xFF00
                 // to -256 when unchecked.
                 val += (System.Int16)(data[1] << 8);

@@ -12,7 +12,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 16;
+            m_Index = DBTypes.VTYPE_2H_ACTA;
             m_StdHeader = "2Hrs ActA";
             m_Type = typeof(Int16);
             m_FileType = "vsactA";
@@ -50,7 +50,7 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 Int16 ret = 0;
-                ret += (Int16)(data[0]);
+                ret += data[0];
                 ret += (Int16)(data[1] << 8);
                 return ret;
             }

@@ -11,7 +11,7 @@ namespace VScanComm.Types
         {
             m_Content = DBTypeContent.SHORT;
             m_DataLength = 2;
-            m_Index = 15;
+            m_Index = DBTypes.VTYPE_CLAS_ACT;
             m_StdHeader = "Activity";
             m_Type = typeof(Int16);
             m_FileType = "vsact";
@@ -49,7 +49,7 @@ namespace VScanComm.Types
             if (data.Length == m_DataLength)
             {
                 Int16 ret = 0;
-                ret += (Int16)(data[0]);
+                ret += data[0];
                 ret += (Int16)(data[1] << 8);
                 return ret;
             }
