@@ -23,7 +23,7 @@ namespace VScanComm
 		private byte		m_loadState;
 		private bool		m_LoadError = false;
 
-		public event AppDowloadProgressHandler OnAppDownloadProgress;
+		public event AppDownloadProgressHandler OnAppDownloadProgress;
 
 		public ApplicationLoader(P3eCommHandler commHandler)
 		{
@@ -61,7 +61,7 @@ namespace VScanComm
 			{
 				m_commHandler.DataReceived += new P3EDriver.P3ESerialDriver.DataReceivedEventHandler(P3eFskComm_ApplLoaderDataReceived);
 
-				FireAppDowloadProgress(ProgressStatus.STARTING, 0 , 0);
+				FireAppDownloadProgress(ProgressStatus.STARTING, 0 , 0);
 
 
 				//*** Exctract Sxx-records from downloadfile.
@@ -136,7 +136,7 @@ namespace VScanComm
 
 				if (dgObject == null || diagObject == null)
 				{
-					FireAppDowloadError(AppDownloadError.GALLATEC_NOTFOUND); 
+					FireAppDownloadError(AppDownloadError.GALLATEC_NOTFOUND); 
 					return;
 				}
 				dgObject.ClearErrorState();										// Not sure if this is needed but...
@@ -175,7 +175,7 @@ namespace VScanComm
 
 					if (m_loadState != (byte)GallatecObjects.TagReaderObject.LS_EMPTY)			// We wanted 'empty' but got something els = something is wrong
 					{
-						FireAppDowloadError(AppDownloadError.PREPARE_FAILED);
+						FireAppDownloadError(AppDownloadError.PREPARE_FAILED);
 					}
 
 					// The reboot wait runs whether or not the device reached the empty state.
@@ -193,7 +193,7 @@ namespace VScanComm
 
 					if (dgObject == null || diagObject == null)
 					{
-						FireAppDowloadError(AppDownloadError.GALLATEC_NOTFOUND); 
+						FireAppDownloadError(AppDownloadError.GALLATEC_NOTFOUND); 
 						return;
 					}
 					dgObject.ClearErrorState();											// Not sure if this is needed but...
@@ -205,7 +205,7 @@ namespace VScanComm
 
 					//**** Lets dowload the app.
 					
-					FireAppDowloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
+					FireAppDownloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
 
 					// Resets the sentinel so that the reply to the first record can be told apart
 					// from earlier states.
@@ -225,7 +225,7 @@ namespace VScanComm
 
 					if (m_loadState != (byte)GallatecObjects.TagReaderObject.LS_BEINGLOADED)	// We wanted 'beeing loaded' but got something els = something is wrong
 					{
-						FireAppDowloadError(AppDownloadError.PREPARE_FAILED);
+						FireAppDownloadError(AppDownloadError.PREPARE_FAILED);
 					}
 
 					dgObject.ClearErrorState();
@@ -236,7 +236,7 @@ namespace VScanComm
 					{
 						if (currentRecord % 10 == 0)		// Every 10th record, fire event to tell gui how far we have progressed.
 						{
-							FireAppDowloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
+							FireAppDownloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
 						}
 
 						dgObject.LoadRecord = (byte[])SRecordVector[currentRecord];
@@ -245,7 +245,7 @@ namespace VScanComm
 
 						if (dgObject.IsErrorSet)		// Something went wrong during 'dataload'
 						{
-							FireAppDowloadError(AppDownloadError.DL_FAILED);
+							FireAppDownloadError(AppDownloadError.DL_FAILED);
 						}
 
 					}
@@ -256,7 +256,7 @@ namespace VScanComm
 						dgObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_ACTIVE;
 						if (dgObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)	// We wanted 'active' but got something els = something is wrong
 						{
-							FireAppDowloadError(AppDownloadError.SETACTIVE_FAILED);
+							FireAppDownloadError(AppDownloadError.SETACTIVE_FAILED);
 						}
 
 						// This part should only be executed if min 1 record is dowloaded
@@ -268,7 +268,7 @@ namespace VScanComm
 								// Restores factory defaults and allows ten seconds before objects
 								// are rebuilt.
 								settObj.FactoryDefaults = true;
-								FireAppDowloadProgress(ProgressStatus.FINISHING, 100, 100);
+								FireAppDownloadProgress(ProgressStatus.FINISHING, 100, 100);
 								System.Threading.Thread.Sleep(10000);
 							}
 						}
@@ -281,19 +281,19 @@ namespace VScanComm
 				diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
 
 				if (!m_LoadError)
-					FireAppDowloadProgress(ProgressStatus.FINISHED, SRecordVector.Count, currentRecord);
+					FireAppDownloadProgress(ProgressStatus.FINISHED, SRecordVector.Count, currentRecord);
 
 			}
 			catch (FileNotFoundException ) 
 			{
-				FireAppDowloadError(AppDownloadError.FILE_NOT_FOUND);
+				FireAppDownloadError(AppDownloadError.FILE_NOT_FOUND);
 
 				if (diagObject != null)
 					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
 			}
 			catch (Exception)
 			{
-				FireAppDowloadError(AppDownloadError.DL_FAILED);
+				FireAppDownloadError(AppDownloadError.DL_FAILED);
 			}
 			finally
 			{
@@ -328,7 +328,7 @@ namespace VScanComm
 
 		/*** Events that signals download  status *********************************************/
 
-		private void FireAppDowloadProgress(ProgressStatus status, int total, int current)
+		private void FireAppDownloadProgress(ProgressStatus status, int total, int current)
 		{
 			if (this.OnAppDownloadProgress != null) 
 				this.OnAppDownloadProgress(status, AppDownloadError.NO_ERROR, total, current);
@@ -338,7 +338,7 @@ namespace VScanComm
 		/// Always sets m_LoadError after notifying. This ends the record loop and skips the later
 		/// stages.
 		/// </summary>
-		private void FireAppDowloadError(AppDownloadError error)
+		private void FireAppDownloadError(AppDownloadError error)
 		{
 			if (this.OnAppDownloadProgress != null) 
 				this.OnAppDownloadProgress(ProgressStatus.ERROR, error, 100, 0);
@@ -348,7 +348,7 @@ namespace VScanComm
 
 		private void dgObject_OnMessageRejected()
 		{
-			FireAppDowloadError(AppDownloadError.DL_FAILED);
+			FireAppDownloadError(AppDownloadError.DL_FAILED);
 		}
 
 		/// <summary>
@@ -360,7 +360,7 @@ namespace VScanComm
 				 m_loadState = data[2];
 		}
 
-		public delegate void AppDowloadProgressHandler(ProgressStatus status, AppDownloadError error, int total, int current);
+		public delegate void AppDownloadProgressHandler(ProgressStatus status, AppDownloadError error, int total, int current);
 
 	}
 }
