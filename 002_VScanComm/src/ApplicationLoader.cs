@@ -44,7 +44,7 @@ namespace VScanComm
 
 		private void AppDownloadThreadStart()
 		{
-			GallatecObjects.ApplFirmwareObject dgObject = null;
+			GallatecObjects.ApplFirmwareObject applObject = null;
 			GallatecObjects.DiagnosisObject diagObject = null;
 			GallatecObjects.SettingsObject settObj = null;
 			StreamReader file = null;
@@ -122,42 +122,42 @@ namespace VScanComm
 				file.Close();
 
 				// Writes each chunk as one hex line to VP5001appl.ahx in the current directory.
-				StreamWriter o = new StreamWriter(File.Create("VP5001appl.ahx"));
+				StreamWriter ahxFile = new StreamWriter(File.Create("VP5001appl.ahx"));
 				for (int i= 0; i < SRecordVector.Count; i++) 
 				{
-					o.WriteLine(VScanComm.Utils.ByteArrayToHexString((byte[])SRecordVector[i]));
+					ahxFile.WriteLine(VScanComm.Utils.ByteArrayToHexString((byte[])SRecordVector[i]));
 				}
-				o.Close();
+				ahxFile.Close();
 
 
 				//*** Get Gallatec objects needed to dowload application.
-				dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
+				applObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
 				diagObject = (VScanComm.GallatecObjects.DiagnosisObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.DiagnosisObject));
 
-				if (dgObject == null || diagObject == null)
+				if (applObject == null || diagObject == null)
 				{
 					FireAppDownloadError(AppDownloadError.GALLATEC_NOTFOUND); 
 					return;
 				}
-				dgObject.ClearErrorState();										// Not sure if this is needed but...
+				applObject.ClearErrorState();										// Not sure if this is needed but...
 				diagObject.ClearErrorState();
 
-				diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+				diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 
 
 				//**** Set Gallatec into load mode
-				if(dgObject.LoadState == (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)						//  The software should not write 0x03 to the variable
+				if(applObject.LoadState == (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)						//  The software should not write 0x03 to the variable
 				{																								//  that was in the Active state at the start of
-					dgObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_NOTACTIVE;						//  executing the application mode.  In that case, 0x02
+					applObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_NOTACTIVE;						//  executing the application mode.  In that case, 0x02
 				}																								//  must be first written to the Setup Program load
 																												//  state variable then only 0x00.  This is to safeguard
-				if (dgObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_EMPTY)					//  against setting the Active program identifier for
+				if (applObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_EMPTY)					//  against setting the Active program identifier for
 				{																								//  the application mode to indicate the Setup Program.
 					// 255 means no load-state reply yet. P3eFskComm_ApplLoaderDataReceived
 					// replaces it when the device reports a state.
 					m_loadState = 255;
 
-					dgObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_EMPTY;						//  Okay, lets write this data...
+					applObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_EMPTY;						//  Okay, lets write this data...
 					// Polls for up to ten seconds. When no reply has arrived, it reads LoadState
 					// directly. A failed read returns 0xff, so polling continues.
 					for (int i = 0; i<10; i++)
@@ -165,9 +165,9 @@ namespace VScanComm
 						Thread.Sleep(1000);
 						if (m_loadState == 255)
 						{
-							dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
-							if (dgObject != null)
-								m_loadState = dgObject.LoadState;
+							applObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
+							if (applObject != null)
+								m_loadState = applObject.LoadState;
 						}
 						if (m_loadState!= 255)
 							break;
@@ -187,20 +187,20 @@ namespace VScanComm
 				{
 					// The objects are fetched again because the device may have rebooted since the
 					// first lookup. The first lookup's subscription is removed, so only one stays.
-					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
-					dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
+					applObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
 					diagObject = (VScanComm.GallatecObjects.DiagnosisObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.DiagnosisObject));
 
-					if (dgObject == null || diagObject == null)
+					if (applObject == null || diagObject == null)
 					{
 						FireAppDownloadError(AppDownloadError.GALLATEC_NOTFOUND); 
 						return;
 					}
-					dgObject.ClearErrorState();											// Not sure if this is needed but...
+					applObject.ClearErrorState();											// Not sure if this is needed but...
 					diagObject.ClearErrorState();
 
-					// Must be done for this object even if dgObject has already hooked the event. 
-					diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+					// Must be done for this object even if applObject has already hooked the event. 
+					diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 
 
 					//**** Lets dowload the app.
@@ -213,7 +213,7 @@ namespace VScanComm
 					
 					// The first record is sent on its own so that the device state can be checked
 					// before the rest. This requires at least one record.
-					dgObject.LoadRecord = (byte[])SRecordVector[currentRecord];
+					applObject.LoadRecord = (byte[])SRecordVector[currentRecord];
 					currentRecord++;
 
 					for (int i=0; i<10; i++)
@@ -228,7 +228,7 @@ namespace VScanComm
 						FireAppDownloadError(AppDownloadError.PREPARE_FAILED);
 					}
 
-					dgObject.ClearErrorState();
+					applObject.ClearErrorState();
 
 					// Stops at the first error. m_LoadError is set by IsErrorSet checks or by a
 					// rejected-message event.
@@ -239,11 +239,11 @@ namespace VScanComm
 							FireAppDownloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
 						}
 
-						dgObject.LoadRecord = (byte[])SRecordVector[currentRecord];
+						applObject.LoadRecord = (byte[])SRecordVector[currentRecord];
 
 						currentRecord++;
 
-						if (dgObject.IsErrorSet)		// Something went wrong during 'dataload'
+						if (applObject.IsErrorSet)		// Something went wrong during 'dataload'
 						{
 							FireAppDownloadError(AppDownloadError.DL_FAILED);
 						}
@@ -253,8 +253,8 @@ namespace VScanComm
 					{
 
 						// Marks the new program active, then reads the state back to confirm it.
-						dgObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_ACTIVE;
-						if (dgObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)	// We wanted 'active' but got something els = something is wrong
+						applObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_ACTIVE;
+						if (applObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)	// We wanted 'active' but got something els = something is wrong
 						{
 							FireAppDownloadError(AppDownloadError.SETACTIVE_FAILED);
 						}
@@ -278,7 +278,7 @@ namespace VScanComm
 				}
 	
 				// Anyway we need to unhook the object or we are in BIG trouble!
-				diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+				diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 
 				if (!m_LoadError)
 					FireAppDownloadProgress(ProgressStatus.FINISHED, SRecordVector.Count, currentRecord);
@@ -289,7 +289,7 @@ namespace VScanComm
 				FireAppDownloadError(AppDownloadError.FILE_NOT_FOUND);
 
 				if (diagObject != null)
-					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 			}
 			catch (Exception)
 			{
@@ -300,7 +300,7 @@ namespace VScanComm
 				if (file != null)
 					file.Close();
 				if (diagObject != null)
-					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 				m_commHandler.DataReceived -= new P3EDriver.P3ESerialDriver.DataReceivedEventHandler(P3eFskComm_ApplLoaderDataReceived);
 				m_commHandler.UnFreezeConnection();
 			}
@@ -346,7 +346,7 @@ namespace VScanComm
 			m_LoadError = true;
 		}
 
-		private void dgObject_OnMessageRejected()
+		private void diagObject_OnMessageRejected()
 		{
 			FireAppDownloadError(AppDownloadError.DL_FAILED);
 		}
