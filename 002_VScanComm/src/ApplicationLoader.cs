@@ -146,18 +146,18 @@ namespace VScanComm
 
 
 				//**** Set Gallatec into load mode
-				if(applObject.LoadState == (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)						//  The software should not write 0x03 to the variable
+				if(applObject.LoadState == GallatecObjects.TagReaderObject.LS_ACTIVE)						//  The software should not write 0x03 to the variable
 				{																								//  that was in the Active state at the start of
-					applObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_NOTACTIVE;						//  executing the application mode.  In that case, 0x02
+					applObject.LoadState = GallatecObjects.TagReaderObject.LS_NOTACTIVE;						//  executing the application mode.  In that case, 0x02
 				}																								//  must be first written to the Setup Program load
 																												//  state variable then only 0x00.  This is to safeguard
-				if (applObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_EMPTY)					//  against setting the Active program identifier for
+				if (applObject.LoadState != GallatecObjects.TagReaderObject.LS_EMPTY)					//  against setting the Active program identifier for
 				{																								//  the application mode to indicate the Setup Program.
 					// 255 means no load-state reply yet. P3eFskComm_ApplLoaderDataReceived
 					// replaces it when the device reports a state.
 					m_loadState = 255;
 
-					applObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_EMPTY;						//  Okay, lets write this data...
+					applObject.LoadState = GallatecObjects.TagReaderObject.LS_EMPTY;						//  Okay, lets write this data...
 					// Polls for up to ten seconds. When no reply has arrived, it reads LoadState
 					// directly. A failed read returns 0xff, so polling continues.
 					for (int i = 0; i<10; i++)
@@ -173,7 +173,7 @@ namespace VScanComm
 							break;
 					}
 
-					if (m_loadState != (byte)GallatecObjects.TagReaderObject.LS_EMPTY)			// We wanted 'empty' but got something els = something is wrong
+					if (m_loadState != GallatecObjects.TagReaderObject.LS_EMPTY)			// We wanted 'empty' but got something els = something is wrong
 					{
 						FireAppDownloadError(AppDownloadError.PREPARE_FAILED);
 					}
@@ -223,7 +223,7 @@ namespace VScanComm
 							break;
 					}
 
-					if (m_loadState != (byte)GallatecObjects.TagReaderObject.LS_BEINGLOADED)	// We wanted 'beeing loaded' but got something els = something is wrong
+					if (m_loadState != GallatecObjects.TagReaderObject.LS_BEINGLOADED)	// We wanted 'beeing loaded' but got something els = something is wrong
 					{
 						FireAppDownloadError(AppDownloadError.PREPARE_FAILED);
 					}
@@ -253,8 +253,8 @@ namespace VScanComm
 					{
 
 						// Marks the new program active, then reads the state back to confirm it.
-						applObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_ACTIVE;
-						if (applObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)	// We wanted 'active' but got something els = something is wrong
+						applObject.LoadState = GallatecObjects.TagReaderObject.LS_ACTIVE;
+						if (applObject.LoadState != GallatecObjects.TagReaderObject.LS_ACTIVE)	// We wanted 'active' but got something els = something is wrong
 						{
 							FireAppDownloadError(AppDownloadError.SETACTIVE_FAILED);
 						}

@@ -44,8 +44,8 @@ namespace VScanComm.GallatecObjects
         /// <param name="val">Indicating whether HF is to be ON(true) or OFF(false)</param>
         private void SetHfOnOff(bool val)
 		{
-			byte val2 = (byte)0;
-			if(val) val2 = (byte)1;
+			byte val2 = 0;
+			if(val) val2 = 1;
 
 			int prop		= PROP_HF_ON_OFF;
 			byte[] propvals	= new byte[1]; 

@@ -41,7 +41,7 @@ namespace VScanComm.GallatecObjects
 					if(data.Length == 3)
 						return data[2];//Remove the 2 bytes of packettype and address
 				}
-				return System.Convert.ToByte(0xFF);
+				return 0xFF;
 			}
 		}
 

@@ -397,7 +397,7 @@ namespace VScanComm.GallatecObjects
 
 			// Trailing bytes fewer than 4 are ignored. Example: 246 payload bytes give 61 items
 			// and 2 unread bytes.
-			int nrofrecspermsg = (int)(remainbytesinmessage / 4);
+			int nrofrecspermsg = remainbytesinmessage / 4;
 
 			for (int i = 0; i < nrofrecspermsg; i++)
 			{
@@ -540,11 +540,11 @@ namespace VScanComm.GallatecObjects
 			byte[] message = new byte[4];
 
 			// first create a message containing the "all records" and "nrofrecords" directive
-			message[0] = (byte)(((int)msgcounter & 0xff00) >> 8);
-			message[1] = (byte)((int)msgcounter & 0x00ff);
+			message[0] = (byte)((msgcounter & 0xff00) >> 8);
+			message[1] = (byte)(msgcounter & 0x00ff);
 			// Only the low 16 bits of Count are sent.
-			message[2] = (byte)(((int)records.Count & 0xff00) >> 8);
-			message[3] = (byte)((int)records.Count & 0x00ff);
+			message[2] = (byte)((records.Count & 0xff00) >> 8);
+			message[3] = (byte)(records.Count & 0x00ff);
 
 			if (!SetProperty(PROP_ALLRECORDS, message))
 			{
@@ -609,8 +609,8 @@ namespace VScanComm.GallatecObjects
 						// just before it is sent.
 						if (i == message.Length)
 						{
-							message[0] =  (byte)(((int)(msgcounter & 0xff00)) >> 8);
-							message[1] = (byte)((int)(msgcounter & 0x00ff));
+							message[0] =  (byte)((msgcounter & 0xff00) >> 8);
+							message[1] = (byte)(msgcounter & 0x00ff);
 							if (!SetProperty(PROP_ALLRECORDS, message)) 
 							{
 								return;
@@ -622,8 +622,8 @@ namespace VScanComm.GallatecObjects
 					}
 					if (i > 2)
 					{
-						message[0] =  (byte)(((int)(msgcounter & 0xff00)) >> 8);
-						message[1] = (byte)((int)(msgcounter & 0x00ff));
+						message[0] =  (byte)((msgcounter & 0xff00) >> 8);
+						message[1] = (byte)(msgcounter & 0x00ff);
 						if (!SetProperty(PROP_ALLRECORDS, message)) 
 						{
 							return;
@@ -651,8 +651,8 @@ namespace VScanComm.GallatecObjects
 
 					message = new byte[realmsglength];
 
-					message[0] = (byte)(((int)msgcounter & 0xff00)>>8);
-					message[1] = (byte)((int)msgcounter & 0x00ff);
+					message[0] = (byte)((msgcounter & 0xff00)>>8);
+					message[1] = (byte)(msgcounter & 0x00ff);
 
 					// send x amount of records per message packet
 					for (int j = 0; j < nrofRecordsPerMessage; j++)
@@ -717,8 +717,8 @@ namespace VScanComm.GallatecObjects
 			int msgcount = PROP_CHANGEDRECORDS;
 
 			// first part of message is the message enumeration 
-			message[0] = (byte)(((int)msgcount & 0xff00)>>8);
-			message[1] = (byte)((int)msgcount & 0x00ff);
+			message[0] = (byte)((msgcount & 0xff00)>>8);
+			message[1] = (byte)(msgcount & 0x00ff);
 
 			// Header layout is counter (2), name (10), property count (1), then property numbers.
 			// This is the reply parsed in GetRecords shifted 2 bytes earlier.
@@ -785,8 +785,8 @@ namespace VScanComm.GallatecObjects
 					// send each 
 					if (index == message.Length)
 					{
-						message[0] = (byte)(((int)msgcount & 0xff00)>>8);
-						message[1] = (byte)((int)msgcount & 0x00ff);
+						message[0] = (byte)((msgcount & 0xff00)>>8);
+						message[1] = (byte)(msgcount & 0x00ff);
 					
 						if(!SetProperty(PROP_TEMPLATES, message))
 							return;
@@ -801,8 +801,8 @@ namespace VScanComm.GallatecObjects
 
 				if (index > 2)
 				{
-					message[0] = (byte)(((int)msgcount & 0xff00)>>8);
-					message[1] = (byte)((int)msgcount & 0x00ff);
+					message[0] = (byte)((msgcount & 0xff00)>>8);
+					message[1] = (byte)(msgcount & 0x00ff);
 					
 					if(!SetProperty(PROP_TEMPLATES, message))
 						return;

@@ -73,7 +73,7 @@ namespace VScanComm.GallatecObjects
 		{
 			// Matches this object's address and the lower six bits of the property byte. The upper
 			// two bits are ignored.
-			if(msg[0] == (byte)m_ObjectAddress && (msg[1] & 0x3f) == PROP_MESSAGEREJECTED)
+			if(msg[0] == m_ObjectAddress && (msg[1] & 0x3f) == PROP_MESSAGEREJECTED)
 				if (m_MessageRejected != null)
 				{
 					m_MessageRejected();

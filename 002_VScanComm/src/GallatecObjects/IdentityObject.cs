@@ -35,7 +35,7 @@ namespace VScanComm.GallatecObjects
 				int ci = 0;
 				for(int i = 2; i < capabilities.Length; i += 2) 
 				{
-					caps[ci] = (int)((capabilities[i] << 8) + (capabilities[i + 1]));
+					caps[ci] = (capabilities[i] << 8) + (capabilities[i + 1]);
                     ci++;
 				}
 				return caps;

@@ -45,8 +45,8 @@ namespace VScanComm.GallatecObjects
 			set
 			{
 				// true is sent as 1 and false as 0.
-				byte report = (byte)0;
-				if(value == true) report = (byte)1;
+				byte report = 0;
+				if(value == true) report = 1;
 				byte [] data = new byte[1];
 				data[0] = report;
 				SetProperty(PROP_REPORT_KEY, data);
