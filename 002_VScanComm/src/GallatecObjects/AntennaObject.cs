@@ -47,13 +47,12 @@ namespace VScanComm.GallatecObjects
 			byte val2 = 0;
 			if(val) val2 = 1;
 
-			int prop		= PROP_HF_ON_OFF;
 			byte[] propvals	= new byte[1]; 
 
 			propvals[0] = val2;
 
             // The setter returns nothing, and the result of SetProperty is not passed on.
-            SetProperty((byte)prop, propvals);
+            SetProperty(PROP_HF_ON_OFF, propvals);
 		}
 
 		#endregion

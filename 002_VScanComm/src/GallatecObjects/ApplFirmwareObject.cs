@@ -53,11 +53,10 @@ namespace VScanComm.GallatecObjects
             }
             set
             {
-                int p = PROP_LOADSTATE;
                 byte[] val = new byte[1];
                 val[0] = value;
 
-                SetProperty((byte)p, val);
+                SetProperty(PROP_LOADSTATE, val);
             }
         }
         /// <summary>
