@@ -212,55 +212,55 @@ namespace VScanComm
 			{
 				switch (capabilities[i])
 				{
-				case 1:
+				case GallatecObject.OBJECTID_LOGICAL_ADDRESS:
 				case 4:
 				case 5:
 				case 10005:
 				case 10006:
 				case 10007:
 				case 10008:
-				case 10009:
-				case 10013:
+				case GallatecObject.OBJECTID_LCD_CONTROLLER:
+				case GallatecObject.OBJECTID_ANALOGUE_SAMPLE_INPUT:
 				case 10015:
 					//
 					// These nodes are not yet supported.
 					break;
-				case 10003:
+				case GallatecObject.OBJECTID_ANTENNA:
 					m_GallatecObjects[i] = new GallatecObjects.AntennaObject((byte)i, this);
 					break;
-				case 2:
+				case GallatecObject.OBJECTID_APPLICATION_FIRMWARE:
 					m_GallatecObjects[i] = new GallatecObjects.ApplFirmwareObject((byte)i, this);
 					break;
-				case 10010:
+				case GallatecObject.OBJECTID_BATTERY_MANAGER:
 					m_GallatecObjects[i] = new GallatecObjects.BattManagerObject((byte)i, this);
 					break;
-				case 3:
+				case GallatecObject.OBJECTID_BOOT_FIRMWARE:
 					m_GallatecObjects[i] = new GallatecObjects.BootFirmwareObject((byte)i, this);
 					break;
-				case 10011:
+				case GallatecObject.OBJECTID_CLOCK:
 					m_GallatecObjects[i] = new GallatecObjects.ClockObject((byte)i, this);
 					break;
-				case 10012:
+				case GallatecObject.OBJECTID_DATABASE:
 					m_GallatecObjects[i] = new GallatecObjects.DatabaseObject((byte)i, this);
 					break;
-				case 6:
+				case GallatecObject.OBJECTID_DIAGNOSIS:
 					m_GallatecObjects[i] = new GallatecObjects.DiagnosisObject((byte)i, this);
 					break;
 				// Capability 0 is built without an index, the same way as the identity object
 				// above.
-				case 0:
+				case GallatecObject.OBJECTID_IDENTITY:
 					m_GallatecObjects[i] = new GallatecObjects.IdentityObject(this);
 					break;
-				case 10004:
+				case GallatecObject.OBJECTID_TAGREADER:
 					m_GallatecObjects[i] = new GallatecObjects.TagReaderObject((byte)i, this);
 					break;
-                case 10014:
+                case GallatecObject.OBJECTID_SETTINGS:
                     m_GallatecObjects[i] = new GallatecObjects.SettingsObject((byte)i, this);
                     break;
-				case 10016:
+				case GallatecObject.OBJECTID_LCDDISPLAY:
 					m_GallatecObjects[i] = new GallatecObjects.LcdDisplayObject((byte)i, this);
 					break;
-				case 10017:
+				case GallatecObject.OBJECTID_KEYBOARD:
 					m_GallatecObjects[i] = new GallatecObjects.KeyboardObject((byte)i, this);
 					break;
 				}

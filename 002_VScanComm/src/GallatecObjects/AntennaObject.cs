@@ -15,7 +15,7 @@ namespace VScanComm.GallatecObjects
 		/// <param name="address">P3E address of OBJECT</param>
 		/// <param name="commHandler">Reference to active P3E communication handler</param>
 		public AntennaObject(byte address, P3eCommHandler commHandler)
-			: base(10003, address, commHandler) { }
+			: base(OBJECTID_ANTENNA, address, commHandler) { }
 		#endregion
 
 		#region Public properties

@@ -26,7 +26,7 @@ namespace VScanComm.GallatecObjects
         /// </summary>
         /// <param name="address">Destination address.</param>
         /// <param name="commHandler">P3Ecommhandler</param>
-        public ApplFirmwareObject(byte address, P3eCommHandler commHandler) : base(2, address, commHandler)
+        public ApplFirmwareObject(byte address, P3eCommHandler commHandler) : base(OBJECTID_APPLICATION_FIRMWARE, address, commHandler)
         {
         }
 

@@ -24,7 +24,7 @@ namespace VScanComm.GallatecObjects
 		/// </summary>
 		/// <param name="address">Gallatec-address of instance</param>
 		/// <param name="commHandler">that is associated with this object.</param>
-		public BattManagerObject(byte address, P3eCommHandler commHandler):base(10010, address, commHandler)
+		public BattManagerObject(byte address, P3eCommHandler commHandler):base(OBJECTID_BATTERY_MANAGER, address, commHandler)
 		{
 		}
 

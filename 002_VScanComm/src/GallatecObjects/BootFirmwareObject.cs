@@ -12,7 +12,7 @@ namespace VScanComm.GallatecObjects
 		/// Constructor
 		/// </summary>
         public BootFirmwareObject(byte address, P3eCommHandler commHandler)
-            : base(3, address, commHandler)
+            : base(OBJECTID_BOOT_FIRMWARE, address, commHandler)
 		{
 		}
 

@@ -28,7 +28,7 @@ namespace VScanComm.GallatecObjects
 		/// <param name="address">P3E addres of GALLATEC OBJECT</param>
 		/// <param name="commHandler">The active P3E communication handler</param>
 		public DatabaseObject(byte address, P3eCommHandler commHandler)
-			: base(10012, address, commHandler) { }
+			: base(OBJECTID_DATABASE, address, commHandler) { }
 
 		#endregion
 

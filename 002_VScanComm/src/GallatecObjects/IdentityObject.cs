@@ -61,7 +61,7 @@ namespace VScanComm.GallatecObjects
 		/// </summary>
 		/// <param name="commHandler">Reference to active P3E communication handler</param>
 		public IdentityObject(P3eCommHandler commHandler)
-			: base(0, 0, commHandler) { }
+			: base(OBJECTID_IDENTITY, 0, commHandler) { }
 
 		#endregion
 

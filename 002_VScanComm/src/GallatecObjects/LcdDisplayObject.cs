@@ -12,7 +12,7 @@ namespace VScanComm.GallatecObjects
 		/// </summary>
 		/// <param name="address">Gallatec-address of the object.</param>
 		/// <param name="commHandler">Is associated with this object.</param>
-		public LcdDisplayObject(byte address, P3eCommHandler commHandler): base(10016, address, commHandler)
+		public LcdDisplayObject(byte address, P3eCommHandler commHandler): base(OBJECTID_LCDDISPLAY, address, commHandler)
 		{
 		}
 
