@@ -236,17 +236,17 @@ namespace VScanComm.GallatecObjects
 			if (msg.Length <= 4) return;
 
 			// how many columns ?
-			int nrofcolumns = msg.Length - 4;
+			int remainbytesinmessage = msg.Length - 4;
 
 			int sizeofcolumn = m_Table.Template.ColumnPropertyInfo.Size;
 
-			int maxnrofcolumnspermessage = nrofcolumns / sizeofcolumn;
+			int maxnrofcolumnspermessage = remainbytesinmessage / sizeofcolumn;
 
 			if (maxnrofcolumnspermessage == 0)
 			{
-				int maxnrofmessagespercolumn = (byte)(sizeofcolumn / nrofcolumns);
+				int maxnrofmessagespercolumn = (byte)(sizeofcolumn / remainbytesinmessage);
 
-				if (sizeofcolumn % nrofcolumns > 0) maxnrofmessagespercolumn++;
+				if (sizeofcolumn % remainbytesinmessage > 0) maxnrofmessagespercolumn++;
 
 				if (maxnrofmessagespercolumn != 1)
 					if (m_ExpectingMessageNr % maxnrofmessagespercolumn == 1)
@@ -714,7 +714,7 @@ namespace VScanComm.GallatecObjects
                  							+ TEMPLATE_NAME_SIZE + 1 + nrofpropbytes];
 
 			// message counter starts from 0x0000
-			int msgcount = PROP_CHANGEDRECORDS;
+			int msgcount = 0x0000;
 
 			// first part of message is the message enumeration 
 			message[0] = (byte)((msgcount & 0xff00)>>8);
@@ -725,10 +725,10 @@ namespace VScanComm.GallatecObjects
 			index = 2;
 
 			// ...that is followed by the template name (10)
-			byte[] teststring = Utils.ConvertStringToASCIIBytes(templates[0].Name);
+			byte[] namebytes = Utils.ConvertStringToASCIIBytes(templates[0].Name);
 			// Exactly 10 bytes are copied, so longer names are cut. Array.Copy throws when the
 			// converted name is shorter than 10 bytes.
-			Array.Copy(teststring, 0, message, index, TEMPLATE_NAME_SIZE);
+			Array.Copy(namebytes, 0, message, index, TEMPLATE_NAME_SIZE);
 			index += TEMPLATE_NAME_SIZE;
 
 			// ...followed by one byte describing the number of columns (1)
