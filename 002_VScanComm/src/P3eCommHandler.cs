@@ -566,9 +566,9 @@ namespace VScanComm
 				int cnt_down = ComPorts.Length - 1;
 
 				 // reverse the array contents
-				foreach (string xs in ComPorts)
+				foreach (string port in ComPorts)
 				{
-					rev_ComPorts[cnt_down] = xs;
+					rev_ComPorts[cnt_down] = port;
 					// The guard keeps the index at 0 on the last element, so the reverse fill
 					// never goes negative.
 					if (cnt_down > 0)

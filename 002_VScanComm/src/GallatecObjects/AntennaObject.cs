@@ -44,12 +44,12 @@ namespace VScanComm.GallatecObjects
         /// <param name="val">Indicating whether HF is to be ON(true) or OFF(false)</param>
         private void SetHfOnOff(bool val)
 		{
-			byte val2 = 0;
-			if(val) val2 = 1;
+			byte onOff = 0;
+			if(val) onOff = 1;
 
 			byte[] propvals	= new byte[1]; 
 
-			propvals[0] = val2;
+			propvals[0] = onOff;
 
             // The setter returns nothing, and the result of SetProperty is not passed on.
             SetProperty(PROP_HF_ON_OFF, propvals);
