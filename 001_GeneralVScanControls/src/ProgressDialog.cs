@@ -89,7 +89,7 @@ namespace General_V_Scan_Controls
             {
                 case ProgressTypes.FIRMWARE_PACKAGE_DOWNLOAD:
                     FirmwarePackageLoader loader = (FirmwarePackageLoader)m_ProgressObject;
-                    loader.m_FirmwareUpdateEventHandler += new FirmwarePackageLoader.FirmwareUpdateProgressChangedHandler(Loader_OnProgress);
+                    loader.OnFirmwareUpdateProgress += new FirmwarePackageLoader.FirmwareUpdateProgressChangedHandler(Loader_OnProgress);
                     if (loader.DownloadPackage() != 0)
                     {
                         Loader_OnProgress("The firmware information of the V-Scan is invalid", 100);
@@ -137,12 +137,12 @@ namespace General_V_Scan_Controls
             // 101 means finished, 100 an error; below that it is a percentage.
             if (progress == 101)
             {
-                ((FirmwarePackageLoader)m_ProgressObject).m_FirmwareUpdateEventHandler -= new FirmwarePackageLoader.FirmwareUpdateProgressChangedHandler(Loader_OnProgress);
+                ((FirmwarePackageLoader)m_ProgressObject).OnFirmwareUpdateProgress -= new FirmwarePackageLoader.FirmwareUpdateProgressChangedHandler(Loader_OnProgress);
                 ShowProgress(ProgressStatus.FINISHED, status, 100, 100);
             }
             else if (progress == 100)
             {
-                ((FirmwarePackageLoader)m_ProgressObject).m_FirmwareUpdateEventHandler -= new FirmwarePackageLoader.FirmwareUpdateProgressChangedHandler(Loader_OnProgress);
+                ((FirmwarePackageLoader)m_ProgressObject).OnFirmwareUpdateProgress -= new FirmwarePackageLoader.FirmwareUpdateProgressChangedHandler(Loader_OnProgress);
                 ShowProgress(ProgressStatus.ERROR, status, 100, 100);
             }
             else

@@ -37,7 +37,7 @@ namespace VScanComm
         /// <summary>
         /// Event for firmware update process progress.
         /// </summary>
-        public event FirmwareUpdateProgressChangedHandler m_FirmwareUpdateEventHandler;
+        public event FirmwareUpdateProgressChangedHandler OnFirmwareUpdateProgress;
 
         private P3eCommHandler m_commHandler = null;
 
@@ -582,9 +582,9 @@ namespace VScanComm
 
         private void FireFirmwareUpdateEvent(string msg, int progress)
         {
-            if (m_FirmwareUpdateEventHandler != null)
+            if (OnFirmwareUpdateProgress != null)
             {
-                m_FirmwareUpdateEventHandler(msg, progress);
+                OnFirmwareUpdateProgress(msg, progress);
             }
         }
 
