@@ -23,7 +23,7 @@ namespace VScanComm
 		private byte		m_loadState;
 		private bool		m_LoadError = false;
 
-		public event AppDowloadProgressHandler OnAppDownloadProgress;
+		public event AppDownloadProgressHandler OnAppDownloadProgress;
 
 		public ApplicationLoader(P3eCommHandler commHandler)
 		{
@@ -44,7 +44,7 @@ namespace VScanComm
 
 		private void AppDownloadThreadStart()
 		{
-			GallatecObjects.ApplFirmwareObject dgObject = null;
+			GallatecObjects.ApplFirmwareObject applObject = null;
 			GallatecObjects.DiagnosisObject diagObject = null;
 			GallatecObjects.SettingsObject settObj = null;
 			StreamReader file = null;
@@ -61,7 +61,7 @@ namespace VScanComm
 			{
 				m_commHandler.DataReceived += new P3EDriver.P3ESerialDriver.DataReceivedEventHandler(P3eFskComm_ApplLoaderDataReceived);
 
-				FireAppDowloadProgress(ProgressStatus.STARTING, 0 , 0);
+				FireAppDownloadProgress(ProgressStatus.STARTING, 0 , 0);
 
 
 				//*** Exctract Sxx-records from downloadfile.
@@ -122,42 +122,42 @@ namespace VScanComm
 				file.Close();
 
 				// Writes each chunk as one hex line to VP5001appl.ahx in the current directory.
-				StreamWriter o = new StreamWriter(File.Create("VP5001appl.ahx"));
+				StreamWriter ahxFile = new StreamWriter(File.Create("VP5001appl.ahx"));
 				for (int i= 0; i < SRecordVector.Count; i++) 
 				{
-					o.WriteLine(VScanComm.Utils.ByteArrayToHexString((byte[])SRecordVector[i]));
+					ahxFile.WriteLine(VScanComm.Utils.ByteArrayToHexString((byte[])SRecordVector[i]));
 				}
-				o.Close();
+				ahxFile.Close();
 
 
 				//*** Get Gallatec objects needed to dowload application.
-				dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
+				applObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
 				diagObject = (VScanComm.GallatecObjects.DiagnosisObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.DiagnosisObject));
 
-				if (dgObject == null || diagObject == null)
+				if (applObject == null || diagObject == null)
 				{
-					FireAppDowloadError(AppDownloadError.GALLATEC_NOTFOUND); 
+					FireAppDownloadError(AppDownloadError.GALLATEC_NOTFOUND); 
 					return;
 				}
-				dgObject.ClearErrorState();										// Not sure if this is needed but...
+				applObject.ClearErrorState();										// Not sure if this is needed but...
 				diagObject.ClearErrorState();
 
-				diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+				diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 
 
 				//**** Set Gallatec into load mode
-				if(dgObject.LoadState == (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)						//  The software should not write 0x03 to the variable
+				if(applObject.LoadState == GallatecObjects.TagReaderObject.LS_ACTIVE)						//  The software should not write 0x03 to the variable
 				{																								//  that was in the Active state at the start of
-					dgObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_NOTACTIVE;						//  executing the application mode.  In that case, 0x02
+					applObject.LoadState = GallatecObjects.TagReaderObject.LS_NOTACTIVE;						//  executing the application mode.  In that case, 0x02
 				}																								//  must be first written to the Setup Program load
 																												//  state variable then only 0x00.  This is to safeguard
-				if (dgObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_EMPTY)					//  against setting the Active program identifier for
+				if (applObject.LoadState != GallatecObjects.TagReaderObject.LS_EMPTY)					//  against setting the Active program identifier for
 				{																								//  the application mode to indicate the Setup Program.
 					// 255 means no load-state reply yet. P3eFskComm_ApplLoaderDataReceived
 					// replaces it when the device reports a state.
 					m_loadState = 255;
 
-					dgObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_EMPTY;						//  Okay, lets write this data...
+					applObject.LoadState = GallatecObjects.TagReaderObject.LS_EMPTY;						//  Okay, lets write this data...
 					// Polls for up to ten seconds. When no reply has arrived, it reads LoadState
 					// directly. A failed read returns 0xff, so polling continues.
 					for (int i = 0; i<10; i++)
@@ -165,17 +165,17 @@ namespace VScanComm
 						Thread.Sleep(1000);
 						if (m_loadState == 255)
 						{
-							dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
-							if (dgObject != null)
-								m_loadState = dgObject.LoadState;
+							applObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
+							if (applObject != null)
+								m_loadState = applObject.LoadState;
 						}
 						if (m_loadState!= 255)
 							break;
 					}
 
-					if (m_loadState != (byte)GallatecObjects.TagReaderObject.LS_EMPTY)			// We wanted 'empty' but got something els = something is wrong
+					if (m_loadState != GallatecObjects.TagReaderObject.LS_EMPTY)			// We wanted 'empty' but got something els = something is wrong
 					{
-						FireAppDowloadError(AppDownloadError.PREPARE_FAILED);
+						FireAppDownloadError(AppDownloadError.PREPARE_FAILED);
 					}
 
 					// The reboot wait runs whether or not the device reached the empty state.
@@ -187,25 +187,25 @@ namespace VScanComm
 				{
 					// The objects are fetched again because the device may have rebooted since the
 					// first lookup. The first lookup's subscription is removed, so only one stays.
-					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
-					dgObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
+					applObject = (VScanComm.GallatecObjects.ApplFirmwareObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.ApplFirmwareObject));
 					diagObject = (VScanComm.GallatecObjects.DiagnosisObject)m_commHandler.GetGallatecObject(typeof(VScanComm.GallatecObjects.DiagnosisObject));
 
-					if (dgObject == null || diagObject == null)
+					if (applObject == null || diagObject == null)
 					{
-						FireAppDowloadError(AppDownloadError.GALLATEC_NOTFOUND); 
+						FireAppDownloadError(AppDownloadError.GALLATEC_NOTFOUND); 
 						return;
 					}
-					dgObject.ClearErrorState();											// Not sure if this is needed but...
+					applObject.ClearErrorState();											// Not sure if this is needed but...
 					diagObject.ClearErrorState();
 
-					// Must be done for this object even if dgObject has already hooked the event. 
-					diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+					// Must be done for this object even if applObject has already hooked the event. 
+					diagObject.OnMessageRejected += new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 
 
 					//**** Lets dowload the app.
 					
-					FireAppDowloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
+					FireAppDownloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
 
 					// Resets the sentinel so that the reply to the first record can be told apart
 					// from earlier states.
@@ -213,7 +213,7 @@ namespace VScanComm
 					
 					// The first record is sent on its own so that the device state can be checked
 					// before the rest. This requires at least one record.
-					dgObject.LoadRecord = (byte[])SRecordVector[currentRecord];
+					applObject.LoadRecord = (byte[])SRecordVector[currentRecord];
 					currentRecord++;
 
 					for (int i=0; i<10; i++)
@@ -223,12 +223,12 @@ namespace VScanComm
 							break;
 					}
 
-					if (m_loadState != (byte)GallatecObjects.TagReaderObject.LS_BEINGLOADED)	// We wanted 'beeing loaded' but got something els = something is wrong
+					if (m_loadState != GallatecObjects.TagReaderObject.LS_BEINGLOADED)	// We wanted 'beeing loaded' but got something els = something is wrong
 					{
-						FireAppDowloadError(AppDownloadError.PREPARE_FAILED);
+						FireAppDownloadError(AppDownloadError.PREPARE_FAILED);
 					}
 
-					dgObject.ClearErrorState();
+					applObject.ClearErrorState();
 
 					// Stops at the first error. m_LoadError is set by IsErrorSet checks or by a
 					// rejected-message event.
@@ -236,16 +236,16 @@ namespace VScanComm
 					{
 						if (currentRecord % 10 == 0)		// Every 10th record, fire event to tell gui how far we have progressed.
 						{
-							FireAppDowloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
+							FireAppDownloadProgress(ProgressStatus.INPROGRESS, SRecordVector.Count, currentRecord);
 						}
 
-						dgObject.LoadRecord = (byte[])SRecordVector[currentRecord];
+						applObject.LoadRecord = (byte[])SRecordVector[currentRecord];
 
 						currentRecord++;
 
-						if (dgObject.IsErrorSet)		// Something went wrong during 'dataload'
+						if (applObject.IsErrorSet)		// Something went wrong during 'dataload'
 						{
-							FireAppDowloadError(AppDownloadError.DL_FAILED);
+							FireAppDownloadError(AppDownloadError.DL_FAILED);
 						}
 
 					}
@@ -253,10 +253,10 @@ namespace VScanComm
 					{
 
 						// Marks the new program active, then reads the state back to confirm it.
-						dgObject.LoadState = (byte)GallatecObjects.TagReaderObject.LS_ACTIVE;
-						if (dgObject.LoadState != (byte)GallatecObjects.TagReaderObject.LS_ACTIVE)	// We wanted 'active' but got something els = something is wrong
+						applObject.LoadState = GallatecObjects.TagReaderObject.LS_ACTIVE;
+						if (applObject.LoadState != GallatecObjects.TagReaderObject.LS_ACTIVE)	// We wanted 'active' but got something els = something is wrong
 						{
-							FireAppDowloadError(AppDownloadError.SETACTIVE_FAILED);
+							FireAppDownloadError(AppDownloadError.SETACTIVE_FAILED);
 						}
 
 						// This part should only be executed if min 1 record is dowloaded
@@ -268,7 +268,7 @@ namespace VScanComm
 								// Restores factory defaults and allows ten seconds before objects
 								// are rebuilt.
 								settObj.FactoryDefaults = true;
-								FireAppDowloadProgress(ProgressStatus.FINISHING, 100, 100);
+								FireAppDownloadProgress(ProgressStatus.FINISHING, 100, 100);
 								System.Threading.Thread.Sleep(10000);
 							}
 						}
@@ -278,29 +278,29 @@ namespace VScanComm
 				}
 	
 				// Anyway we need to unhook the object or we are in BIG trouble!
-				diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+				diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 
 				if (!m_LoadError)
-					FireAppDowloadProgress(ProgressStatus.FINISHED, SRecordVector.Count, currentRecord);
+					FireAppDownloadProgress(ProgressStatus.FINISHED, SRecordVector.Count, currentRecord);
 
 			}
 			catch (FileNotFoundException ) 
 			{
-				FireAppDowloadError(AppDownloadError.FILE_NOT_FOUND);
+				FireAppDownloadError(AppDownloadError.FILE_NOT_FOUND);
 
 				if (diagObject != null)
-					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 			}
 			catch (Exception)
 			{
-				FireAppDowloadError(AppDownloadError.DL_FAILED);
+				FireAppDownloadError(AppDownloadError.DL_FAILED);
 			}
 			finally
 			{
 				if (file != null)
 					file.Close();
 				if (diagObject != null)
-					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.dgObject_OnMessageRejected);
+					diagObject.OnMessageRejected -= new VScanComm.GallatecObjects.MessageRejectedHandler(this.diagObject_OnMessageRejected);
 				m_commHandler.DataReceived -= new P3EDriver.P3ESerialDriver.DataReceivedEventHandler(P3eFskComm_ApplLoaderDataReceived);
 				m_commHandler.UnFreezeConnection();
 			}
@@ -328,7 +328,7 @@ namespace VScanComm
 
 		/*** Events that signals download  status *********************************************/
 
-		private void FireAppDowloadProgress(ProgressStatus status, int total, int current)
+		private void FireAppDownloadProgress(ProgressStatus status, int total, int current)
 		{
 			if (this.OnAppDownloadProgress != null) 
 				this.OnAppDownloadProgress(status, AppDownloadError.NO_ERROR, total, current);
@@ -338,7 +338,7 @@ namespace VScanComm
 		/// Always sets m_LoadError after notifying. This ends the record loop and skips the later
 		/// stages.
 		/// </summary>
-		private void FireAppDowloadError(AppDownloadError error)
+		private void FireAppDownloadError(AppDownloadError error)
 		{
 			if (this.OnAppDownloadProgress != null) 
 				this.OnAppDownloadProgress(ProgressStatus.ERROR, error, 100, 0);
@@ -346,9 +346,9 @@ namespace VScanComm
 			m_LoadError = true;
 		}
 
-		private void dgObject_OnMessageRejected()
+		private void diagObject_OnMessageRejected()
 		{
-			FireAppDowloadError(AppDownloadError.DL_FAILED);
+			FireAppDownloadError(AppDownloadError.DL_FAILED);
 		}
 
 		/// <summary>
@@ -360,7 +360,7 @@ namespace VScanComm
 				 m_loadState = data[2];
 		}
 
-		public delegate void AppDowloadProgressHandler(ProgressStatus status, AppDownloadError error, int total, int current);
+		public delegate void AppDownloadProgressHandler(ProgressStatus status, AppDownloadError error, int total, int current);
 
 	}
 }

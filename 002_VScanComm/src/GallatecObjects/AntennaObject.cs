@@ -15,7 +15,7 @@ namespace VScanComm.GallatecObjects
 		/// <param name="address">P3E address of OBJECT</param>
 		/// <param name="commHandler">Reference to active P3E communication handler</param>
 		public AntennaObject(byte address, P3eCommHandler commHandler)
-			: base(10003, address, commHandler) { }
+			: base(OBJECTID_ANTENNA, address, commHandler) { }
 		#endregion
 
 		#region Public properties
@@ -44,16 +44,15 @@ namespace VScanComm.GallatecObjects
         /// <param name="val">Indicating whether HF is to be ON(true) or OFF(false)</param>
         private void SetHfOnOff(bool val)
 		{
-			byte val2 = (byte)0;
-			if(val) val2 = (byte)1;
+			byte onOff = 0;
+			if(val) onOff = 1;
 
-			int prop		= PROP_HF_ON_OFF;
 			byte[] propvals	= new byte[1]; 
 
-			propvals[0] = val2;
+			propvals[0] = onOff;
 
             // The setter returns nothing, and the result of SetProperty is not passed on.
-            SetProperty((byte)prop, propvals);
+            SetProperty(PROP_HF_ON_OFF, propvals);
 		}
 
 		#endregion

@@ -24,7 +24,7 @@ namespace VScanComm.GallatecObjects
 		/// </summary>
 		/// <param name="address">Gallatec-address of instance</param>
 		/// <param name="commHandler">that is associated with this object.</param>
-		public BattManagerObject(byte address, P3eCommHandler commHandler):base(10010, address, commHandler)
+		public BattManagerObject(byte address, P3eCommHandler commHandler):base(OBJECTID_BATTERY_MANAGER, address, commHandler)
 		{
 		}
 
@@ -41,7 +41,7 @@ namespace VScanComm.GallatecObjects
 					if(data.Length == 3)
 						return data[2];//Remove the 2 bytes of packettype and address
 				}
-				return System.Convert.ToByte(0xFF);
+				return 0xFF;
 			}
 		}
 
