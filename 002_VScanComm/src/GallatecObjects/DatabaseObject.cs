@@ -235,7 +235,7 @@ namespace VScanComm.GallatecObjects
 			// in the message
 			if (msg.Length <= 4) return;
 
-			// how many columns ?
+			// bytes after the 4-byte header
 			int remainbytesinmessage = msg.Length - 4;
 
 			int sizeofcolumn = m_Table.Template.ColumnPropertyInfo.Size;
