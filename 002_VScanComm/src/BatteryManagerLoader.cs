@@ -86,8 +86,8 @@ namespace VScanComm
                 } while (buf != null);
                 sr.Close();
 
-                BattManagerObject battputObj = (BattManagerObject)m_commHandler.GetGallatecObject(typeof(BattManagerObject));
-                if (battputObj == null)
+                BattManagerObject battManagerObj = (BattManagerObject)m_commHandler.GetGallatecObject(typeof(BattManagerObject));
+                if (battManagerObj == null)
                 {
                     FireOnDlProgramError(DLProgramError.GALLATEC_OBJECT_NOT_FOUND);
                     return;
@@ -97,7 +97,7 @@ namespace VScanComm
 
                 // The error state is cleared before the first record is written so that a failure
                 // left from earlier does not affect this load.
-                battputObj.ClearErrorState();
+                battManagerObj.ClearErrorState();
 
 
                 for (int i = 0; i < array.Count; i++)
@@ -105,7 +105,7 @@ namespace VScanComm
                     byte[] record_data_buf = (byte[])array[i];
 
                     //put the record
-                    battputObj.LoadRecord = record_data_buf;
+                    battManagerObj.LoadRecord = record_data_buf;
                     FireOnDlProgramProgress(ProgressStatus.INPROGRESS, array.Count, i + 1);
                 }
 
@@ -117,7 +117,7 @@ namespace VScanComm
                 // LS_BEING_LOADED.
                 do
                 {
-                    loadState = battputObj.LoadState;
+                    loadState = battManagerObj.LoadState;
                     Thread.Sleep(10);
                 }
                 while (loadState == LS_BEING_LOADED);

@@ -21,7 +21,7 @@ namespace VScanComm.GallatecObjects
 		private const byte	PROP_WATCHDOGTEST		= 4;
 		private const byte	PROP_FLAGDEBUGMESSAGE	= 5;
 		private const byte	PROP_RAMTEST			= 6;
-		private const byte	PROP_DISPAY_TEST		= 7;
+		private const byte	PROP_DISPLAY_TEST		= 7;
 
 		private MessageRejectedHandler m_MessageRejected;
 
@@ -65,7 +65,7 @@ namespace VScanComm.GallatecObjects
 			{
 				byte[] tmp = new byte[1];
 				tmp[0] = value;
-				SetProperty(PROP_DISPAY_TEST, tmp);
+				SetProperty(PROP_DISPLAY_TEST, tmp);
 			}
 		}
 
